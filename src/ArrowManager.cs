@@ -33,7 +33,9 @@ public class ArrowManager : MonoBehaviour
     }
 
     public void BagOn() { 
+        bag.SetActive(true);
     }
     public void BagOf() { 
+        bag.SetActive(false);
     }
 }

@@ -14,8 +14,8 @@ public class CullingObject : MonoBehaviour
 	public MeshRenderer[] allSceneObject;
 	
 	/// <summary>
-	/// Scene renderers are hidden three seconds after start. After that, only the sphere checks
-	/// below turn them back on.
+	/// Scene renderers are hidden three seconds after start. After that, the sphere checks of
+	/// FindNearestObject turn those near this object back on.
 	/// </summary>
 	private void Start ()
 	{
@@ -30,6 +30,7 @@ public class CullingObject : MonoBehaviour
 		for (int i = 0; i < this.allSceneObject.Length; i++) {
 			this.allSceneObject [i].enabled = false;
 		}
+		base.StartCoroutine (this.FindNearestObject ());
 	}
 	
 	public void activeObject ()
@@ -51,7 +52,7 @@ public class CullingObject : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Repeats the sphere check every frame without end. It must be started with StartCoroutine.
+	/// Repeats the sphere check every frame without end; GetAllMeshRender starts it.
 	/// </summary>
 	public IEnumerator FindNearestObject ()
 	{

@@ -150,10 +150,6 @@ public class GameController : MonoBehaviour {
  	{
 		Instance = this;
 
-		// Start reads Mode after this point, so with this assignment in place the open world
-		// branch is the one that runs.
-		GlobalConstant.Mode = 6;
-
 		// Test values overwrite the saved selections before Start uses them to pick the character
 		// and gun.
 		if(isTestMode)

@@ -61,11 +61,10 @@ public class InfoItem : MonoBehaviour
                     crossCheckPointCounter = nodeCounter.CheckPointNum;
                 }
             }
-            // nextNode is never assigned in the code shown, so this branch does not run unless it
-            // is set elsewhere.
+            nextNode = nodeCounter.node.nextNode;
             if (nextNode != null)
             {
-                target = nodeCounter.node.nextNode; //update target node if is crross check point
+                target = nextNode; //update target node if is crross check point
             }
         }
 

@@ -625,11 +625,9 @@ public class ObjectSelection : MonoBehaviour
             if (Data.Instance.GetTotalWatchVideoCharacter(id) == charaters.targetWatch[id])
             {
                 buyPannel.SetActive(false);
-                // The character branch reads and writes the Pent list, not the character list used
-                // by Buy and CharaterSelectBtn.
-                purchaseItem = Data.Instance.GetPurchasePentList().ToList();
+                purchaseItem = Data.Instance.GetPurchaseCharacterList().ToList();
                 purchaseItem.Add(id);
-                Data.Instance.SetPurchasePentList(purchaseItem.ToArray());
+                Data.Instance.SetPurchaseCharacterList(purchaseItem.ToArray());
             }
 
         }

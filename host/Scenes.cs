@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+	/// <summary>
+	/// The scenes the game loads, built from its real classes with the fields a scene would set:
+	/// build index 0 (boot), 1 (menu), "LoadingScene", and 2, the gameplay scene, under every name
+	/// the code loads it by. Art is a blank placeholder.
+	/// </summary>
+	public static partial class Scenes
+	{
+		/// <summary>Registers every scene, loads scene 0 and runs its first frame.</summary>
+		public static void Start()
+		{
+			EngineHost.Reset();
+			SceneManager.ClearRegistry();
+			SceneManager.Register(0, BuildBoot, "Boot");
+			SceneManager.Register(1, BuildMenu, "MainMenu");
+			SceneManager.Register(3, BuildLoading, "LoadingScene");
+			SceneManager.Register(2, BuildGameplay, "GamePlay", "OpenWorld", "Chasing", "MegaRamp", "OpenShooting", "Racing", "StuntMode");
+			SceneManager.LoadNow(0);
+			EngineHost.Frame();
+		}
+
+		/// <summary>An object by its path of names from a root, active or not.</summary>
+		public static GameObject Find(string path)
+		{
+			string[] parts = path.Split(new[] { '/' }, 2);
+			foreach (GameObject root in EngineHost.Objects().Where(g => g.transform.parent == null && g.name == parts[0]))
+			{
+				Transform t = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
+				if (t != null)
+					return t.gameObject;
+			}
+			return null;
+		}
+
+		public static GameObject Need(string path)
+		{
+			GameObject go = Find(path);
+			if (go == null)
+				throw new ArgumentException("no object at " + path);
+			return go;
+		}
+
+		/// <summary>OnTrigger... on every script of the object, with the other's collider.</summary>
+		public static void Trigger(GameObject target, string message, GameObject other)
+		{
+			Collider c = other.GetComponent<Collider>();
+			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+				EngineHost.Call(mb, message, c, true);
+		}
+
+		/// <summary>OnCollisionEnter on every script of the object, from the other's collider.</summary>
+		public static void Hit(GameObject target, GameObject other)
+		{
+			var collision = new Collision(other.GetComponent<Collider>());
+			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+				EngineHost.Call(mb, "OnCollisionEnter", collision, true);
+		}
+
+		// Builders, as the editor makes objects.
+
+		static GameObject Obj(string name, Transform parent = null, bool active = true)
+		{
+			var go = new GameObject(name);
+			if (parent != null)
+				go.transform.SetParent(parent, false);
+			go.SetActive(active);
+			return go;
+		}
+
+		static GameObject Obj(string name, GameObject parent, bool active = true)
+		{
+			return Obj(name, parent == null ? null : parent.transform, active);
+		}
+
+		static T Obj<T>(string name, GameObject parent = null, bool active = true) where T : Component
+		{
+			return Obj(name, parent, active).AddComponent<T>();
+		}
+
+		static Text Label(string name, GameObject parent, string text = "", bool active = true)
+		{
+			Text t = Obj<Text>(name, parent, active);
+			t.text = text;
+			return t;
+		}
+
+		static Button Btn(string name, GameObject parent, bool active = true)
+		{
+			Obj<Image>(name, parent, active);
+			return Find(parent, name).AddComponent<Button>();
+		}
+
+		static GameObject Find(GameObject parent, string name)
+		{
+			return parent.transform.Find(name).gameObject;
+		}
+
+		static GameObject[] Objs(string name, GameObject parent, int count, bool active = true)
+		{
+			return Enumerable.Range(0, count).Select(i => Obj(name + i, parent, active)).ToArray();
+		}
+
+		static T At<T>(T c, float x, float y, float z) where T : Component
+		{
+			c.transform.position = new Vector3(x, y, z);
+			return c;
+		}
+	}
+}

@@ -1,0 +1,114 @@
+// Stand-in for Unity's Standard Assets characters and samples and two small kits: the third person
+// character, the head look sample, the rope controller, the pause menu and the minimap item; and
+// the Standard Assets namespaces the scripts import.
+using UnityEngine;
+using UnityEngine.AI;
+
+/// <summary>
+/// Moves and turns a character by the direction it is given and feeds its animator the
+/// Forward, Turn and Crouch parameters.
+/// </summary>
+public class ThirdPersonCharacter : MonoBehaviour
+{
+	/// <summary>Speed in units per second at a move of length 1.</summary>
+	public float m_MoveSpeed = 5f;
+	/// <summary>Degrees per second the character turns towards its move.</summary>
+	public float m_MovingTurnSpeed = 360f;
+	public float m_JumpPower = 12f;
+
+	/// <summary>
+	/// One step: move is the world direction and speed (length up to 1). The character turns
+	/// towards it and moves, unless an enabled NavMeshAgent carries its position; jump (not while
+	/// crouching) gives its Rigidbody the jump speed upwards.
+	/// </summary>
+	public void Move(Vector3 move, bool crouch, bool jump)
+	{
+		if (move.magnitude > 1f)
+			move.Normalize();
+		Vector3 flat = new Vector3(move.x, 0f, move.z);
+		if (flat.magnitude > 0.001f)
+		{
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), m_MovingTurnSpeed * Time.deltaTime);
+			NavMeshAgent agent = GetComponent<NavMeshAgent>();
+			if (agent == null || !agent.isActiveAndEnabled)
+				transform.position += flat * m_MoveSpeed * Time.deltaTime;
+		}
+		Vector3 local = transform.InverseTransformDirection(move);
+		Animator animator = GetComponent<Animator>();
+		if (animator != null)
+		{
+			animator.SetFloat("Forward", local.z);
+			animator.SetFloat("Turn", (float)System.Math.Atan2(local.x, local.z));
+			animator.SetBool("Crouch", crouch);
+		}
+		Rigidbody body = GetComponent<Rigidbody>();
+		if (jump && !crouch && body != null)
+			body.velocity = new Vector3(body.velocity.x, m_JumpPower, body.velocity.z);
+	}
+}
+
+/// <summary>
+/// Turns the head bone towards target, by effect (0 to 1), after the animation.
+/// </summary>
+public class HeadLookController : MonoBehaviour
+{
+	public Transform head;
+	public Vector3 target;
+	public float effect = 1f;
+
+	void LateUpdate()
+	{
+		if (head == null || target == head.position)
+			return;
+		head.rotation = Quaternion.Slerp(head.rotation, Quaternion.LookRotation(target - head.position), effect);
+	}
+}
+
+/// <summary>
+/// A rope between two points; the game only keeps a reference to it.
+/// </summary>
+public class RopeControllerSimple : MonoBehaviour
+{
+}
+
+/// <summary>
+/// The Standard Assets pause menu.
+/// </summary>
+public class PauseMenu : MonoBehaviour
+{
+	float m_TimeScaleRef = 1f;
+	float m_VolumeRef = 1f;
+	bool m_Paused;
+
+	/// <summary>Closes the menu: time and sound run again.</summary>
+	public void MenuOff()
+	{
+		Time.timeScale = m_TimeScaleRef;
+		AudioListener.volume = m_VolumeRef;
+		m_Paused = false;
+	}
+}
+
+/// <summary>
+/// An object's icon on the minimap.
+/// </summary>
+public class bl_MiniMapItem : MonoBehaviour
+{
+	/// <summary>The icon shown on the minimap.</summary>
+	public GameObject icon;
+
+	/// <summary>Takes the icon off the minimap.</summary>
+	public void HideItem()
+	{
+		if (icon != null)
+			icon.SetActive(false);
+	}
+}
+
+namespace UnityStandardAssets.Characters.ThirdPerson
+{
+}
+
+namespace UnityStandardAssets.Effects
+{
+}

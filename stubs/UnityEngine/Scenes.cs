@@ -1,0 +1,88 @@
+// Stand-in for Unity's scene loading (UnityEngine.SceneManagement): the host registers a builder
+// per build index and name; a load at the end of the frame replaces every object not kept by
+// DontDestroyOnLoad with what the builder makes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get; internal set; }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public bool allowSceneActivation = true;
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public struct Scene
+	{
+		public int buildIndex { get; internal set; }
+		public string name { get; internal set; }
+		public bool IsValid() { return name != null; }
+	}
+
+	public enum LoadSceneMode { Single, Additive }
+
+	public static class SceneManager
+	{
+		class Entry { public int index; public string[] names; public Action build; }
+
+		static readonly List<Entry> scenes = new List<Entry>();
+		static Scene active;
+		static Entry pending;
+		static AsyncOperation pendingOperation;
+
+		/// <summary>Registers the builder of a scene under its build index and the names that load it.</summary>
+		public static void Register(int index, Action build, params string[] names)
+		{
+			scenes.Add(new Entry { index = index, names = names, build = build });
+		}
+		public static void ClearRegistry() { scenes.Clear(); }
+		internal static void Reset() { active = new Scene(); pending = null; pendingOperation = null; }
+
+		public static Scene GetActiveScene() { return active; }
+		public static Scene GetSceneAt(int i) { return active; }
+		public static int sceneCount { get { return 1; } }
+
+		public static void LoadScene(int index) { Request(scenes.FirstOrDefault(s => s.index == index), "" + index); }
+		public static void LoadScene(string name) { Request(Find(name), name); }
+		public static AsyncOperation LoadSceneAsync(int index) { LoadScene(index); return Operation(); }
+		public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return Operation(); }
+
+		static Entry Find(string name) { return scenes.FirstOrDefault(s => s.names.Contains(name)); }
+		static AsyncOperation Operation() { return pendingOperation = new AsyncOperation { isDone = pending == null }; }
+
+		static void Request(Entry e, string what)
+		{
+			if (e == null)
+			{
+				Debug.LogError("Scene '" + what + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+				return;
+			}
+			pending = e;
+			pendingOperation = null;
+		}
+
+		/// <summary>Loads a scene now, as the host does for the first one.</summary>
+		public static void LoadNow(int index)
+		{
+			LoadScene(index);
+			EndOfFrame();
+		}
+
+		internal static void EndOfFrame()
+		{
+			if (pending == null) return;
+			Entry e = pending;
+			AsyncOperation op = pendingOperation;
+			pending = null;
+			EngineHost.UnloadScene();
+			active = new Scene { buildIndex = e.index, name = e.names.FirstOrDefault() ?? "" + e.index };
+			EngineHost.Build(e.build);
+			if (op != null) op.isDone = true;
+		}
+	}
+}

@@ -1,0 +1,89 @@
+// Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.EventSystems): the widgets keep their values;
+// a Button's onClick runs its listeners when the host clicks it.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T>(T arg);
+
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+	}
+
+	public class UnityEvent<T>
+	{
+		readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
+		public void AddListener(UnityAction<T> call) { listeners.Add(call); }
+		public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+		public float alpha = 1f;
+		public void CrossFadeAlpha(float target, float duration, bool ignoreTimeScale) { alpha = target; }
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+	}
+
+	public enum ImageType { Simple, Filled }
+
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+		public float fillAmount = 1f;
+	}
+
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable
+	{
+		public class ButtonClickedEvent : Events.UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+	}
+
+	public class Slider : Selectable
+	{
+		public class SliderEvent : Events.UnityEvent<float> { }
+		public SliderEvent onValueChanged = new SliderEvent();
+		float current;
+		public float minValue, maxValue = 1f;
+		public float value
+		{
+			get { return current; }
+			set
+			{
+				float v = Mathf.Clamp(value, minValue, maxValue);
+				if (v == current) return;
+				current = v;
+				onValueChanged.Invoke(v);
+			}
+		}
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class PointerEventData { }
+
+	public interface IPointerClickHandler
+	{
+		void OnPointerClick(PointerEventData eventData);
+	}
+}
