@@ -150,7 +150,6 @@ public class AICharacterControl : MonoBehaviour
             {
                     GlobalConstant.isEnemyFight = false;
                     GlobalConstant.isAttack = false;
-                    Dead();
                     return;
             }
             }
@@ -305,8 +304,8 @@ public class AICharacterControl : MonoBehaviour
 
     public void Update()
     {
-        // Deaths from vehicles, kicks and trigger hits only lower hp. This per-frame check is what
-        // turns them into Dead.
+        // Hits, kicks and vehicles only lower hp. This per-frame check is what turns them into
+        // Dead, once.
         if (status.hp <= 0)
         {
             Dead();

@@ -25,6 +25,7 @@ public class AchievementManager : MonoBehaviour {
 			tempMony = Data.Instance.GetCoins ();
 			money.text = tempMony + "";
 		}
+		GlobalConstant.notificationCount = 0;
 		// Cached before the rows are built, so the first Update sees any increase and writes the
 		// badge text.
 		tempNotificationCount = GlobalConstant.notificationCount;

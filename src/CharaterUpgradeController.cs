@@ -8,6 +8,7 @@ public class CharaterUpgradeController : MonoBehaviour
 
 	private void Start ()
 	{
+		UpdateCloth ();
 	}
 
 	/// <summary>

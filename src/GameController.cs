@@ -164,6 +164,7 @@ public class GameController : MonoBehaviour {
 		GlobalConstant.targetKill =0;
 		GlobalConstant.totalBulletSM = 0;
 		GlobalConstant.totalTime = 0;
+		GlobalConstant.isGameOver = false;
 
         
 

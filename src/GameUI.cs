@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The gameplay screen's UI: the coin balance, the out-of-ammo panel and the shooting mode's
-/// target count. Instance is the one of the loaded scene.
+/// The gameplay screen's UI: the coin balance, the out-of-ammo panel, the game-over panel and the
+/// shooting mode's target count. Instance is the one of the loaded scene.
 /// </summary>
 public class GameUI : MonoBehaviour
 {
@@ -17,6 +17,8 @@ public class GameUI : MonoBehaviour
 	{
 		public Text money;
 		public GameObject AmmoOutPannel;
+		/// <summary>Shown once the game is over.</summary>
+		public GameObject gameOver;
 	}
 
 	public Panels panels = new Panels();
@@ -34,5 +36,11 @@ public class GameUI : MonoBehaviour
 		{
 			panels.money.text = Data.Instance.GetCoins() + "";
 		}
+	}
+
+	void Update()
+	{
+		if (GlobalConstant.isGameOver && panels.gameOver != null && !panels.gameOver.activeSelf)
+			panels.gameOver.SetActive(true);
 	}
 }

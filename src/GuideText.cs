@@ -251,6 +251,7 @@ public class GuideText : MonoBehaviour
                     int Money = Data.Instance.GetCoins();
                     Money += moneyGive;
                     Data.Instance.SetCoins(Money);
+                    GameUI.Instance.panels.money.text = Data.Instance.GetCoins() + "";
                 }
                 if (nextPoint != null)
                 {
@@ -557,9 +558,8 @@ public class GuideText : MonoBehaviour
                 cars[i].isKinematic = true;
             }
 
-            // The outdoor scene root is destroyed rather than hidden, so it cannot be shown again
-            // from here.
-            Destroy(gameController.CompleteScene);
+            // The outdoor scene root is hidden, so the exit door can show it again.
+            gameController.CompleteScene.SetActive(false);
             player.gameObject.transform.position = playerPosition[0].transform.position;
         }
     }

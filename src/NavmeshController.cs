@@ -9,7 +9,6 @@ public class NavmeshController :MonoBehaviour
 {
 	NavMeshAgent agent;
 	Animator h_animator;
-	Transform player;
 	bool isAttack ;
 	void Start ()
 	{
@@ -32,7 +31,7 @@ public class NavmeshController :MonoBehaviour
 
 	void OnTriggerEnter(Collider other) {
 		if ((other.gameObject.tag == "fightingOrgan"&& GlobalConstant.isAttack))   {
-			agent.SetDestination (player.transform.position);
+			agent.SetDestination (other.transform.position);
 			isAttack = true;
 			AttackAnimControl (isAttack);
 		}

@@ -66,6 +66,7 @@ public class SwimmingController : MonoBehaviour
     {
         if (other.gameObject.tag == "pool")
         {
+            CancelInvoke("DecreaseHp");
             isSwimming = false; animator.SetBool("isSwimming", false); GetComponent<Rigidbody>().useGravity = true; GlobalConstant.isSwmming = false;
             GetComponent<HeadLookController>().enabled = true;
         }

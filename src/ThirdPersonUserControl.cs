@@ -68,6 +68,5 @@ public class ThirdPersonUserControl : MonoBehaviour
 				guns[i].SetActive(false);
 			}
 		}
-		GlobalConstant.isGunHide = true;
 	}
 }
