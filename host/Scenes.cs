@@ -47,10 +47,15 @@ namespace Host
 			return go;
 		}
 
-		/// <summary>OnTrigger... on every script of the object, with the other's collider.</summary>
+		/// <summary>
+		/// OnTrigger... on every script of the object, with the other's collider; as in Unity, only
+		/// between enabled colliders of active objects.
+		/// </summary>
 		public static void Trigger(GameObject target, string message, GameObject other)
 		{
 			Collider c = other.GetComponent<Collider>();
+			if (c == null || !c.enabled || !other.activeInHierarchy || !target.activeInHierarchy || !target.GetComponentsInChildren<Collider>().Any(x => x.enabled))
+				return;
 			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
 				EngineHost.Call(mb, message, c, true);
 		}
@@ -82,6 +87,42 @@ namespace Host
 		static T Obj<T>(string name, GameObject parent = null, bool active = true) where T : Component
 		{
 			return Obj(name, parent, active).AddComponent<T>();
+		}
+
+		/// <summary>A prefab, as an asset is: inactive here, while Instantiate makes active copies.</summary>
+		static GameObject Prefab(string name, GameObject parent = null)
+		{
+			return EngineHost.Prefab(Obj(name, parent));
+		}
+
+		/// <summary>The achievements the game counts, and the row prefab the manager copies for each.</summary>
+		static void AchievementRows(AchievementManager am, GameObject prefabs)
+		{
+			GameObject row = am.achivementPrefeb = Prefab("AchievementRow", prefabs);
+			AchievementItem item = row.AddComponent<AchievementItem>();
+			item.image = Obj<Image>("Icon", row);
+			item.name = Label("Name", row);
+			item.Description = Label("Description", row);
+			item.rewardText = Label("Reward", row);
+			item.progressSlider = Obj<Image>("Bar", row);
+			item.progressSlider.fillAmount = 0;
+			item.claimBtn = Btn("Claim", row, false).gameObject;
+			Sprite todo = new Sprite(), done = new Sprite();
+			am.Achievements = new[]
+			{
+				new Achievement { Name = "KILL 100 PEOPLE", Description = "Take down a hundred people", TargetProgress = 100, RewardPoints = 1000 },
+				new Achievement { Name = "DIE 10 TIME", Description = "Fall ten times", TargetProgress = 10, RewardPoints = 200 },
+				new Achievement { Name = "DIE BY DROWNING", Description = "Sink in the water", TargetProgress = 1, RewardPoints = 100 },
+				new Achievement { Name = "GO TO FITNESS", Description = "Work out at the gym", TargetProgress = 1, RewardPoints = 150 },
+				new Achievement { Name = "GO FOR DANCE", Description = "Dance at the club", TargetProgress = 1, RewardPoints = 150 },
+				new Achievement { Name = "FIND ALL POINT", Description = "Visit every story point", TargetProgress = 10, RewardPoints = 500 },
+				new Achievement { Name = "COMPLETE LEVEL 5", Description = "Finish five story points", TargetProgress = 5, RewardPoints = 300 }
+			};
+			foreach (Achievement a in am.Achievements)
+			{
+				a.IconIncomplete = todo;
+				a.IconComplete = done;
+			}
 		}
 
 		static Text Label(string name, GameObject parent, string text = "", bool active = true)

@@ -23,11 +23,23 @@ namespace Tests
 					if (!f.IsLiteral && !f.IsInitOnly)
 						f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 				if (t.TypeInitializer != null)
-					t.TypeInitializer.Invoke(null, null);
+					Rerun(t.TypeInitializer);
 			}
 			Debug.logger = s => { };
 			PlayerPrefs.Reload();
 			PlayerPrefs.DeleteAll();
+		}
+
+		/// <summary>Runs a static constructor again: Invoke does nothing on one that has run.</summary>
+		static void Rerun(ConstructorInfo init)
+		{
+			var call = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, typeof(Play).Module, true);
+			var il = call.GetILGenerator();
+			il.Emit(System.Reflection.Emit.OpCodes.Ldc_I8, (long)init.MethodHandle.GetFunctionPointer());
+			il.Emit(System.Reflection.Emit.OpCodes.Conv_I);
+			il.EmitCalli(System.Reflection.Emit.OpCodes.Calli, CallingConventions.Standard, typeof(void), Type.EmptyTypes, null);
+			il.Emit(System.Reflection.Emit.OpCodes.Ret);
+			((Action)call.CreateDelegate(typeof(Action)))();
 		}
 
 		/// <summary>Fresh statics, the saved values a test sets, then scene 0 as the start loads it.</summary>

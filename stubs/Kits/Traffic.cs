@@ -1,7 +1,9 @@
 // Stand-in for the traffic system and vehicle kits (AIContoller, AIVehicle, Node, CreateAI,
-// VehicleControl, GameControl, CarComponents, ...): cars that drive along nodes, the traffic
-// spawner and clearer, the player's car control and the follow camera settings.
+// VehicleControl, GameControl, CarComponents, PositionManager, ...): cars that drive along nodes,
+// the traffic spawner and clearer, the player's car control, the follow camera settings and the
+// race's position board.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>Who drives a vehicle.</summary>
@@ -235,4 +237,19 @@ public class CarComponents : MonoBehaviour
 	public Transform door2nd;
 	public Transform sitPoint2;
 	public Transform handleTrigger2;
+}
+
+/// <summary>
+/// The race's position board: while active, it ranks the racers (every InfoItem) each frame, by
+/// the checkpoint number passed and then by the distance to the next node; 1 is the leader.
+/// </summary>
+public class PositionManager : MonoBehaviour
+{
+	void Update()
+	{
+		InfoItem[] racers = FindObjectsOfType<InfoItem>().OrderByDescending(r => r.crossCheckPointCounter)
+			.ThenBy(r => r.target == null ? float.MaxValue : Vector3.Distance(r.transform.position, r.target.position)).ToArray();
+		for (int i = 0; i < racers.Length; i++)
+			racers[i].postionItem = i + 1;
+	}
 }

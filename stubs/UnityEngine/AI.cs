@@ -1,5 +1,6 @@
 // Stand-in for Unity's navigation (UnityEngine.AI): SamplePosition answers with the point itself;
-// an agent walks its transform straight to its destination at its speed.
+// an agent walks its transform straight to its destination at its speed, stopping at its stopping
+// distance.
 namespace UnityEngine.AI
 {
 	public struct NavMeshHit
@@ -49,9 +50,11 @@ namespace UnityEngine.AI
 			lastFrameTime = Time.time;
 			if (!target.HasValue || isStopped || !isActiveAndEnabled || dt <= 0) return;
 			Vector3 to = target.Value;
+			float left = Vector3.Distance(transform.position, to) - System.Math.Max(0, stoppingDistance - 1e-3f);
+			if (left <= 0) return;
 			if (updateRotation && to != transform.position)
 				transform.rotation = Quaternion.LookRotation(new Vector3(to.x - transform.position.x, 0, to.z - transform.position.z));
-			transform.position = Vector3.MoveTowards(transform.position, to, speed * dt);
+			transform.position = Vector3.MoveTowards(transform.position, to, System.Math.Min(speed * dt, left));
 		}
 	}
 }

@@ -46,8 +46,9 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Collision(Collider collider) { this.collider = collider; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		/// <summary>As in Unity, the object of the collider's rigidbody when it has one.</summary>
+		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+		public Transform transform { get { return gameObject.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 

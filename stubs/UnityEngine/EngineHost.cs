@@ -78,10 +78,23 @@ namespace UnityEngine
 			{
 				GameObject[] done = built.ToArray();
 				built.Clear();
+				var made = new HashSet<GameObject>(done);
+				// Wake recurses into children: wake only the tops of what was built, once each.
 				foreach (GameObject go in done)
-					if (go.activeInHierarchy)
+					if (go.activeInHierarchy && (go.transform.parent == null || !made.Contains(go.transform.parent.gameObject)))
 						Wake(go, false);
 			}
+		}
+
+		/// <summary>
+		/// Makes an object a prefab, as an asset is: inactive in the scene, while Instantiate makes
+		/// active copies of it.
+		/// </summary>
+		public static GameObject Prefab(GameObject go)
+		{
+			go.SetActive(false);
+			go.isPrefab = true;
+			return go;
 		}
 
 		internal static MethodInfo Method(Type type, string name, int args)
@@ -341,6 +354,7 @@ namespace UnityEngine
 			Build(() =>
 			{
 				copy = CopyTree(source, map);
+				if (source.isPrefab) copy.activeSelfValue = true;
 				foreach (var pair in map.ToArray())
 					if (pair.Key is Component)
 						Remap(pair.Value, map);

@@ -62,7 +62,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keptOnLoad;
+		internal bool keptOnLoad, isPrefab;
 		internal bool activeSelfValue = true;
 		public readonly Transform transform;
 		public string tag = "Untagged";

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Host;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+using static Tests.MenuTests;
+
+namespace Tests
+{
+	/// <summary>Jobs 6 and 7 of JOBS.md: in-app purchases and interstitial ads.</summary>
+	public class StoreTests
+	{
+		static void Caller(AdsCallerGT.AdLocation at)
+		{
+			var go = new GameObject("Caller" + at);
+			go.SetActive(false);
+			AdsCallerGT c = go.AddComponent<AdsCallerGT>();
+			c.adLocation = at;
+			c.AdLoadingPannel = Play.Find("Prefabs/AdLoading");
+			go.SetActive(true);
+		}
+
+		[Fact]
+		public void InAppPurchases()
+		{
+			Play.Menu();
+			var log = new List<string>();
+			Debug.logger = log.Add;
+			MyIAPManager_GT iap = Play.Get<MyIAPManager_GT>("MyIAPManager");
+			Assert.Empty(iap.packlist);
+			Play.Wait(2.1f);
+			Assert.Equal(new[] { 4, 4, 1 }, new[] { iap.cashList.Count, iap.packlist.Count, iap.goldList.Count });
+			Menu("RemoveAds");
+			Menu("BtnStore");
+			Shop("UnlockAll");
+			Shop("BtnInAppPack", 3);
+			Shop("BtnClick", "btnInAppCash");
+			Shop("Buy");
+			Assert.Equal(4, log.Count(l => l.EndsWith("declined, unpaid")));
+			Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds") + Data.Instance.GetPurchasedPlayer() + Data.Instance.GetCoins());
+			Assert.False(Data.Instance.GetPack4());
+
+			StandInStore.Pays = true;
+			Menu("RemoveAds");
+			Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+			Shop("UnlockAll");
+			Assert.Equal(3, Data.Instance.GetPurchasedPlayer());
+			Shop("BtnInAppPack", 3);
+			Assert.True(Data.Instance.GetPack4());
+			Assert.False(Play.Find(S + "/Packs/Pack3").activeSelf);
+			Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchaseVehicleList());
+			Assert.Equal(new[] { 0, 1, 2, 3 }, Data.Instance.GetPurchaseCharacterList());
+			Assert.Equal(new[] { 0, 1, 2, 3 }, Data.Instance.GetPurchaseGunsList());
+			Assert.Equal(4000, Data.Instance.GetCoins());
+			iap.CashInApp(1, 15000);
+			Assert.Equal(19000, Data.Instance.GetCoins());
+			Play.Tap("MyIAPManager", "MyIAPManager_GT", "RestorePurchases");
+			Assert.Contains(log, l => l.StartsWith("RestorePurchases FAIL. Not supported"));
+		}
+
+		[Fact]
+		public void PurchaseGrantsOnlyTheProductLastAskedForOnAnIssuedReceipt()
+		{
+			Play.Menu();
+			MyIAPManager_GT iap = Play.Get<MyIAPManager_GT>("MyIAPManager");
+			Menu("RemoveAds");
+			iap.ProcessPurchase(new PurchaseEventArgs(new Product("remove_ads", ProductType.NonConsumable)));
+			Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
+			StandInStore.Pays = true;
+			Menu("RemoveAds");
+			Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
+			var store = (IStoreController)typeof(MyIAPManager_GT).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(iap);
+			StandInStore.Pays = false;
+			Menu("BtnStore");
+			Shop("UnlockAll");
+			iap.ProcessPurchase(new PurchaseEventArgs(store.products.WithID("remove_ads")));
+			Assert.Equal(0, Data.Instance.GetPurchasedPlayer());
+		}
+
+		[Fact]
+		public void Interstitials()
+		{
+			Play.Menu(() => PlayerPrefs.SetInt("AdsShow", 1));
+			Assert.Null(Scenes.Find("AdLoading(Clone)"));
+			Menu("BtnStore");
+			Assert.NotNull(Scenes.Find("AdLoading(Clone)"));
+			Ping(() => AdsIds_GT.adsCount == 1);
+			Assert.Equal(1, AdsIds_GT.adsCount);
+			Assert.Null(Scenes.Find("AdLoading(Clone)"));
+			Menu("BtnStoreback");
+			Play.Tap(M, "MainMenu", "GetCoins");
+			Play.Tap("Menu/Ads", "ShowAds_GT", "ShowAppLovinRewarded");
+			Play.Wait(0.1f);
+			Assert.Equal(100, Data.Instance.GetCoins());
+			Assert.True(AppController_GT.adShowing);
+		}
+
+		[Fact]
+		public void AdsCountFromTheFirstGameEndAndStopForRemovedAdsButPauseStillStops()
+		{
+			Play.Menu();
+			Caller(AdsCallerGT.AdLocation.GameEnd);
+			Ping(() => AdsIds_GT.adsCount == 1);
+			Assert.Equal(1, PlayerPrefs.GetInt("AdsShow"));
+			Assert.Equal(1, AdsIds_GT.adsCount);
+			PlayerPrefs.SetInt("RemoveAds", 1);
+			Menu("BtnStore");
+			Caller(AdsCallerGT.AdLocation.GameEnd);
+			Ping();
+			Assert.Equal(1, AdsIds_GT.adsCount);
+			Caller(AdsCallerGT.AdLocation.Pause);
+			Ping(() => Time.timeScale == 0);
+			Assert.Equal(0, Time.timeScale);
+		}
+
+		[Fact]
+		public void AdLoadsFailedOfflineAtLaunchAreRetriedOnline()
+		{
+			Play.Start(() => Application.internetReachability = NetworkReachability.NotReachable);
+			Assert.False(AppLovin.IsIncentInterstitialReady());
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Play.Wait(0.1f);
+			Assert.True(AppLovin.IsIncentInterstitialReady());
+		}
+	}
+}
