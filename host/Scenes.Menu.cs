@@ -152,19 +152,6 @@ namespace Host
 			am.notificationCircleText = Label("Count", badge);
 			AchievementRows(am, prefabs);
 
-			WatchVideoStore wv = Obj<WatchVideoStore>("WatchVideo", menu);
-			GameObject panel = wv.videoStore = Obj("Panel", wv.gameObject, false);
-			GameObject[] offer = Objs("Offer", panel, 8);
-			wv.numberOfvideo = new[] { 2, 3, 5, 8 };
-			wv.reward = new[] { 100, 200, 500, 1000, 5000, 15000, 40000, 100000 };
-			wv.watchvideoCount = offer.Take(4).Select(o => Label("Count", o)).ToArray();
-			wv.TotalWatchVideoText = offer.Take(4).Select(o => Label("Total", o)).ToArray();
-			wv.rewardText = offer.Select(o => Label("Reward", o)).ToArray();
-			wv.money = Label("Coins", panel);
-			wv.erroPanel = Obj("Error", wv.gameObject, false);
-			wv.mainPannel = home;
-			wv.gunStore = s;
-
 			ShowAds_GT ads = Obj<ShowAds_GT>("Ads", menu);
 			ads.simple = Obj("Simple", ads.gameObject, false);
 			ads.rewarded = Obj("Rewarded", ads.gameObject, false);

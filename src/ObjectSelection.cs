@@ -534,11 +534,11 @@ public class ObjectSelection : MonoBehaviour
         InApp(id, inAppCash.reward[id]);
     }
     /// <summary>
-    /// The index must be valid in both MyIAPManager_GT.purchaseIDController and the reward array.
+    /// The index must be valid in both the IAP manager's cash list and the reward array.
     /// </summary>
     public void InApp(int id, int coins)
     {
-        inAppScript.BuyProductID(MyIAPManager_GT.purchaseIDController[id].purchaseID, coins);
+        inAppScript.CashInApp(id, coins);
     }
     /// <summary>
     /// Equipping only saves the choice. It does not check ownership, because the equip button only

@@ -12,7 +12,7 @@ namespace Tests
 	/// <summary>Jobs 1–5 and 8 of JOBS.md: launch, main menu, modes, shop, rewarded videos, achievements.</summary>
 	public class MenuTests
 	{
-		internal const string M = "Menu/MainMenu", S = "Menu/MainMenu/Store", W = "Menu/WatchVideo";
+		internal const string M = "Menu/MainMenu", S = "Menu/MainMenu/Store", V = "Stores/VideoStore";
 
 		internal static string Text(string path) { return Play.Get<Text>(path).text; }
 		internal static bool Shown(string path) { return Play.Find(path).activeInHierarchy; }
@@ -158,26 +158,27 @@ namespace Tests
 			Play.Tap("Menu/Ads", "ShowAds_GT", "ShowRewardedAd");
 			Play.Wait(0.1f);
 			Assert.Equal(100, Data.Instance.GetCoins());
-			Play.Tap(W, "WatchVideoStore", "BtnClick", "BtnWatchVideoPannel");
+			Menu("BtOpenWorldMode");
+			Play.Wait(0.1f);
+			Play.Tap(V, "WatchVideoStore", "BtnClick", "BtnWatchVideoPannel");
 			Assert.Equal(0, Time.timeScale);
-			Assert.True(Shown(W + "/Panel"));
-			Assert.False(Shown(M + "/Home"));
-			Play.Tap(W, "WatchVideoStore", "BtnClick", "watc1");
+			Assert.True(Shown(V + "/Panel"));
+			Play.Tap(V, "WatchVideoStore", "BtnClick", "watc1");
 			Play.Wait(0.1f);
-			Assert.Equal("1", Text(W + "/Panel/Offer0/Count"));
-			Assert.Equal(100, Data.Instance.GetCoins());
-			Play.Tap(W, "WatchVideoStore", "BtnClick", "watc1");
+			Assert.Equal("1", Text(V + "/Panel/Offer0/Count"));
+			Assert.Equal(500, Data.Instance.GetCoins());
+			Play.Tap(V, "WatchVideoStore", "BtnClick", "watc1");
 			Play.Wait(0.1f);
-			Assert.Equal("0", Text(W + "/Panel/Offer0/Count"));
-			Assert.Equal(200, Data.Instance.GetCoins());
-			Assert.Equal("200", Text(W + "/Panel/Coins"));
+			Assert.Equal("0", Text(V + "/Panel/Offer0/Count"));
+			Assert.Equal(600, Data.Instance.GetCoins());
+			Assert.Equal("600", Text("GameUI/Panels/Money"));
 			Application.internetReachability = NetworkReachability.NotReachable;
-			Play.Tap(W, "WatchVideoStore", "BtnClick", "watc2");
-			Assert.True(Shown(W + "/Error"));
-			Play.Tap(W, "WatchVideoStore", "BtnClick", "btnCancel");
+			Play.Tap(V, "WatchVideoStore", "BtnClick", "watc2");
+			Assert.True(Shown(V + "/Panel/Error"));
+			Play.Tap(V, "WatchVideoStore", "BtnClick", "btnCancel");
 			Assert.Equal(1, Time.timeScale);
-			Assert.False(Shown(W + "/Panel"));
-			Assert.True(Shown(M + "/Home"));
+			Assert.False(Shown(V + "/Panel"));
+			Assert.True(Shown("GameUI/Controls"));
 		}
 
 		[Fact]

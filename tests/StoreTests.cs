@@ -54,7 +54,7 @@ namespace Tests
 			Assert.Equal(new[] { 0, 1, 2, 3 }, Data.Instance.GetPurchaseCharacterList());
 			Assert.Equal(new[] { 0, 1, 2, 3 }, Data.Instance.GetPurchaseGunsList());
 			Assert.Equal(4000, Data.Instance.GetCoins());
-			iap.CashInApp(1, 15000);
+			Shop("InAppButton", 1);
 			Assert.Equal(19000, Data.Instance.GetCoins());
 			Play.Tap("MyIAPManager", "MyIAPManager_GT", "RestorePurchases");
 			Assert.Contains(log, l => l.StartsWith("RestorePurchases FAIL. Not supported"));
