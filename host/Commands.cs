@@ -29,7 +29,8 @@ namespace Host
 			case "enter":
 			case "stay":
 			case "exit":
-				Scenes.Trigger(Scenes.Need(w[1]), "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), Scenes.Need(w[2]));
+				if (!Scenes.Trigger(Scenes.Need(w[1]), "OnTrigger" + char.ToUpper(w[0][0]) + w[0].Substring(1), Scenes.Need(w[2])))
+					Console.WriteLine("no contact: an object is inactive or has no enabled collider");
 				EngineHost.Frame();
 				break;
 			case "hit":

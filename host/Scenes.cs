@@ -51,13 +51,14 @@ namespace Host
 		/// OnTrigger... on every script of the object, with the other's collider; as in Unity, only
 		/// between enabled colliders of active objects.
 		/// </summary>
-		public static void Trigger(GameObject target, string message, GameObject other)
+		public static bool Trigger(GameObject target, string message, GameObject other)
 		{
 			Collider c = other.GetComponent<Collider>();
 			if (c == null || !c.enabled || !other.activeInHierarchy || !target.activeInHierarchy || !target.GetComponentsInChildren<Collider>().Any(x => x.enabled))
-				return;
+				return false;
 			foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
 				EngineHost.Call(mb, message, c, true);
+			return true;
 		}
 
 		/// <summary>OnCollisionEnter on every script of the object, from the other's collider.</summary>

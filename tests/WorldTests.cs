@@ -89,6 +89,24 @@ namespace Tests
 			Assert.True(Active("MainCamera"));
 		}
 
+		// Job 5: the ammo video, reward 6, refills by mode and resumes the game.
+		[Theory]
+		[InlineData(6, 0, 30)]
+		[InlineData(3, 1, 3)]
+		public void TheAmmoVideoRefillsByModeAndResumes(int mode, int level, int refill)
+		{
+			Begin(mode, level);
+			int ammo = GlobalConstant.ammoCount;
+			Play.Find("GameUI/Panels/AmmoOut").SetActive(true);
+			Time.timeScale = 0;
+			GlobalConstant.watchVideo = 6;
+			VideoAdsController.ShowRewardedAd();
+			Play.Wait(0.1f);
+			Assert.Equal(ammo + refill, GlobalConstant.ammoCount);
+			Assert.False(Active("GameUI/Panels/AmmoOut"));
+			Assert.Equal(1, Time.timeScale);
+		}
+
 		// Job 11.
 		[Fact]
 		public void RaceCountsDownLetsTheCarsGoAndThePlayerFinishesFirstAlongTheCheckpoints()
