@@ -40,7 +40,7 @@ namespace Host
 			blood.AddComponent<ParticleSystem>();
 
 			// People stand right of the start, clear of the line the camera looks along.
-			GameObject people = CityAt(Obj("People", city), 40, 0, 30);
+			GameObject people = At(Obj("People", city), 40, 0, 30);
 			people.AddComponent<NearObjectController>().areaCenterPoint = people.transform;
 			CityPerson("Fighter", people, Kind.Fighter, -4, -2, bag, blood, 1.5f);
 			CityPerson("Runner", people, Kind.Runner, -2, 0, bag, blood);
@@ -51,26 +51,26 @@ namespace Host
 			rider.gameObject.AddComponent<BikeRiderDeathController>().status = rider.GetComponent<StatusInGame>();
 
 			// A lookout on a kiosk's roof just ahead of the start, where the hero's rope can reach him.
-			GameObject kiosk = CityAt(Obj("Kiosk", city), 0, 0, 5);
+			GameObject kiosk = At(Obj("Kiosk", city), 0, 0, 5);
 			kiosk.AddComponent<BoxCollider>().size = new Vector3(3, 2, 3);
 			CityPerson("Lookout", kiosk, Kind.PoliceManStatic, 0, 0, bag, blood, 10).transform.localPosition = new Vector3(0, 2, 0);
 
-			GameObject zone = CityAt(Obj("EnemyZone", city), 40, 0, 40);
+			GameObject zone = At(Obj("EnemyZone", city), 40, 0, 40);
 			zone.AddComponent<SphereCollider>().isTrigger = true;
 			AICharacterControl guard = CityPerson("PoliceGuard", zone, Kind.PoliceManStatic, 4, 4, bag, blood, 10, false);
 			zone.AddComponent<EnemyActivater>().nearObjController.Add(guard);
 
-			GameObject wanderer = CityAt(Obj("Wanderer", city), -30, 0, 30);
+			GameObject wanderer = At(Obj("Wanderer", city), -30, 0, 30);
 			wanderer.layer = 15;
 			wanderer.AddComponent<CapsuleCollider>();
 			wanderer.AddComponent<Animator>();
 			wanderer.AddComponent<NavMeshAgent>();
 			wanderer.AddComponent<NavmeshController>();
 
-			CityAt(CityPickup(Obj("HealthBag", city), "healthBag"), 8, 0.5f, 10);
-			CityAt(CityPickup(Obj("MoneyBag", city), "money"), -8, 0.5f, 10);
+			At(CityPickup(Obj("HealthBag", city), "healthBag"), 8, 0.5f, 10);
+			At(CityPickup(Obj("MoneyBag", city), "money"), -8, 0.5f, 10);
 
-			GameObject pool = CityAt(Obj("Pool", city), -60, -2, 0);
+			GameObject pool = At(Obj("Pool", city), -60, -2, 0);
 			pool.tag = "pool";
 			BoxCollider basin = pool.AddComponent<BoxCollider>();
 			basin.size = new Vector3(20, 4, 20);
@@ -85,7 +85,7 @@ namespace Host
 			GameObject buildings = Obj("Buildings", city);
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject wall = CityAt(Obj(new[] { "Shop", "Tower", "Block" }[i], buildings), 30 * i, 3 + 7 * i, 30 + 10 * i);
+				GameObject wall = At(Obj(new[] { "Shop", "Tower", "Block" }[i], buildings), 30 * i, 3 + 7 * i, 30 + 10 * i);
 				wall.tag = "scene";
 				wall.layer = i == 2 ? 12 : 23;
 				wall.AddComponent<BoxCollider>().size = new Vector3(12, 6 + 14 * i, 4);
@@ -114,13 +114,13 @@ namespace Host
 			ai.charaterAction = kind;
 			go.GetComponent<NavMeshAgent>().stoppingDistance = stop;
 			go.GetComponent<NavMeshAgent>().speed = 1.5f;
-			GameObject hips = CityAt(Obj("Hips", go), 0, 1, 0);
+			GameObject hips = At(Obj("Hips", go), 0, 1, 0);
 			ai.playerRoot = hips.transform;
 			ai.forcePoint = hips.AddComponent<Rigidbody>();
 			ai.forcePoint.isKinematic = true;
 			hips.AddComponent<SphereCollider>().enabled = false;
 			ai.joint = hips.AddComponent<CharacterJoint>();
-			GameObject hand = CityAt(Obj("Hand", go), 0.4f, 1.2f, 0.3f);
+			GameObject hand = At(Obj("Hand", go), 0.4f, 1.2f, 0.3f);
 			hand.tag = "EnemyfightingOrgan";
 			hand.AddComponent<SphereCollider>().isTrigger = true;
 			ai.WeaponObj = Obj("Weapon", go, false);
@@ -144,23 +144,7 @@ namespace Host
 		/// <summary>A parked car: body on the vehicle layer, controls, parts with the second door and seat.</summary>
 		static GameObject CityCar(GameObject car, float x, float z)
 		{
-			CityAt(car, x, 0.5f, z).tag = "Vehicle";
-			car.layer = 16;
-			car.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
-			car.AddComponent<Rigidbody>().mass = 1200;
-			GameObject body = Obj("Body", car);
-			body.tag = "vehicle_collider";
-			body.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
-			car.AddComponent<AIVehicle>().myStatue = "Park";
-			car.AddComponent<VehicleControl>();
-			CarComponents parts = car.AddComponent<CarComponents>();
-			parts.weaponBoxes = Obj("WeaponBoxes", car, false);
-			parts.door2nd = CityAt(Obj("Door2", car), 1, 0.5f, 0).transform;
-			parts.sitPoint2 = CityAt(Obj("SitPoint2", car), 0.5f, 0.5f, 0).transform;
-			parts.handleTrigger2 = CityAt(Obj("HandleTrigger2", car), 1.5f, 0, 0).transform;
-			parts.handleTrigger2.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-			for (int w = 0; w < 4; w++)
-				CityAt(Obj("Wheel" + w, car), w % 2 == 0 ? -1 : 1, 0, w < 2 ? 1.5f : -1.5f).AddComponent<WheelCollider>();
+			WorldCar(At(car, x, 0.5f, z), "Vehicle", VehicleStatus.AI).GetComponent<AIVehicle>().myStatue = "Park";
 			return car;
 		}
 
@@ -185,7 +169,7 @@ namespace Host
 			shop.playerHeatlhNofiy = Obj("HealthFull", panel, false);
 			shop.purchaseMsg = Obj("Purchased", panel, false);
 
-			GameObject point = CityAt(Obj("GunShop", stores), -20, 0, 10);
+			GameObject point = At(Obj("GunShop", stores), -20, 0, 10);
 			point.tag = "GunShopingPoint";
 			point.AddComponent<BoxCollider>().isTrigger = true;
 			GameObject menu = Obj("Menu", point, false);
@@ -193,7 +177,7 @@ namespace Host
 			store.ItemName = new[] { "Pistol", "Rifle", "Shotgun", "Sniper", "Rocket", "Ammo 100", "Ammo 500", "Ammo 1000" };
 			store.price = new[] { 0, 500, 800, 1200, 2000, 100, 400, 700 };
 			store.Items = Objs("Gun", Obj("Items", menu), 8);
-			store.ItemsPos = Objs("Slot", Obj("Slots", menu), 8).Select((o, i) => CityAt(o, 2 * i, 0, -2).transform).ToArray();
+			store.ItemsPos = Objs("Slot", Obj("Slots", menu), 8).Select((o, i) => At(o, 2 * i, 0, -2).transform).ToArray();
 			store.sprit_Detail = store.ItemName.Select(n => new Sprite { name = n }).ToArray();
 			store.imageDetail = Obj<Image>("Detail", menu);
 			store.targetPos = Obj("Target", menu).transform;
@@ -284,10 +268,10 @@ namespace Host
 			SoundManger sound = CityAny<SoundManger>();
 			CreateAI traffic = CityAny<CreateAI>();
 			GameObject spots = Obj("Spots", story);
-			System.Func<string, float, float, Transform> spot = (n, x, z) => CityAt(Obj(n, spots), x, 0, z).transform;
+			System.Func<string, float, float, Transform> spot = (n, x, z) => At(Obj(n, spots), x, 0, z).transform;
 			System.Func<GameObject, float, float, GuideText> point = (go, x, z) =>
 			{
-				GuideText g = CityAt(go, x, 0, z).AddComponent<GuideText>();
+				GuideText g = At(go, x, 0, z).AddComponent<GuideText>();
 				go.AddComponent<SphereCollider>().isTrigger = true;
 				go.GetComponent<SphereCollider>().radius = 3;
 				g.particle = Obj("Particle", go);
@@ -323,7 +307,7 @@ namespace Host
 			cars2.carActivationController = CityAny<CarActivationController>();
 			cars2.sentenceList = new[] { "Buy a car here, then take a taxi passenger." };
 
-			AIPassenger passenger = CityAt(Obj("Passenger", story), 24, 0, 8).AddComponent<AIPassenger>();
+			AIPassenger passenger = At(Obj("Passenger", story), 24, 0, 8).AddComponent<AIPassenger>();
 			passenger.enabled = false;
 			passenger.animator = passenger.gameObject.AddComponent<Animator>();
 			passenger.rigidBody = passenger.gameObject.AddComponent<Rigidbody>();
@@ -424,45 +408,39 @@ namespace Host
 			Obj<LevelReset>("Reset", helpers);
 			Obj<PauseMenu>("Pause", Obj("Loader", helpers).AddComponent<SceneAndURLLoader>().gameObject);
 
-			GameObject blast = CityAt(Obj("Blast", helpers), 50, 0, -20);
+			GameObject blast = At(Obj("Blast", helpers), 50, 0, -20);
 			blast.AddComponent<ActiveOtherParticle>().Obj = Obj("Explosion", blast, false);
 			blast.GetComponent<ActiveOtherParticle>().Obj.AddComponent<ExplosionForce>();
-			GameObject crate = CityAt(Obj("Crate", helpers), 52, 0, -20);
+			GameObject crate = At(Obj("Crate", helpers), 52, 0, -20);
 			crate.AddComponent<BoxCollider>();
 			crate.AddComponent<Rigidbody>();
-			CityAt(Obj("Debris", helpers), 48, 0, -20).AddComponent<DestroyObject>();
+			At(Obj("Debris", helpers), 48, 0, -20).AddComponent<DestroyObject>();
 
 			AnimController dancer = Obj<AnimController>("Dancer", helpers, false);
 			dancer.gameObject.AddComponent<Animator>();
 			dancer.gameObject.AddComponent<ActiveStateToggler>();
-			CitySet(dancer, "fixedPosition", CityAt(Obj("DanceFloor", helpers), 0, 0, -40).transform);
+			Wire(dancer, "fixedPosition", At(Obj("DanceFloor", helpers), 0, 0, -40).transform);
 			Obj<AnimationPlay>("Flag", helpers).gameObject.AddComponent<Animation>();
 			CharacterStuntControl stunt = Obj<CharacterStuntControl>("Stuntman", helpers);
-			CitySet(stunt, "anim", stunt.gameObject.AddComponent<Animator>());
-			CitySet(stunt, "particle", Obj<ParticleSystem>("Dust", stunt.gameObject).gameObject);
-			CitySet(stunt, "other", new[] { Obj("Double", helpers, false) });
+			Wire(stunt, "anim", stunt.gameObject.AddComponent<Animator>());
+			Wire(stunt, "particle", Obj<ParticleSystem>("Dust", stunt.gameObject).gameObject);
+			Wire(stunt, "other", new[] { Obj("Double", helpers, false) });
 			Obj<ChangeColor>("Lamp", helpers).gameObject.AddComponent<Light>();
 			Obj<ChangeColor>("Bench", helpers).gameObject.AddComponent<MeshRenderer>();
-			GameObject tram = CityAt(Obj("Tram", helpers), 10, 0, -30);
+			GameObject tram = At(Obj("Tram", helpers), 10, 0, -30);
 			tram.AddComponent<MoveBetweenPoints>();
-			CityAt(Obj("Statue", helpers), 0, 0, -30).AddComponent<LookAtHead>().target = tram.transform;
+			At(Obj("Statue", helpers), 0, 0, -30).AddComponent<LookAtHead>().target = tram.transform;
 			Obj<RotateObject>("Fan", helpers).speed = 90;
-			MainMenuCamera show = CityAt(Obj("ShowCamera", helpers), 0, 10, -10).AddComponent<MainMenuCamera>();
-			show.target = CityAt(Obj("Look", helpers), 0, 2, -14).transform;
+			MainMenuCamera show = At(Obj("ShowCamera", helpers), 0, 10, -10).AddComponent<MainMenuCamera>();
+			show.target = At(Obj("Look", helpers), 0, 2, -14).transform;
 			Obj<PlaceTargetWithMouse>("Marker", helpers);
 			Obj<ApplicationManager>("App", helpers);
 			AdsTest_GT ads = Obj<AdsTest_GT>("AdsTest", helpers);
 			ads.MainMenuPannel = Obj("MainMenu", ads.gameObject);
 			ads.selectionPannel = Obj("Selection", ads.gameObject, false);
-			SceneObjectController scenery = CityAt(Obj("Scenery", helpers), 0, 0, 50).AddComponent<SceneObjectController>();
+			SceneObjectController scenery = At(Obj("Scenery", helpers), 0, 0, 50).AddComponent<SceneObjectController>();
 			scenery.areaCenterPoint = scenery.transform;
 			scenery.radius = 40;
-		}
-
-		static GameObject CityAt(GameObject go, float x, float y, float z)
-		{
-			go.transform.localPosition = new Vector3(x, y, z);
-			return go;
 		}
 
 		/// <summary>The first component of that type in the scene, on an active object or not.</summary>
@@ -471,10 +449,5 @@ namespace Host
 			return EngineHost.Objects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 
-		/// <summary>A private field the inspector sets.</summary>
-		static void CitySet(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
 	}
 }

@@ -43,7 +43,7 @@ namespace Host
 			return new PurchaseID_Controller_GT { purchaseID = id, purchaseableType = type, itemType = item };
 		}
 
-		/// <summary>Build index 1: the main menu, its panels, the shop, the video store and the achievements.</summary>
+		/// <summary>Build index 1: the main menu, its panels, the shop and the achievements.</summary>
 		static void BuildMenu()
 		{
 			SoundManger sound = Obj<SoundManger>("Sound");

@@ -89,8 +89,8 @@ namespace Host
 			p.AddComponent<CapsuleCollider>();
 			AudioSource audio = p.AddComponent<AudioSource>();
 			ThirdPersonUserControl user = p.AddComponent<ThirdPersonUserControl>();
-			p.AddComponent<HeadLookController>().head = WorldAt(Obj("Head", p), 0, 1.7f, 0).transform;
-			GameObject cam = WorldAt(Obj("Camera", p), 0, 2.5f, -4);
+			p.AddComponent<HeadLookController>().head = At(Obj("Head", p), 0, 1.7f, 0).transform;
+			GameObject cam = At(Obj("Camera", p), 0, 2.5f, -4);
 			cam.tag = "MainCamera";
 			user.cam = cam.AddComponent<Camera>().transform;
 			GameObject guns = Obj("Guns", p);
@@ -99,17 +99,17 @@ namespace Host
 
 			HealthController health = p.AddComponent<HealthController>();
 			health.bloodparticle = Obj("Blood", p, false);
-			health.particlePos = WorldAt(Obj("BloodPoint", p), 0, 1.2f, 0).transform;
+			health.particlePos = At(Obj("BloodPoint", p), 0, 1.2f, 0).transform;
 			SwimmingController swim = p.AddComponent<SwimmingController>();
 			swim.animator = anim;
 			swim.audioSource = audio;
 			swim.noSkybox = new Material();
 			p.AddComponent<FootStepController>();
 
-			GameObject hand = WorldAt(Obj("Hand", p), 0.4f, 1.2f, 0.3f);
+			GameObject hand = At(Obj("Hand", p), 0.4f, 1.2f, 0.3f);
 			hand.tag = "fightingOrgan";
 			hand.AddComponent<SphereCollider>().radius = 0.15f;
-			GameObject foot = WorldAt(Obj("Foot", p), 0, 0.3f, 0.4f);
+			GameObject foot = At(Obj("Foot", p), 0, 0.3f, 0.4f);
 			foot.tag = "Kick";
 			SphereCollider kick = foot.AddComponent<SphereCollider>();
 			kick.radius = 0.2f;
@@ -117,21 +117,21 @@ namespace Host
 			FightController fight = p.AddComponent<FightController>();
 			fight.punchSound = new[] { WorldClip("punch") };
 			fight.kickSound = new[] { WorldClip("kick") };
-			WorldWire(fight, "KickCollider", kick);
+			Wire(fight, "KickCollider", kick);
 
 			LineRenderer rope = Obj<LineRenderer>("Rope", p);
 			rope.material = new Material();
-			WorldWire(p.AddComponent<RopeThrowController>(), "throwPoint", hand.transform, "wallDistaneChecker", WorldAt(Obj("WallChecker", p), 0, 1, 0.3f).transform,
-				"leftRaycaster", WorldAt(Obj("LeftRay", p), -0.5f, 1, 0.3f).transform, "rightRaycaster", WorldAt(Obj("RightRay", p), 0.5f, 1, 0.3f).transform,
+			Wire(p.AddComponent<RopeThrowController>(), "throwPoint", hand.transform, "wallDistaneChecker", At(Obj("WallChecker", p), 0, 1, 0.3f).transform,
+				"leftRaycaster", At(Obj("LeftRay", p), -0.5f, 1, 0.3f).transform, "rightRaycaster", At(Obj("RightRay", p), 0.5f, 1, 0.3f).transform,
 				"cam", cam.GetComponent<Camera>(), "lineRender", rope, "layer", (LayerMask)(1 << WallLayer | 1 << 12 | 1 << 15 | 1 << VehicleLayer),
 				"RopeThrowSnd", WorldClip("rope"), "RayCasterBtn", buttons[0], "jumpToGroundBtn", buttons[1], "areaMagicBtn", buttons[2], "laserMAgicBtn", buttons[3],
-				"Trails", Obj("Trails", p, false), "hitPointVehicle", WorldAt(Obj("VehicleHitPoint", p), 0, 1, 1).transform, "magicParticleEffects", magic,
-				"particlesSpawnPoints", Objs("MagicPoint", p, 4).Select(m => WorldAt(m, 0, 1.2f, 1).transform).ToArray(),
-				"lookAtPoint", WorldAt(Obj("LookAt", p), 0, 1.2f, 10).transform, "hitgameObjprefab", ropeHit);
+				"Trails", Obj("Trails", p, false), "hitPointVehicle", At(Obj("VehicleHitPoint", p), 0, 1, 1).transform, "magicParticleEffects", magic,
+				"particlesSpawnPoints", Objs("MagicPoint", p, 4).Select(m => At(m, 0, 1.2f, 1).transform).ToArray(),
+				"lookAtPoint", At(Obj("LookAt", p), 0, 1.2f, 10).transform, "hitgameObjprefab", ropeHit);
 
 			ArrowManager arrow = p.AddComponent<ArrowManager>();
-			arrow.arrow = WorldAt(Obj("Arrow", p), 0, 2.5f, 0);
-			arrow.bag = WorldAt(Obj("Bag", p, false), 0, 1.2f, -0.3f);
+			arrow.arrow = At(Obj("Arrow", p), 0, 2.5f, 0);
+			arrow.bag = At(Obj("Bag", p, false), 0, 1.2f, -0.3f);
 			CharaterUpgradeController clothes = p.AddComponent<CharaterUpgradeController>();
 			clothes.skins = Objs("Skin", Obj("Skins", p), 3);
 			clothes.shirts = Objs("Shirt", Obj("Shirts", p), 3);
@@ -146,7 +146,7 @@ namespace Host
 		{
 			GameObject env = Obj("OpenWorld", world, false);
 			var h = new GameController.OpenWorldHandler { enviorment = env, envPos = env.transform, playerPos = Obj("PlayerStart", env).transform };
-			h.firstPoint = WorldAt(Obj("FirstPoint", env, false), 10, 0, 30);
+			h.firstPoint = At(Obj("FirstPoint", env, false), 10, 0, 30);
 			h.firstPoint.AddComponent<BoxCollider>().isTrigger = true;
 			Node[] road = WorldRoad(Obj("Road", env), new Vector3(-100, 0, -100), new Vector3(0, 0, 25), 8);
 			h.AIControl = Obj("AIControl", env, false);
@@ -157,7 +157,7 @@ namespace Host
 			foreach (GameObject car in spawner.vehicles)
 				car.AddComponent<DestroyGameObject>();
 			GameObject vehicles = Obj("Vehicles", env);
-			h.vehicleFirst = Enumerable.Range(0, 3).Select(i => WorldCar(WorldAt(Obj("Car" + i, vehicles, false), -12 - 6 * i, 0.5f, -5), "Vehicle", VehicleStatus.AI)).ToArray();
+			h.vehicleFirst = Enumerable.Range(0, 3).Select(i => WorldCar(At(Obj("Car" + i, vehicles, false), -12 - 6 * i, 0.5f, -5), "Vehicle", VehicleStatus.AI)).ToArray();
 			foreach (GameObject car in h.vehicleFirst)
 				car.GetComponent<AIVehicle>().myStatue = "Park";
 
@@ -166,16 +166,16 @@ namespace Host
 			float[,] at = { { -40, -20 }, { 40, -20 }, { 0, -60 }, { 0, -400 }, { 400, 0 }, { -300, 300 } };
 			for (int i = 0; i < at.GetLength(0); i++)
 			{
-				GameObject b = WorldAt(Obj("Building" + i, scenery), at[i, 0], 10, at[i, 1]);
+				GameObject b = At(Obj("Building" + i, scenery), at[i, 0], 10, at[i, 1]);
 				b.layer = WallLayer;
 				b.AddComponent<MeshRenderer>();
 				b.AddComponent<BoxCollider>().size = new Vector3(12, 20, 12);
 			}
 
 			// The showroom: cars for sale, the trigger of each bought one and the buy point of each other.
-			GameObject showroom = WorldAt(Obj("Showroom", env), 60, 0, -60);
+			GameObject showroom = At(Obj("Showroom", env), 60, 0, -60);
 			CarActivationController cars = showroom.AddComponent<CarActivationController>();
-			cars.AllCars = Enumerable.Range(0, 3).Select(i => WorldCar(WorldAt(Obj("Car" + i, showroom, false), 8 * i, 0.5f, 0), "Vehicle", VehicleStatus.AI)).ToArray();
+			cars.AllCars = Enumerable.Range(0, 3).Select(i => WorldCar(At(Obj("Car" + i, showroom, false), 8 * i, 0.5f, 0), "Vehicle", VehicleStatus.AI)).ToArray();
 			cars.triggerHandler = cars.AllCars.Select(c => WorldTrigger("EnterTrigger", c, 2, 0, 0)).ToArray();
 			cars.ParticleBuy = Enumerable.Range(0, 3).Select(i => WorldTrigger("BuyPoint" + i, showroom, 8 * i, 0, -5)).ToArray();
 			foreach (GameObject buy in cars.ParticleBuy)
@@ -185,12 +185,12 @@ namespace Host
 
 		static GameController.ChaseModeHandler WorldChase(GameObject world, GameObject cam)
 		{
-			GameObject env = WorldAt(Obj("Chase", world, false), 3000, 0, 0);
+			GameObject env = At(Obj("Chase", world, false), 3000, 0, 0);
 			Node[] road = WorldRoad(Obj("Road", env), Vector3.zero, new Vector3(0, 0, 100), 12);
 			GameObject police = Obj("Police", env);
 			for (int i = 0; i < 2; i++)
 			{
-				AIVehicle car = WorldCar(WorldAt(Obj("Police" + i, police), 4 * i - 2, 0.5f, -30), "Vehicle", VehicleStatus.AI).GetComponent<AIVehicle>();
+				AIVehicle car = WorldCar(At(Obj("Police" + i, police), 4 * i - 2, 0.5f, -30), "Vehicle", VehicleStatus.AI).GetComponent<AIVehicle>();
 				car.currentNode = road[0].transform;
 				car.nextNode = road[1].transform;
 				car.speed = 18;
@@ -198,22 +198,22 @@ namespace Host
 			return new GameController.ChaseModeHandler
 			{
 				enviornment = env, envPos = env.transform,
-				playerCarPos = Enumerable.Range(0, WorldLevels).Select(i => WorldAt(Obj("Start" + i, env), 0, 0.5f, 10 * i).transform).ToArray(),
+				playerCarPos = Enumerable.Range(0, WorldLevels).Select(i => At(Obj("Start" + i, env), 0, 0.5f, 10 * i).transform).ToArray(),
 				player_y = new float[WorldLevels],
 				numberOfPOliceCar = Enumerable.Range(0, WorldLevels).Select(i => 1 + i / 4).ToArray(),
-				finisedPoint = Enumerable.Range(0, WorldLevels).Select(i => WorldSuccess(WorldAt(Obj("Finish" + i, env, false), 0, 0, 500 + 50 * i), cam)).ToArray(),
+				finisedPoint = Enumerable.Range(0, WorldLevels).Select(i => WorldSuccess(At(Obj("Finish" + i, env, false), 0, 0, 500 + 50 * i), cam)).ToArray(),
 			};
 		}
 
 		static GameController.MegaRampHandler WorldMegaRamp(GameObject world, GameObject prefabs, GameObject missionFail)
 		{
-			GameObject env = WorldAt(Obj("MegaRamp", world, false), 6000, 0, 0);
-			GameObject crowd = WorldAt(Obj("Crowd", env), 10, 0, 250);
+			GameObject env = At(Obj("MegaRamp", world, false), 6000, 0, 0);
+			GameObject crowd = At(Obj("Crowd", env), 10, 0, 250);
 			WorldMan(crowd, missionFail);
 			GameObject ramps = Obj("Ramps", prefabs), trucks = Obj("MonsterTrucks", prefabs), funny = Obj("FunnyVehicles", prefabs);
 			return new GameController.MegaRampHandler
 			{
-				enviorment = env, envPos = WorldAt(Obj("RampPos", env), 0, 0, 0).transform, playerCarPos = WorldAt(Obj("CarStart", env), 0, 20, -20).transform,
+				enviorment = env, envPos = At(Obj("RampPos", env), 0, 0, 0).transform, playerCarPos = At(Obj("CarStart", env), 0, 20, -20).transform,
 				levelObject = new[] { crowd },
 				Ramps = Enumerable.Range(0, 2).Select(i =>
 				{
@@ -229,13 +229,13 @@ namespace Host
 
 		static GameController.ShootingModeHandler WorldShooting(GameObject world)
 		{
-			GameObject env = WorldAt(Obj("Shooting", world, false), 9000, 0, 0);
+			GameObject env = At(Obj("Shooting", world, false), 9000, 0, 0);
 			Text timer = Label("Timer", Obj("HUD", env), "00:00");
 			timer.gameObject.AddComponent<TimerCountDown>().timerText = timer;
 			var h = new GameController.ShootingModeHandler
 			{
 				enviornment = env, envPos = env.transform,
-				playerPos = Enumerable.Range(0, WorldLevels).Select(i => WorldAt(Obj("Start" + i, env), 0, 0, 100 * i).transform).ToArray(),
+				playerPos = Enumerable.Range(0, WorldLevels).Select(i => At(Obj("Start" + i, env), 0, 0, 100 * i).transform).ToArray(),
 				player_y = new float[WorldLevels],
 				totalTagert = Enumerable.Range(0, WorldLevels).Select(i => 3 + i).ToArray(),
 				totalBullets = Enumerable.Range(0, WorldLevels).Select(i => 2 * (3 + i) + 4).ToArray(),
@@ -243,7 +243,7 @@ namespace Host
 			};
 			h.shootObject = Enumerable.Range(0, WorldLevels).Select(i =>
 			{
-				GameObject targets = WorldAt(Obj("Targets" + i, env, false), 0, 0, 100 * i + 20);
+				GameObject targets = At(Obj("Targets" + i, env, false), 0, 0, 100 * i + 20);
 				for (int j = 0; j < h.totalTagert[i]; j++)
 				{
 					GameObject bottle = WorldBlock("Bottle" + j, targets, 2 * j - h.totalTagert[i], 1, 0, 0.3f, 0.6f, 0.3f);
@@ -260,7 +260,7 @@ namespace Host
 
 		static GameController.RacingModeHandler WorldRacing(GameObject world, GameObject race)
 		{
-			GameObject env = WorldAt(Obj("Racing", world, false), 0, 0, 20000);
+			GameObject env = At(Obj("Racing", world, false), 0, 0, 20000);
 			GameObject track = Obj("Track", env);
 			// Checkpoints on the nodes, numbered by fives: past 100 when the last is reached.
 			Node[] nodes = WorldRoad(track, Vector3.zero, new Vector3(0, 0, 40), 24);
@@ -278,7 +278,7 @@ namespace Host
 			GameObject opponents = Obj("Opponents", env);
 			AIVehicle[] rivals = Enumerable.Range(0, 3).Select(i =>
 			{
-				GameObject car = WorldCar(WorldAt(Obj("AICar" + i, opponents), 6 * i - 6, 0.5f, -4), "Vehicle", VehicleStatus.AI);
+				GameObject car = WorldCar(At(Obj("AICar" + i, opponents), 6 * i - 6, 0.5f, -4), "Vehicle", VehicleStatus.AI);
 				AutoRunCar auto = car.AddComponent<AutoRunCar>();
 				auto.CurrentNode = nodes[1];
 				auto.AIVehicleScript = car.GetComponent<AIVehicle>();
@@ -288,7 +288,7 @@ namespace Host
 				info.vehicleRigidbody = car.GetComponent<Rigidbody>();
 				info.vehicleControl = car.GetComponent<VehicleControl>();
 				info.target = nodes[0].transform;
-				info.ShowInfoText = Label("Rank", WorldAt(Obj("Label", car), 0, 3, 0));
+				info.ShowInfoText = Label("Rank", At(Obj("Label", car), 0, 3, 0));
 				return auto.AIVehicleScript;
 			}).ToArray();
 
@@ -301,20 +301,20 @@ namespace Host
 			positions.AddComponent<PositionManager>();
 			return new GameController.RacingModeHandler
 			{
-				enviornment = env, envPos = env.transform, playerPos = WorldAt(Obj("Start", env), 0, 0.5f, -12).transform,
+				enviornment = env, envPos = env.transform, playerPos = At(Obj("Start", env), 0, 0.5f, -12).transform,
 				gamePlayUI = race, firstCheckPoint = nodes[0].transform, postionManager = positions,
 			};
 		}
 
 		static GameController.StuntModeHandler WorldStunt(GameObject world, GameObject cam, GameObject missionFail)
 		{
-			GameObject env = WorldAt(Obj("Stunt", world, false), 0, 0, -20000);
+			GameObject env = At(Obj("Stunt", world, false), 0, 0, -20000);
 			var h = new GameController.StuntModeHandler { enviorment = env, envPos = env.transform, levelStunts = new GameObject[WorldLevels], playerPos = new GameObject[WorldLevels] };
 			for (int i = 0; i < WorldLevels; i++)
 			{
-				h.playerPos[i] = WorldAt(Obj("Start" + i, env), 300 * i, 0.5f, 0);
+				h.playerPos[i] = At(Obj("Start" + i, env), 300 * i, 0.5f, 0);
 				h.playerPos[i].transform.localRotation = Quaternion.Euler(0, 90 * (i % 2), 0);
-				GameObject level = h.levelStunts[i] = WorldAt(Obj("Level" + i, env, false), 300 * i, 0, 0);
+				GameObject level = h.levelStunts[i] = At(Obj("Level" + i, env, false), 300 * i, 0, 0);
 				// Two sections: passing the switch shows the second one and its finish.
 				GameObject first = Obj("Section0", level), second = Obj("Section1", level, false);
 				WorldBlock("Ramp", first, 0, 1, 60, 8, 2, 100);
@@ -322,9 +322,9 @@ namespace Host
 				SceneHandler swap = WorldTrigger("Switch", first, 0, 0, 110).AddComponent<SceneHandler>();
 				swap.activePart = second;
 				swap.deactivePart = first;
-				swap.nextPoint = WorldSuccess(WorldAt(Obj("Finish", second, false), 0, 0, 240), cam);
+				swap.nextPoint = WorldSuccess(At(Obj("Finish", second, false), 0, 0, 240), cam);
 				if (i == 0)
-					WorldMan(WorldAt(Obj("Crowd", level), 6, 0, 200), missionFail);
+					WorldMan(At(Obj("Crowd", level), 6, 0, 200), missionFail);
 			}
 			return h;
 		}
@@ -349,11 +349,11 @@ namespace Host
 			CarComponents parts = car.AddComponent<CarComponents>();
 			parts.cameraViewSetting = new CarComponents.CameraViewSetting { distance = 7, height = 2.5f, Angle = 12 };
 			parts.weaponBoxes = Obj("WeaponBoxes", car, false);
-			parts.door2nd = WorldAt(Obj("Door2", car), 1, 0.5f, 0).transform;
-			parts.sitPoint2 = WorldAt(Obj("SitPoint2", car), 0.5f, 0.5f, 0).transform;
+			parts.door2nd = At(Obj("Door2", car), 1, 0.5f, 0).transform;
+			parts.sitPoint2 = At(Obj("SitPoint2", car), 0.5f, 0.5f, 0).transform;
 			parts.handleTrigger2 = WorldTrigger("HandleTrigger2", car, 1.5f, 0, 0).transform;
 			for (int w = 0; w < 4; w++)
-				WorldAt(Obj("Wheel" + w, car), w % 2 == 0 ? -1 : 1, 0, w < 2 ? 1.5f : -1.5f).AddComponent<WheelCollider>();
+				At(Obj("Wheel" + w, car), w % 2 == 0 ? -1 : 1, 0, w < 2 ? 1.5f : -1.5f).AddComponent<WheelCollider>();
 			return car;
 		}
 
@@ -372,7 +372,7 @@ namespace Host
 		/// <summary>A road of linked nodes from start, one step apart.</summary>
 		static Node[] WorldRoad(GameObject parent, Vector3 start, Vector3 step, int count)
 		{
-			Node[] nodes = Enumerable.Range(0, count).Select(i => WorldAt(Obj("Node" + i, parent), start.x + step.x * i, start.y + step.y * i, start.z + step.z * i).AddComponent<Node>()).ToArray();
+			Node[] nodes = Enumerable.Range(0, count).Select(i => At(Obj("Node" + i, parent), start.x + step.x * i, start.y + step.y * i, start.z + step.z * i).AddComponent<Node>()).ToArray();
 			for (int i = 0; i < count; i++)
 			{
 				nodes[i].previousNode = i > 0 ? nodes[i - 1].transform : null;
@@ -387,7 +387,7 @@ namespace Host
 			point.AddComponent<BoxCollider>().isTrigger = true;
 			GameSuccessPoint success = point.AddComponent<GameSuccessPoint>();
 			success.MainCamera = cam;
-			success.PointCamera = WorldAt(Obj<Camera>("PointCamera", point, false).gameObject, 0, 5, -10);
+			success.PointCamera = At(Obj<Camera>("PointCamera", point, false).gameObject, 0, 5, -10);
 			success.successPartcile = Obj("Particle", point, false);
 			success.successPartcile.AddComponent<ParticleSystem>();
 			return point;
@@ -407,7 +407,7 @@ namespace Host
 
 		static GameObject WorldTrigger(string name, GameObject parent, float x, float y, float z)
 		{
-			GameObject go = WorldAt(Obj(name, parent), x, y, z);
+			GameObject go = At(Obj(name, parent), x, y, z);
 			BoxCollider box = go.AddComponent<BoxCollider>();
 			box.isTrigger = true;
 			box.size = new Vector3(4, 4, 4);
@@ -416,28 +416,15 @@ namespace Host
 
 		static GameObject WorldBlock(string name, GameObject parent, float x, float y, float z, float sx, float sy, float sz)
 		{
-			GameObject go = WorldAt(Obj(name, parent), x, y, z);
+			GameObject go = At(Obj(name, parent), x, y, z);
 			go.AddComponent<MeshRenderer>();
 			go.AddComponent<BoxCollider>().size = new Vector3(sx, sy, sz);
-			return go;
-		}
-
-		static GameObject WorldAt(GameObject go, float x, float y, float z)
-		{
-			go.transform.localPosition = new Vector3(x, y, z);
 			return go;
 		}
 
 		static AudioClip WorldClip(string name)
 		{
 			return new AudioClip { name = name };
-		}
-
-		/// <summary>Sets fields by name, private ones too, as the editor's inspector does.</summary>
-		static void WorldWire(object target, params object[] pairs)
-		{
-			for (int i = 0; i < pairs.Length; i += 2)
-				target.GetType().GetField((string)pairs[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, pairs[i + 1]);
 		}
 	}
 }

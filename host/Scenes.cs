@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -149,10 +150,18 @@ namespace Host
 			return Enumerable.Range(0, count).Select(i => Obj(name + i, parent, active)).ToArray();
 		}
 
-		static T At<T>(T c, float x, float y, float z) where T : Component
+		/// <summary>Places an object where the editor would, relative to its parent.</summary>
+		static GameObject At(GameObject go, float x, float y, float z)
 		{
-			c.transform.position = new Vector3(x, y, z);
-			return c;
+			go.transform.localPosition = new Vector3(x, y, z);
+			return go;
+		}
+
+		/// <summary>Sets fields by name, private ones too, as the editor's inspector does.</summary>
+		static void Wire(object target, params object[] pairs)
+		{
+			for (int i = 0; i < pairs.Length; i += 2)
+				target.GetType().GetField((string)pairs[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, pairs[i + 1]);
 		}
 	}
 }
