@@ -46,16 +46,7 @@ namespace Host
 		/// <summary>Build index 1: the main menu, its panels, the shop and the achievements.</summary>
 		static void BuildMenu()
 		{
-			SoundManger sound = Obj<SoundManger>("Sound");
-			sound.musicSource = Obj<AudioSource>("Music", sound.gameObject);
-			sound.effectSource = Obj<AudioSource>("Effects", sound.gameObject);
-			sound.mainMenuMusic = new AudioClip();
-			sound.raceModeMusic = new AudioClip();
-			sound.gamePlayMusic = new AudioClip();
-			sound.clubMusic = new AudioClip();
-			sound.btnClick = new AudioClip();
-			sound.btnModeClick = new AudioClip();
-			sound.playerHited = new AudioClip();
+			SoundManger sound = Sound();
 			GameObject prefabs = Obj("Prefabs");
 			GameObject adLoading = Prefab("AdLoading", prefabs);
 			adLoading.AddComponent<DestroyAdsLoadPannel>();

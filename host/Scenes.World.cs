@@ -25,11 +25,7 @@ namespace Host
 			GameObject traffic = Obj("Traffic");
 			AIContoller ai = traffic.AddComponent<AIContoller>();
 			traffic.AddComponent<GameControl>();
-			SoundManger sound = Obj<SoundManger>("SoundManager");
-			sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
-			sound.effectSource = sound.gameObject.AddComponent<AudioSource>();
-			sound.mainMenuMusic = WorldClip("mainMenu"); sound.raceModeMusic = WorldClip("raceMode"); sound.gamePlayMusic = WorldClip("gamePlay"); sound.clubMusic = WorldClip("club");
-			sound.btnClick = WorldClip("click"); sound.btnModeClick = WorldClip("modeClick"); sound.playerHited = WorldClip("hit");
+			Sound();
 			Obj<WeaponSystem>("WeaponSystem").gameObject.AddComponent<ObjectPool>();
 
 			// The UI: a canvas the controller shows in every mode.

@@ -150,6 +150,22 @@ namespace Host
 			return Enumerable.Range(0, count).Select(i => Obj(name + i, parent, active)).ToArray();
 		}
 
+		/// <summary>The sound manager with its music and effect sources and a blank clip for each sound.</summary>
+		static SoundManger Sound()
+		{
+			SoundManger sound = Obj<SoundManger>("SoundManager");
+			sound.musicSource = Obj<AudioSource>("Music", sound.gameObject);
+			sound.effectSource = Obj<AudioSource>("Effects", sound.gameObject);
+			sound.mainMenuMusic = new AudioClip { name = "mainMenu" };
+			sound.raceModeMusic = new AudioClip { name = "raceMode" };
+			sound.gamePlayMusic = new AudioClip { name = "gamePlay" };
+			sound.clubMusic = new AudioClip { name = "club" };
+			sound.btnClick = new AudioClip { name = "click" };
+			sound.btnModeClick = new AudioClip { name = "modeClick" };
+			sound.playerHited = new AudioClip { name = "hit" };
+			return sound;
+		}
+
 		/// <summary>Places an object where the editor would, relative to its parent.</summary>
 		static GameObject At(GameObject go, float x, float y, float z)
 		{
