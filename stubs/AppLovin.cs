@@ -1,15 +1,12 @@
 // Stand-in for the AppLovin SDK plugin (static AppLovin): plain, no network. Loads succeed once the SDK
 // is initialised and the network is reachable; events reach the listener object a frame later by
 // SendMessage("onAppLovinEventReceived", text), as the plugin's UnitySendMessage does.
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class AppLovin
 {
 	static bool initialized, interstitialLoaded, rewardedLoaded;
 	static string listener;
-	static Events events;
 
 	public static void SetSdkKey(string sdkKey) { }
 	public static void InitializeSdk() { initialized = true; }
@@ -45,30 +42,11 @@ public static class AppLovin
 
 	static void Send(params string[] texts)
 	{
-		if (events == null || events.gameObject == null)
-		{
-			var go = new GameObject("AppLovin (stand-in)");
-			UnityEngine.Object.DontDestroyOnLoad(go);
-			events = go.AddComponent<Events>();
-		}
 		foreach (string text in texts)
-			events.due.Add(new KeyValuePair<int, string>(Time.frameCount, text));
-	}
-
-	// Hidden helper on the player loop: hands the events to the listener in the frame after they happen.
-	sealed class Events : MonoBehaviour
-	{
-		internal readonly List<KeyValuePair<int, string>> due = new List<KeyValuePair<int, string>>();
-
-		void Update()
-		{
-			foreach (var d in due.ToArray())
-				if (d.Key < Time.frameCount)
-				{
-					due.Remove(d);
-					GameObject target = listener == null ? null : GameObject.Find(listener);
-					if (target != null) target.SendMessage("onAppLovinEventReceived", d.Value);
-				}
-		}
+			EngineHost.NextFrame(() =>
+			{
+				GameObject target = listener == null ? null : GameObject.Find(listener);
+				if (target != null) target.SendMessage("onAppLovinEventReceived", text);
+			});
 	}
 }

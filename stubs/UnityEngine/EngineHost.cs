@@ -39,6 +39,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+		static readonly List<Action> nextFrame = new List<Action>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int building;
 		static readonly List<GameObject> built = new List<GameObject>();
@@ -57,7 +58,7 @@ namespace UnityEngine
 					c.destroyed = true;
 				go.destroyed = true;
 			}
-			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); built.Clear();
+			objects.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); built.Clear(); nextFrame.Clear();
 			building = 0;
 			quitRequested = false;
 			Time.Reset();
@@ -287,10 +288,20 @@ namespace UnityEngine
 			coroutines.Remove(co);
 		}
 
+		/// <summary>Runs an action on the main thread in the next frame, as a plugin's callback arrives.</summary>
+		public static void NextFrame(Action action) { nextFrame.Add(action); }
+
 		/// <summary>Runs one frame of the player loop.</summary>
 		public static void Frame(float dt = FrameTime)
 		{
 			Time.Advance(dt);
+			Action[] due = nextFrame.ToArray();
+			nextFrame.Clear();
+			foreach (Action action in due)
+			{
+				try { action(); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 			foreach (MonoBehaviour mb in Live().ToArray())
 				if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed)
 				{
