@@ -248,6 +248,8 @@ namespace Tests
 			Play.Wait(0.3f);
 			Assert.True(Active(h + "Blast/Explosion"));
 			Assert.True(Play.Get<Rigidbody>(h + "Crate").velocity.x > 0);
+			Play.Key(KeyCode.Mouse0);
+			Assert.NotEqual(Vector3.zero, Play.Find(h + "Marker").transform.position);
 			Play.Tap(h + "Stuntman", "CharacterStuntControl", "Land");
 			Assert.False(Active(h + "Stuntman/Dust"));
 			Play.Tap(h + "Stuntman", "CharacterStuntControl", "ActiveOther");

@@ -11,10 +11,10 @@ using UnityEngine.AI;
 public class ThirdPersonCharacter : MonoBehaviour
 {
 	/// <summary>Speed in units per second at a move of length 1.</summary>
-	public float m_MoveSpeed = 5f;
+	public float moveSpeed = 5f;
 	/// <summary>Degrees per second the character turns towards its move.</summary>
-	public float m_MovingTurnSpeed = 360f;
-	public float m_JumpPower = 12f;
+	public float turnSpeed = 360f;
+	public float jumpPower = 12f;
 
 	/// <summary>
 	/// One step: move is the world direction and speed (length up to 1). The character turns
@@ -28,10 +28,10 @@ public class ThirdPersonCharacter : MonoBehaviour
 		Vector3 flat = new Vector3(move.x, 0f, move.z);
 		if (flat.magnitude > 0.001f)
 		{
-			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), m_MovingTurnSpeed * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), turnSpeed * Time.deltaTime);
 			NavMeshAgent agent = GetComponent<NavMeshAgent>();
 			if (agent == null || !agent.isActiveAndEnabled)
-				transform.position += flat * m_MoveSpeed * Time.deltaTime;
+				transform.position += flat * moveSpeed * Time.deltaTime;
 		}
 		Vector3 local = transform.InverseTransformDirection(move);
 		Animator animator = GetComponent<Animator>();
@@ -43,7 +43,7 @@ public class ThirdPersonCharacter : MonoBehaviour
 		}
 		Rigidbody body = GetComponent<Rigidbody>();
 		if (jump && !crouch && body != null)
-			body.velocity = new Vector3(body.velocity.x, m_JumpPower, body.velocity.z);
+			body.velocity = new Vector3(body.velocity.x, jumpPower, body.velocity.z);
 	}
 }
 
@@ -76,16 +76,11 @@ public class RopeControllerSimple : MonoBehaviour
 /// </summary>
 public class PauseMenu : MonoBehaviour
 {
-	float m_TimeScaleRef = 1f;
-	float m_VolumeRef = 1f;
-	bool m_Paused;
-
 	/// <summary>Closes the menu: time and sound run again.</summary>
 	public void MenuOff()
 	{
-		Time.timeScale = m_TimeScaleRef;
-		AudioListener.volume = m_VolumeRef;
-		m_Paused = false;
+		Time.timeScale = 1f;
+		AudioListener.volume = 1f;
 	}
 }
 

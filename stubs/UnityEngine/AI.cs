@@ -27,7 +27,6 @@ namespace UnityEngine.AI
 		float lastFrameTime = -1;
 
 		public Vector3 destination { get { return target ?? transform.position; } set { SetDestination(value); } }
-		public bool hasPath { get { return target.HasValue; } }
 		public bool pathPending { get { return false; } }
 		/// <summary>Speed towards the destination, zero once within the stopping distance.</summary>
 		public Vector3 desiredVelocity

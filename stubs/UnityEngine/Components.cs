@@ -35,8 +35,6 @@ namespace UnityEngine
 		internal override float Extent { get { return Math.Max(radius, height / 2); } }
 	}
 
-	public class MeshCollider : Collider { }
-
 	public class WheelCollider : Collider
 	{
 		public float radius = 0.5f;
@@ -108,7 +106,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float mass = 1f, drag;
 		public bool isKinematic, useGravity = true;
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards)
 		{
@@ -144,9 +142,7 @@ namespace UnityEngine
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public void SetTrigger(string name) { parameters[name] = true; stateStart = Time.time; }
-		public void ResetTrigger(string name) { parameters.Remove(name); }
 		public void Play(string state) { parameters["state"] = state; stateStart = Time.time; }
 		public void ForceStateNormalizedTime(float t) { stateStart = Time.time - t; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { normalizedTime = (Time.time - stateStart) * speed }; }
@@ -168,7 +164,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		/// <summary>The last clip played, by Play or PlayOneShot.</summary>
 		public AudioClip lastPlayed { get; private set; }
@@ -179,13 +175,10 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 	}
 
-	public class Texture : Object { }
-
 	public class Material : Object
 	{
 		public Color color = Color.white;
 		public Vector2 mainTextureScale = new Vector2(1, 1);
-		public Texture mainTexture;
 	}
 
 	public class Sprite : Object { }
@@ -204,9 +197,7 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		readonly Vector3[] points = new Vector3[2];
-		public int positionCount = 2;
 		public void SetPosition(int index, Vector3 position) { points[index] = position; }
-		public Vector3 GetPosition(int index) { return points[index]; }
 	}
 
 	public class ParticleSystem : Component
@@ -219,12 +210,10 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
 		/// <summary>The first enabled camera tagged MainCamera on an active object.</summary>
 		public static Camera main
 		{

@@ -32,31 +32,27 @@ namespace UnityEngine
 		/// <summary>Where log lines go; the start prints them.</summary>
 		public static Action<string> logger = Console.WriteLine;
 		public static void Log(object message) { logger("" + message); }
-		public static void LogWarning(object message) { logger("Warning: " + message); }
 		public static void LogError(object message) { logger("Error: " + message); }
 		public static void LogException(Exception e) { logger("Exception: " + e); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public enum KeyCode { None, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Mouse0 }
 
-	/// <summary>Input as the host sets it: keys down for one frame, axes that keep their value, the mouse.</summary>
+	/// <summary>Input as the host sets it: keys down for one frame (Mouse0 is the click), axes that keep their value; the mouse at the screen's centre.</summary>
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition;
-		static bool mouseDown;
+		public static Vector3 mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 		public static void PressKey(KeyCode key) { down.Add(key); }
-		public static void Click(Vector3 position) { mousePosition = position; mouseDown = true; }
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static bool GetMouseButtonDown(int button) { return mouseDown && button == 0; }
-		internal static void EndOfFrame() { down.Clear(); mouseDown = false; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && down.Contains(KeyCode.Mouse0); }
+		internal static void EndOfFrame() { down.Clear(); }
 		internal static void Reset() { EndOfFrame(); axes.Clear(); }
 	}
 
@@ -155,7 +151,6 @@ namespace UnityEngine
 	public static class AudioListener
 	{
 		public static float volume = 1f;
-		public static bool pause;
 	}
 
 	public static class RenderSettings
@@ -194,21 +189,12 @@ namespace UnityEngine
 		}
 		public bool isDone { get { return isDoneValue; } }
 		public int time { get { return timeValue; } }
-		public void DestroyPing() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class TooltipAttribute : Attribute { public TooltipAttribute(string tip) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class TextAreaAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{
@@ -216,8 +202,4 @@ namespace UnityEngine
 		public RequireComponent(Type t) { m_Type0 = t; }
 		public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
 	}
-	[AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)]
-	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

@@ -21,10 +21,7 @@ namespace UnityEngine.SceneManagement
 	{
 		public int buildIndex { get; internal set; }
 		public string name { get; internal set; }
-		public bool IsValid() { return name != null; }
 	}
-
-	public enum LoadSceneMode { Single, Additive }
 
 	public static class SceneManager
 	{
@@ -45,7 +42,6 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene() { return active; }
 		public static Scene GetSceneAt(int i) { return active; }
-		public static int sceneCount { get { return 1; } }
 
 		public static void LoadScene(int index) { Request(scenes.FirstOrDefault(s => s.index == index), "" + index); }
 		public static void LoadScene(string name) { Request(Find(name), name); }
