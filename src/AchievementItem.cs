@@ -19,7 +19,7 @@ public class AchievementItem : MonoBehaviour {
 		float progressCutOff =  1f / targetP;
 
          float progresstemp = progressCutOff * Data.Instance.GetAchievementProgressData (name.text);
-		 progressSlider.fillAmount += progresstemp;
+		 progressSlider.fillAmount = progresstemp;
 	}
     /// <summary>
     /// Sets the fill outright instead of adding to it, so calling it after every progress change

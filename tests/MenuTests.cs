@@ -198,9 +198,10 @@ namespace Tests
 			Assert.False(kills.claimBtn.activeSelf);
 			Assert.Same(am.Achievements[1].IconComplete, deaths.image.sprite);
 			Assert.Equal("1", Text(M + "/Home/MainMenuPannel/Sidebar/Achievements/Badge/Count"));
+			AchievementUpdater.Instance.Add("KILL 100 PEOPLE", 1);
 			Menu("BtnAchivement");
 			Assert.True(Shown(M + "/Achievements"));
-			Assert.Equal(0.4f, kills.progressSlider.fillAmount, 3);
+			Assert.Equal(0.41f, kills.progressSlider.fillAmount, 3);
 			Commands.Call(deaths.gameObject, "AchievementItem", "ClaimBtn", null);
 			Assert.Equal(205, Data.Instance.GetCoins());
 			Assert.Equal("205", Text(M + "/Achievements/Coins"));
