@@ -165,6 +165,9 @@ public void AdCallMnager(int adnum)
                     {
                         ChartBoostInterstitalStatic();
                     }
+                    // Chartboost is absent: pass to the next slot, as a network that is not ready does.
+                    count++;
+                    AdSequence();
                     break;
                 case 1:
                     AdmobInterstitail();

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Host;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using Xunit;
 using static Tests.MenuTests;
@@ -89,7 +90,10 @@ namespace Tests
 			Ping(() => AdsIds_GT.adsCount == 1);
 			Assert.Equal(1, AdsIds_GT.adsCount);
 			Assert.Null(Scenes.Find("AdLoading(Clone)"));
+			Advertisement.nextResult = ShowResult.Skipped;
 			Menu("BtnStoreback");
+			Ping(() => Advertisement.nextResult == ShowResult.Finished);
+			Assert.Equal(ShowResult.Finished, Advertisement.nextResult);
 			Play.Tap(M, "MainMenu", "GetCoins");
 			Play.Tap("Menu/Ads", "ShowAds_GT", "ShowAppLovinRewarded");
 			Play.Wait(0.1f);
