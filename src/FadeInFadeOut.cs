@@ -16,7 +16,7 @@ public GameObject controller;
 	public void FadeIn()
 	{
 	   // The duration scales with the frame time, e.g. 30 * 0.016 s gives about 0.5 s at 60 fps.
-	   whiteScreen.CrossFadeAlpha(0,30 * Time.deltaTime, false);
+	   whiteScreen.CrossFadeAlpha(1,30 * Time.deltaTime, false);
 	   Invoke("FadeOut",3);
 	}
 	

@@ -484,6 +484,7 @@ namespace Tests
 			Story("Story/Pizza");
 			Play.Enter("Story/HouseDoor", Me);
 			Assert.True(car.isKinematic);
+			Assert.Equal(1, Play.Get<Image>("Story/Fade").alpha);
 			Play.Wait(3.1f);
 			Assert.True(Active("Story/House") && !Active("World/OpenWorld"));
 			Assert.Equal(Play.Find("Story/Spots/HouseInside").transform.position, me.transform.position);
