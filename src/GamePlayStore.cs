@@ -173,18 +173,23 @@ public class GamePlayStore : MonoBehaviour {
 			GlobalConstant.isPause = true;
 			gameplayStore.SetActive(true);
 			mainPannel.SetActive(false);
+			OnEnable();
 			soundmanager.BtnClickSound ();
 			break;
 
 			case "btnHealth":
-			// The coin balance is not checked here, so money can go below zero. This uses the
-			// cached money field, not a fresh read.
-			if(GlobalConstant.playerHealth <100)
+			money = Data.Instance.GetCoins();
+			if(money<50)
+			{
+				notEnoghMoneyPannel.SetActive(true);
+			}else if(GlobalConstant.playerHealth <100)
 			{
 				GlobalConstant.playerHealth = 100; 
 				money-=50;
 				Data.Instance.SetCoins(money);
+				moneyText.text = Data.Instance.GetCoins()+string.Empty;
 				GlobalConstant.money = Data.Instance.GetCoins();
+				GameUI.Instance.panels.money.text = Data.Instance.GetCoins()+string.Empty;
 				purchaseMsg.SetActive(true);
 				
 			}else{

@@ -126,17 +126,23 @@ namespace Tests
 		{
 			Begin(Coins(3000));
 			const string shop = "Stores/InGameStore", guns = "Stores/GunShop/Menu";
+			Story(); // its 200 coins come after the store read the coins
+			GlobalConstant.playerHealth = 50;
 			Play.Tap(shop, "GamePlayStore", "BtnClick", "btnInGamePannel");
 			Assert.Equal(0, Time.timeScale);
 			Assert.True(Active(shop + "/Panel"));
 			Assert.False(Active("GameUI/Controls"));
+			Assert.Equal("3200", Play.Get<Text>(shop + "/Panel/Money").text);
+			Play.Tap(shop, "GamePlayStore", "BtnClick", "btnHealth");
+			Assert.Equal("3150", Play.Get<Text>(shop + "/Panel/Money").text);
+			Assert.Equal("3150", Money());
 			Play.Tap(shop, "GamePlayStore", "itemBtnClick", 1);
-			Assert.Equal("2750", Play.Get<Text>(shop + "/Panel/Money").text);
+			Assert.Equal("2900", Play.Get<Text>(shop + "/Panel/Money").text);
 			Assert.Equal("120", Play.Get<Text>(shop + "/Panel/Ammo").text);
 			Assert.True(Active(shop + "/Panel/Purchased"));
 			Play.Tap(shop, "GamePlayStore", "HealthitemBtnClick", "Full");
 			Assert.True(Active(shop + "/Panel/HealthFull"));
-			Assert.Equal(2750, Data.Instance.GetCoins());
+			Assert.Equal(2900, Data.Instance.GetCoins());
 			Play.Tap(shop, "GamePlayStore", "BtnClick", "btnCancel");
 			Assert.Equal(1, Time.timeScale);
 			Assert.True(Active("GameUI/Controls"));
@@ -162,8 +168,8 @@ namespace Tests
 			Assert.True(Active("Stores/CarShop/Car0/Buy"));
 			Assert.Equal("2000", Play.Get<Text>("Stores/CarShop/Car0/Price/Text").text);
 			Click("Stores/CarShop/Car0/Buy");
-			Assert.Equal(250, Data.Instance.GetCoins());
-			Assert.Equal("250", Money());
+			Assert.Equal(400, Data.Instance.GetCoins());
+			Assert.Equal("400", Money());
 			Assert.Equal(new[] { 0 }, Data.Instance.GetPurchaseCarList());
 			Assert.False(Active(point));
 			Assert.True(Play.Find("World/OpenWorld/Showroom/Car0/EnterTrigger").activeSelf);
@@ -379,6 +385,10 @@ namespace Tests
 				Play.Tap(shop, "GamePlayStore", "itemBtnClick", 2);
 				Assert.Equal(more < 0, Play.Find(shop + "/Panel/NotEnoughMoney").activeSelf);
 				Assert.Equal(more < 0 ? 499 : 0, Data.Instance.GetCoins());
+				GlobalConstant.playerHealth = 50;
+				Play.Tap(shop, "GamePlayStore", "BtnClick", "btnHealth");
+				Assert.True(Play.Find(shop + "/Panel/NotEnoughMoney").activeSelf);
+				Assert.Equal(more < 0 ? 449 : 0, Data.Instance.GetCoins());
 
 				Begin(Coins(500 + more));
 				Click("Stores/GunShop/Open");
