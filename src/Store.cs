@@ -174,6 +174,7 @@ public class Store : MonoBehaviour
             int coin = Data.Instance.GetCoins();
             coin = coin - price[index];
             Data.Instance.SetCoins(coin);
+            GameUI.Instance.panels.money.text = Data.Instance.GetCoins() + "";
             // Indices 5, 6 and 7 are ammo packs adding 100, 500 and 1000 rounds; they can be
             // bought again and are never added to the owned list.
             if (index > 4)

@@ -153,6 +153,7 @@ namespace Tests
 			Play.Tap(guns, "Store", "nextButton");
 			Assert.Equal("500", Play.Get<Text>(guns + "/Price/Text").text);
 			Play.Tap(guns, "Store", "Buy");
+			Assert.Equal("2400", Money());
 			Assert.Equal(new[] { 0, 1 }, Data.Instance.GetPurchaseGunsList());
 			Assert.Equal(new[] { 0, 1 }, Play.Get<HWRWeaponSystem.WeaponController>(Me).purchaseWeaponList);
 			Assert.False(Active(guns + "/Buy"));
