@@ -87,6 +87,7 @@ public class InAppsData : MonoBehaviour
                 break;
             case 5:
                 Data.Instance.SetCoins(50 + Data.Instance.GetCoins());
+                GlobalConstant.money = Data.Instance.GetCoins();
                 print("reward");
                 break;
             case 6:

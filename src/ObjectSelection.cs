@@ -719,6 +719,7 @@ public class ObjectSelection : MonoBehaviour
     /// </summary>
     public void Unlockpack(int packNum)
     {
+        GlobalConstant.money = Data.Instance.GetCoins();
         switch (packNum)
         {
             case 0:

@@ -140,6 +140,7 @@ namespace Tests
 			Shop("BtnWatchVideo");
 			Play.Wait(0.1f);
 			Assert.Equal(2050, Data.Instance.GetCoins());
+			Assert.Equal("2050", Text(S + "/Coins"));
 			Shop("BtnClick", "btnInAppPack");
 			Assert.True(Shown(S + "/Packs"));
 			Shop("BtnClick", "btnInAppCash");

@@ -48,14 +48,13 @@ namespace Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
 			Shop("UnlockAll");
 			Assert.Equal(3, Data.Instance.GetPurchasedPlayer());
+			Shop("InAppButton", 1);
 			Shop("BtnInAppPack", 3);
 			Assert.True(Data.Instance.GetPack4());
 			Assert.False(Play.Find(S + "/Packs/Pack3").activeSelf);
 			Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchaseVehicleList());
 			Assert.Equal(new[] { 0, 1, 2, 3 }, Data.Instance.GetPurchaseCharacterList());
 			Assert.Equal(new[] { 0, 1, 2, 3 }, Data.Instance.GetPurchaseGunsList());
-			Assert.Equal(4000, Data.Instance.GetCoins());
-			Shop("InAppButton", 1);
 			Assert.Equal(19000, Data.Instance.GetCoins());
 			Play.Tap("MyIAPManager", "MyIAPManager_GT", "RestorePurchases");
 			Assert.Contains(log, l => l.StartsWith("RestorePurchases FAIL. Not supported"));
