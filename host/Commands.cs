@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -37,6 +38,9 @@ namespace Host
 				Scenes.Hit(Scenes.Need(w[1]), Scenes.Need(w[2]));
 				EngineHost.Frame();
 				break;
+			case "click":
+				Click(Scenes.Need(w[1]));
+				break;
 			case "wait":
 				EngineHost.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
 				break;
@@ -69,6 +73,17 @@ namespace Host
 			object result = m.Invoke(m.IsStatic ? null : c, args);
 			EngineHost.Frame();
 			return result;
+		}
+
+		/// <summary>A click on an object: its Button's onClick and OnPointerClick of its scripts, then a frame.</summary>
+		public static void Click(GameObject go)
+		{
+			Button button = go.GetComponent<Button>();
+			if (button != null)
+				button.onClick.Invoke();
+			foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>())
+				h.OnPointerClick(new PointerEventData());
+			EngineHost.Frame();
 		}
 
 		static object Parse(string text, Type type)

@@ -28,9 +28,6 @@ namespace Tests
 		/// <summary>Saved coins, the open world's welcome grant already received.</summary>
 		static Action Coins(int coins) { return () => { Data.Instance.SetMoneyReceivedOneTime(true); Data.Instance.SetCoins(coins); }; }
 
-		/// <summary>A tap on a button, then a frame.</summary>
-		static void Click(string path) { Play.Get<Button>(path).onClick.Invoke(); Play.Wait(0.05f); }
-
 		/// <summary>Goes along the story from its first point through these, closing each dialogue.</summary>
 		static void Story(params string[] points)
 		{
@@ -141,7 +138,7 @@ namespace Tests
 			Assert.Equal(1, Time.timeScale);
 			Assert.True(Active("GameUI/Controls"));
 
-			Click("Stores/GunShop/Open");
+			Play.Click("Stores/GunShop/Open");
 			Assert.True(Active(guns));
 			Assert.False(Active(guns + "/Buy"));
 			Play.Tap(guns, "Store", "nextButton");
@@ -161,7 +158,7 @@ namespace Tests
 			Stay(point, Me);
 			Assert.True(Active("Stores/CarShop/Car0/Buy"));
 			Assert.Equal("2000", Play.Get<Text>("Stores/CarShop/Car0/Price/Text").text);
-			Click("Stores/CarShop/Car0/Buy");
+			Play.Click("Stores/CarShop/Car0/Buy");
 			Assert.Equal(250, Data.Instance.GetCoins());
 			Assert.Equal("250", Money());
 			Assert.Equal(new[] { 0 }, Data.Instance.GetPurchaseCarList());
@@ -262,6 +259,8 @@ namespace Tests
 			Assert.True(Play.Find(h + "Tram").transform.position.x > x + 5);
 			Assert.Null(Scenes.Find(h + "Debris"));
 			Assert.True(Vector3.Angle(Play.Find(h + "Statue").transform.forward, Play.Find(h + "Tram").transform.position - Play.Find(h + "Statue").transform.position) < 1);
+			Play.Click(h + "Reset");
+			Assert.NotNull(Scenes.Find(h + "Debris"));
 			Play.Tap(h + "Loader", "SceneAndURLLoader", "LoadURL", "https://example.com/city");
 			Assert.Equal("https://example.com/city", Application.lastOpenedURL);
 			Play.Tap(h + "Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
@@ -351,7 +350,7 @@ namespace Tests
 			Assert.Single(Bags());
 			Assert.True(me.GetComponent<ThirdPersonUserControl>().enabled);
 			Play.Wait(5);
-			Click("GameUI/Controls/Rope");
+			Play.Click("GameUI/Controls/Rope");
 			Play.Wait(1);
 			Assert.False(Play.Get<VehicleControl>(car).enabled);
 			Play.Wait(1.2f);
@@ -381,7 +380,7 @@ namespace Tests
 				Assert.Equal(more < 0 ? 499 : 0, Data.Instance.GetCoins());
 
 				Begin(Coins(500 + more));
-				Click("Stores/GunShop/Open");
+				Play.Click("Stores/GunShop/Open");
 				Play.Tap(guns, "Store", "nextButton");
 				Play.Tap(guns, "Store", "Buy");
 				Assert.Equal(more < 0, Active(guns + "/Error"));

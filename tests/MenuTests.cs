@@ -55,6 +55,10 @@ namespace Tests
 			Assert.Equal("你确定要退出游戏吗？", Text(M + "/Exit/Dialog/Detail"));
 			Assert.False(Shown(M + "/Home/PlayBtn") || Shown(M + "/Home/MainMenuPannel/Sidebar/RemoveAds"));
 			Assert.Equal(new[] { false, false, true }, mm.checkBoxImage.Select(c => c.activeSelf));
+			var log = new System.Collections.Generic.List<string>();
+			UnityEngine.Debug.logger = log.Add;
+			Play.Click(M + "/Home/MainMenuPannel/Sidebar/RateUs");
+			Assert.Equal(new[] { "YAdsController.FeedBack" }, log);
 			Menu("btnSetting");
 			Assert.True(Shown(M + "/Settings"));
 			Assert.False(Shown(M + "/Home/MainMenuPannel"));
@@ -77,7 +81,7 @@ namespace Tests
 			Menu("btnYes");
 			Assert.Equal(0, Data.Instance.GetCoins() + Data.Instance.getAmmo());
 			Assert.True(Shown(S));
-			Play.Get<Button>(M + "/Home/MainMenuPannel/TopBar/Exite").onClick.Invoke();
+			Play.Click(M + "/Home/MainMenuPannel/TopBar/Exite");
 			Assert.True(EngineHost.quitRequested);
 		}
 

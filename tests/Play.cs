@@ -71,6 +71,9 @@ namespace Tests
 			Commands.Call(Scenes.Need(path), component, method, arg == null ? null : Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>A click: the object's button and pointer-click handlers, then a frame.</summary>
+		public static void Click(string path) { Commands.Click(Scenes.Need(path)); }
+
 		public static void Key(KeyCode key)
 		{
 			Input.PressKey(key);
