@@ -48,9 +48,7 @@ namespace Host
 		{
 			SoundManger sound = Sound();
 			GameObject prefabs = Obj("Prefabs");
-			GameObject adLoading = Prefab("AdLoading", prefabs);
-			adLoading.AddComponent<DestroyAdsLoadPannel>();
-			Label("Text", adLoading, "Loading...");
+			GameObject adLoading = AdLoading(prefabs);
 			GameObject menuUI = Prefab("MenuUI", prefabs);
 			menuUI.AddComponent<SceneAndURLLoader>();
 			Obj<PauseMenu>("PauseMenu", menuUI);
@@ -153,6 +151,15 @@ namespace Host
 			intro.loadingPannel = mm.loadingScreen = Obj("Loading", intro.gameObject, false);
 			intro.loagingBar = mm.loadingbar = Obj<Image>("Bar", intro.loadingPannel);
 			intro.loagingBar.fillAmount = 0;
+		}
+
+		/// <summary>The loading panel an ad caller copies while it asks for an ad.</summary>
+		static GameObject AdLoading(GameObject prefabs)
+		{
+			GameObject panel = Prefab("AdLoading", prefabs);
+			panel.AddComponent<DestroyAdsLoadPannel>();
+			Label("Text", panel, "Loading...");
+			return panel;
 		}
 
 		static void AddAdsCaller(GameObject go, AdsCallerGT.AdLocation location, GameObject loadingPanel)

@@ -46,6 +46,7 @@ namespace Host
 			touch.sticks = new[] { new TouchStick() };
 
 			GameObject prefabs = Obj("Prefabs");
+			AddAdsCaller(over.gameObject, AdsCallerGT.AdLocation.GameEnd, AdLoading(prefabs));
 			GameObject[] magic = new[] { "MagicBall", "Laser", "AreaMagic1", "AreaMagic2" }.Select(n => Prefab(n, prefabs)).ToArray();
 			GameObject ropeHit = Prefab("RopeHit", prefabs);
 

@@ -97,19 +97,34 @@ namespace Tests
 			Assert.True(AppController_GT.adShowing);
 		}
 
+		/// <summary>The hero stays in the pool until the game-over panel shows.</summary>
+		static void Drown()
+		{
+			Scenes.Trigger(Play.Find("Players/Player0"), "OnTriggerStay", Play.Find("City/Pool"));
+			for (int i = 0; i < 120 && !Shown("GameUI/Panels/GameOver"); i++)
+				Play.Wait(0.1f);
+		}
+
 		[Fact]
 		public void AdsCountFromTheFirstGameEndAndStopForRemovedAdsButPauseStillStops()
 		{
 			Play.Menu();
-			Caller(AdsCallerGT.AdLocation.GameEnd);
+			Menu("BtOpenWorldMode");
+			Play.Wait(0.1f);
+			Drown();
+			Assert.Null(Scenes.Find("AdLoading(Clone)"));
 			Ping(() => AdsIds_GT.adsCount == 1);
 			Assert.Equal(1, PlayerPrefs.GetInt("AdsShow"));
-			Assert.Equal(1, AdsIds_GT.adsCount);
+			Play.Wait(3);
+			Drown();
+			Assert.NotNull(Scenes.Find("AdLoading(Clone)"));
+			Ping(() => AdsIds_GT.adsCount == 2);
+			Assert.Equal(2, AdsIds_GT.adsCount);
 			PlayerPrefs.SetInt("RemoveAds", 1);
-			Menu("BtnStore");
-			Caller(AdsCallerGT.AdLocation.GameEnd);
+			Play.Wait(3);
+			Drown();
 			Ping();
-			Assert.Equal(1, AdsIds_GT.adsCount);
+			Assert.Equal(2, AdsIds_GT.adsCount);
 			Caller(AdsCallerGT.AdLocation.Pause);
 			Ping(() => Time.timeScale == 0);
 			Assert.Equal(0, Time.timeScale);
