@@ -12,7 +12,7 @@ namespace Host
 	public static partial class Scenes
 	{
 		/// <summary>
-		/// The city's people, pickups and pool (City/...), a taxi (Taxi), the in-game stores
+		/// The city's people, pickups and pool (City/...), the hero's taxi (Taxi), the in-game stores
 		/// (Stores/...; the car store on the showroom's buy points), the story points (Story/...; the
 		/// first on the open world's first point) and the small scene helpers (Helpers/...), tied to
 		/// the player characters, controller and UI that BuildWorld made.
@@ -30,7 +30,7 @@ namespace Host
 		}
 
 		// City: people of each kind, what wakes and scares them, pickups, the pool, walls for the
-		// rope, parked cars and a taxi for the passenger.
+		// rope, parked cars and the hero's taxi for the passenger.
 		static Rigidbody[] BuildPeople()
 		{
 			GameObject city = Obj("City");
@@ -91,12 +91,12 @@ namespace Host
 				wall.AddComponent<BoxCollider>().size = new Vector3(12, 6 + 14 * i, 4);
 			}
 
-			// Cars parked ahead of the start, behind the kiosk; a taxi for the passenger.
+			// Cars parked ahead of the start, behind the kiosk; the taxi the hero has got into, for the passenger.
 			GameObject parked = Obj("ParkedCars", city);
-			GameObject taxi = CityCar(Obj("Taxi"), 20, 0);
+			GameObject taxi = WorldCar(At(Obj("Taxi"), 20, 0.5f, 0), "P_Vehicle", VehicleStatus.Player);
 			taxi.AddComponent<DestroyGameObject>();
 			taxi.GetComponent<CarComponents>().handleTrigger2.tag = "passengerSitPoint";
-			return new[] { CityCar(Obj("Car0", parked), 0, 12), CityCar(Obj("Car1", parked), 6, 12), taxi }.Select(c => c.GetComponent<Rigidbody>()).ToArray();
+			return new[] { CityCar(Obj("Car0", parked), 0, 12), CityCar(Obj("Car1", parked), 6, 12) }.Select(c => c.GetComponent<Rigidbody>()).ToArray();
 		}
 
 		/// <summary>A person of the city as the scene sets one: agent, animator, body, ragdoll, hand, weapon, voice.</summary>

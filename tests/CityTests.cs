@@ -42,15 +42,6 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The player drives the taxi: the vehicle kit tags it as the player's.</summary>
-		static GameObject Drive()
-		{
-			GameObject taxi = Play.Find("Taxi");
-			taxi.tag = "P_Vehicle";
-			taxi.GetComponent<AIVehicle>().vehicleStatus = VehicleStatus.Player;
-			return taxi;
-		}
-
 		static float Hp(string path) { return Play.Get<StatusInGame>(path).hp; }
 
 		static bool Active(string path) { return Play.Find(path).activeInHierarchy; }
@@ -307,14 +298,16 @@ namespace Tests
 		public void AFastPlayerCarKillsAndCountsAndThePoliceGiveChaseAndShoot()
 		{
 			Begin();
-			const string p = "City/People/", car = "City/ParkedCars/Car1";
-			Play.Find(car).GetComponent<AIVehicle>().vehicleStatus = VehicleStatus.Player;
-			Play.Get<Rigidbody>(car).velocity = new Vector3(0, 0, 3);
-			Scenes.Hit(Play.Find(p + "Runner"), Play.Find(car));
+			const string p = "City/People/";
+			Input.SetAxis("Vertical", 0.1f);
+			Play.Wait(0.1f);
+			Scenes.Hit(Play.Find(p + "Runner"), Play.Find("Taxi"));
 			Play.Wait(0.1f);
 			Assert.Equal(100, Hp(p + "Runner"));
-			Play.Get<Rigidbody>(car).velocity = new Vector3(0, 0, 10);
-			Scenes.Hit(Play.Find(p + "Walker"), Play.Find(car + "/Body"));
+			Input.SetAxis("Vertical", 1);
+			Play.Wait(0.1f);
+			Scenes.Hit(Play.Find(p + "Walker"), Play.Find("Taxi/Body"));
+			Input.SetAxis("Vertical", 0);
 			Play.Wait(0.1f);
 			Assert.Single(Bags());
 			Assert.Equal(1, Progress("KILL 100 PEOPLE"));
@@ -409,7 +402,7 @@ namespace Tests
 		{
 			Begin();
 			Story("Story/Pizza", "Story/Showroom");
-			GameObject taxi = Drive();
+			GameObject taxi = Play.Find("Taxi");
 			Transform passenger = Play.Find("Story/Passenger").transform;
 			Play.Enter("Story/Pickup", "Taxi");
 			Assert.True(taxi.GetComponent<Rigidbody>().isKinematic);

@@ -197,7 +197,7 @@ public class DestroyGameObject : MonoBehaviour
 
 /// <summary>
 /// Drives the player's vehicle from the Vertical and Horizontal axes (through CFInput, so the touch
-/// stick when on screen); it steers only while moving. A vehicle with an AIVehicle is driven only while its status is Player; a
+/// stick when on screen); it steers only while moving, and its body's velocity follows. A vehicle with an AIVehicle is driven only while its status is Player; a
 /// kinematic body stays put.
 /// </summary>
 public class VehicleControl : MonoBehaviour
@@ -215,6 +215,8 @@ public class VehicleControl : MonoBehaviour
 		float steer = CFInput.GetAxis("Horizontal");
 		transform.Rotate(0f, steer * throttle * turnSpeed * Time.deltaTime, 0f);
 		transform.position += transform.forward * throttle * maxSpeed * Time.deltaTime;
+		if (body != null)
+			body.velocity = transform.forward * throttle * maxSpeed;
 	}
 }
 
