@@ -10,8 +10,8 @@ namespace Host
 		static GameObject[] players;
 
 		/// <summary>
-		/// Build index 2, loaded as "GamePlay", "OpenWorld", "Chasing", "MegaRamp", "OpenShooting",
-		/// "Racing" and "StuntMode": one scene whose GameController holds every mode's handler.
+		/// Build index 2, loaded as "GamePlay" and "OpenWorld": the world, whose GameController holds
+		/// every mode's handler, and the city. The modes' scenes hold the world alone.
 		/// </summary>
 		static void BuildGameplay()
 		{

@@ -9,8 +9,8 @@ namespace Host
 {
 	/// <summary>
 	/// The scenes the game loads, built from its real classes with the fields a scene would set:
-	/// build index 0 (boot), 1 (menu), "LoadingScene", and 2, the gameplay scene, under every name
-	/// the code loads it by. Art is a blank placeholder.
+	/// build index 0 (boot), 1 (menu), "LoadingScene", 2, the gameplay scene with the city ("GamePlay",
+	/// "OpenWorld"), and 4 to 8, each mode's scene, the world without the city. Art is a blank placeholder.
 	/// </summary>
 	public static partial class Scenes
 	{
@@ -22,7 +22,10 @@ namespace Host
 			SceneManager.Register(0, BuildBoot, "Boot");
 			SceneManager.Register(1, BuildMenu, "MainMenu");
 			SceneManager.Register(3, BuildLoading, "LoadingScene");
-			SceneManager.Register(2, BuildGameplay, "GamePlay", "OpenWorld", "Chasing", "MegaRamp", "OpenShooting", "Racing", "StuntMode");
+			SceneManager.Register(2, BuildGameplay, "GamePlay", "OpenWorld");
+			string[] modes = { "Chasing", "MegaRamp", "OpenShooting", "Racing", "StuntMode" };
+			for (int i = 0; i < modes.Length; i++)
+				SceneManager.Register(4 + i, BuildWorld, modes[i]);
 			SceneManager.LoadNow(0);
 			EngineHost.Frame();
 		}

@@ -103,7 +103,7 @@ namespace Tests
 			Play.Wait(0.9f);
 			Assert.Equal(3, Scene());
 			Play.Wait(0.2f);
-			Assert.Equal(2, Scene());
+			Assert.Equal("Chasing", SceneManager.GetActiveScene().name);
 
 			Play.Menu();
 			Play.Tap("Menu/Intro", "LevelLoader", "LoadScene");

@@ -29,9 +29,9 @@ namespace Tests
 				Play.Tap(Menu, "MainMenu", "LevelBtnClick", level);
 				break;
 			}
-			for (int i = 0; i < 60 && SceneManager.GetActiveScene().buildIndex != 2; i++)
+			for (int i = 0; i < 60 && Host.Scenes.Find("GameController") == null; i++)
 				Play.Wait(0.02f);
-			Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+			Assert.NotNull(Host.Scenes.Find("GameController"));
 			Play.Wait(0.05f);
 		}
 
@@ -235,6 +235,8 @@ namespace Tests
 		public void TimeRunningOutEndsTheGameWhoseMessageTypesThenReloadsAFreshLevel()
 		{
 			Begin(3);
+			var log = new System.Collections.Generic.List<string>();
+			Debug.logger = log.Add;
 			Play.Wait(29.5f);
 			Assert.False(Active("GameUI/Panels/GameOver"));
 			Play.Wait(0.8f);
@@ -248,6 +250,8 @@ namespace Tests
 			Assert.False(GlobalConstant.isGameOver);
 			Assert.False(Active("GameUI/Panels/GameOver"));
 			Assert.Equal("00:30", Text("World/Shooting/HUD/Timer"));
+			Play.Wait(1);
+			Assert.DoesNotContain(log, l => l.StartsWith("Error"));
 		}
 
 		[Fact]
