@@ -78,7 +78,7 @@ namespace Host
 			mm.checkBoxImage = new[] { "Low", "Mid", "High" }.Select(q => Obj("Check", Btn(q, settings).gameObject, false)).ToArray();
 			mm.soundBar = Obj<Slider>("Volume", settings);
 			mm.soundBar.value = 1;
-			mm.systemMemory = Label("Memory", settings, SystemInfo.systemMemorySize + " MB");
+			mm.systemMemory = Label("Memory", settings);
 			mm.lostDataPannel = Obj<ActiveStateToggler>("LostData", settings, false).gameObject;
 
 			GameObject modes = Obj("Modes", m);

@@ -290,7 +290,7 @@ namespace Host
 			}).ToArray();
 
 			RaceStartCounter countdown = race.AddComponent<RaceStartCounter>();
-			countdown.CounterText = Label("Counter", race, "3");
+			countdown.CounterText = Label("Counter", race);
 			countdown.goSound = race.AddComponent<AudioSource>();
 			countdown.goSound.clip = WorldClip("go");
 			countdown.aiCars = rivals;

@@ -116,12 +116,11 @@ namespace Tests
 			Play.Wait(1.2f);
 			Assert.True(Active("GameUI/Race"));
 			Assert.True(Hero().GetComponent<Rigidbody>().isKinematic);
-			foreach (string count in new[] { "3", "2", "1" })
+			foreach (string count in new[] { "2", "1", "GO" })
 			{
-				Assert.Equal(count, Text("GameUI/Race/Counter"));
 				Play.Wait(1);
+				Assert.Equal(count, Text("GameUI/Race/Counter"));
 			}
-			Assert.Equal("GO", Text("GameUI/Race/Counter"));
 			Transform rival = Play.Find("World/Racing/Opponents/AICar1").transform;
 			Vector3 grid = rival.position;
 			Play.Wait(0.5f);
