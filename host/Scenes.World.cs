@@ -46,6 +46,7 @@ namespace Host
 			touch.sticks = new[] { new TouchStick() };
 
 			GameObject prefabs = Obj("Prefabs");
+			AddAdsCaller(over.gameObject, AdsCallerGT.AdLocation.GameEnd, AdLoading(prefabs));
 			GameObject[] magic = new[] { "MagicBall", "Laser", "AreaMagic1", "AreaMagic2" }.Select(n => Prefab(n, prefabs)).ToArray();
 			GameObject ropeHit = Prefab("RopeHit", prefabs);
 
@@ -289,7 +290,7 @@ namespace Host
 			}).ToArray();
 
 			RaceStartCounter countdown = race.AddComponent<RaceStartCounter>();
-			countdown.CounterText = Label("Counter", race, "3");
+			countdown.CounterText = Label("Counter", race);
 			countdown.goSound = race.AddComponent<AudioSource>();
 			countdown.goSound.clip = WorldClip("go");
 			countdown.aiCars = rivals;

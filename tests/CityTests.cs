@@ -28,9 +28,6 @@ namespace Tests
 		/// <summary>Saved coins, the open world's welcome grant already received.</summary>
 		static Action Coins(int coins) { return () => { Data.Instance.SetMoneyReceivedOneTime(true); Data.Instance.SetCoins(coins); }; }
 
-		/// <summary>A tap on a button, then a frame.</summary>
-		static void Click(string path) { Play.Get<Button>(path).onClick.Invoke(); Play.Wait(0.05f); }
-
 		/// <summary>Goes along the story from its first point through these, closing each dialogue.</summary>
 		static void Story(params string[] points)
 		{
@@ -43,15 +40,6 @@ namespace Tests
 					Play.Tap("Story/Guide", "GuidController", "ContinueButton");
 				}
 			}
-		}
-
-		/// <summary>The player drives the taxi: the vehicle kit tags it as the player's.</summary>
-		static GameObject Drive()
-		{
-			GameObject taxi = Play.Find("Taxi");
-			taxi.tag = "P_Vehicle";
-			taxi.GetComponent<AIVehicle>().vehicleStatus = VehicleStatus.Player;
-			return taxi;
 		}
 
 		static float Hp(string path) { return Play.Get<StatusInGame>(path).hp; }
@@ -147,7 +135,7 @@ namespace Tests
 			Assert.Equal(1, Time.timeScale);
 			Assert.True(Active("GameUI/Controls"));
 
-			Click("Stores/GunShop/Open");
+			Play.Click("Stores/GunShop/Open");
 			Assert.True(Active(guns));
 			Assert.False(Active(guns + "/Buy"));
 			Play.Tap(guns, "Store", "nextButton");
@@ -168,7 +156,7 @@ namespace Tests
 			Stay(point, Me);
 			Assert.True(Active("Stores/CarShop/Car0/Buy"));
 			Assert.Equal("2000", Play.Get<Text>("Stores/CarShop/Car0/Price/Text").text);
-			Click("Stores/CarShop/Car0/Buy");
+			Play.Click("Stores/CarShop/Car0/Buy");
 			Assert.Equal(400, Data.Instance.GetCoins());
 			Assert.Equal("400", Money());
 			Assert.Equal(new[] { 0 }, Data.Instance.GetPurchaseCarList());
@@ -269,6 +257,8 @@ namespace Tests
 			Assert.True(Play.Find(h + "Tram").transform.position.x > x + 5);
 			Assert.Null(Scenes.Find(h + "Debris"));
 			Assert.True(Vector3.Angle(Play.Find(h + "Statue").transform.forward, Play.Find(h + "Tram").transform.position - Play.Find(h + "Statue").transform.position) < 1);
+			Play.Click(h + "Reset");
+			Assert.NotNull(Scenes.Find(h + "Debris"));
 			Play.Tap(h + "Loader", "SceneAndURLLoader", "LoadURL", "https://example.com/city");
 			Assert.Equal("https://example.com/city", Application.lastOpenedURL);
 			Play.Tap(h + "Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
@@ -315,14 +305,16 @@ namespace Tests
 		public void AFastPlayerCarKillsAndCountsAndThePoliceGiveChaseAndShoot()
 		{
 			Begin();
-			const string p = "City/People/", car = "City/ParkedCars/Car1";
-			Play.Find(car).GetComponent<AIVehicle>().vehicleStatus = VehicleStatus.Player;
-			Play.Get<Rigidbody>(car).velocity = new Vector3(0, 0, 3);
-			Scenes.Hit(Play.Find(p + "Runner"), Play.Find(car));
+			const string p = "City/People/";
+			Input.SetAxis("Vertical", 0.1f);
+			Play.Wait(0.1f);
+			Scenes.Hit(Play.Find(p + "Runner"), Play.Find("Taxi"));
 			Play.Wait(0.1f);
 			Assert.Equal(100, Hp(p + "Runner"));
-			Play.Get<Rigidbody>(car).velocity = new Vector3(0, 0, 10);
-			Scenes.Hit(Play.Find(p + "Walker"), Play.Find(car + "/Body"));
+			Input.SetAxis("Vertical", 1);
+			Play.Wait(0.1f);
+			Scenes.Hit(Play.Find(p + "Walker"), Play.Find("Taxi/Body"));
+			Input.SetAxis("Vertical", 0);
 			Play.Wait(0.1f);
 			Assert.Single(Bags());
 			Assert.Equal(1, Progress("KILL 100 PEOPLE"));
@@ -358,7 +350,7 @@ namespace Tests
 			Assert.Single(Bags());
 			Assert.True(me.GetComponent<ThirdPersonUserControl>().enabled);
 			Play.Wait(5);
-			Click("GameUI/Controls/Rope");
+			Play.Click("GameUI/Controls/Rope");
 			Play.Wait(1);
 			Assert.False(Play.Get<VehicleControl>(car).enabled);
 			Play.Wait(1.2f);
@@ -392,7 +384,7 @@ namespace Tests
 				Assert.Equal(more < 0 ? 449 : 0, Data.Instance.GetCoins());
 
 				Begin(Coins(500 + more));
-				Click("Stores/GunShop/Open");
+				Play.Click("Stores/GunShop/Open");
 				Play.Tap(guns, "Store", "nextButton");
 				Play.Tap(guns, "Store", "Buy");
 				Assert.Equal(more < 0, Active(guns + "/Error"));
@@ -421,7 +413,7 @@ namespace Tests
 		{
 			Begin();
 			Story("Story/Pizza", "Story/Showroom");
-			GameObject taxi = Drive();
+			GameObject taxi = Play.Find("Taxi");
 			Transform passenger = Play.Find("Story/Passenger").transform;
 			Play.Enter("Story/Pickup", "Taxi");
 			Assert.True(taxi.GetComponent<Rigidbody>().isKinematic);

@@ -29,9 +29,9 @@ namespace Tests
 				Play.Tap(Menu, "MainMenu", "LevelBtnClick", level);
 				break;
 			}
-			for (int i = 0; i < 60 && SceneManager.GetActiveScene().buildIndex != 2; i++)
+			for (int i = 0; i < 60 && Host.Scenes.Find("GameController") == null; i++)
 				Play.Wait(0.02f);
-			Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+			Assert.NotNull(Host.Scenes.Find("GameController"));
 			Play.Wait(0.05f);
 		}
 
@@ -116,12 +116,11 @@ namespace Tests
 			Play.Wait(1.2f);
 			Assert.True(Active("GameUI/Race"));
 			Assert.True(Hero().GetComponent<Rigidbody>().isKinematic);
-			foreach (string count in new[] { "3", "2", "1" })
+			foreach (string count in new[] { "2", "1", "GO" })
 			{
-				Assert.Equal(count, Text("GameUI/Race/Counter"));
 				Play.Wait(1);
+				Assert.Equal(count, Text("GameUI/Race/Counter"));
 			}
-			Assert.Equal("GO", Text("GameUI/Race/Counter"));
 			Transform rival = Play.Find("World/Racing/Opponents/AICar1").transform;
 			Vector3 grid = rival.position;
 			Play.Wait(0.5f);
@@ -235,6 +234,8 @@ namespace Tests
 		public void TimeRunningOutEndsTheGameWhoseMessageTypesThenReloadsAFreshLevel()
 		{
 			Begin(3);
+			var log = new System.Collections.Generic.List<string>();
+			Debug.logger = log.Add;
 			Play.Wait(29.5f);
 			Assert.False(Active("GameUI/Panels/GameOver"));
 			Play.Wait(0.8f);
@@ -248,6 +249,8 @@ namespace Tests
 			Assert.False(GlobalConstant.isGameOver);
 			Assert.False(Active("GameUI/Panels/GameOver"));
 			Assert.Equal("00:30", Text("World/Shooting/HUD/Timer"));
+			Play.Wait(1);
+			Assert.DoesNotContain(log, l => l.StartsWith("Error"));
 		}
 
 		[Fact]
