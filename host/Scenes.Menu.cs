@@ -20,8 +20,6 @@ namespace Host
 			ids.adAppId = "ca-app-pub-0000000000000000~0000000000";
 			ids.adMobBanner = "ca-app-pub-0000000000000000/0000000001";
 			ids.adMobInterstitial = "ca-app-pub-0000000000000000/0000000002";
-			ids.bannerPosition = BannerPosition.Bottom;
-			ids.bannerSize = BannerSize.SmartBanner;
 			ids.purchaseIDController = new[]
 			{
 				Sku("cash_1", ProductType.Consumable, ItemType.Cash), Sku("cash_2", ProductType.Consumable, ItemType.Cash),

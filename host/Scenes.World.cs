@@ -86,7 +86,7 @@ namespace Host
 			p.AddComponent<CapsuleCollider>();
 			AudioSource audio = p.AddComponent<AudioSource>();
 			ThirdPersonUserControl user = p.AddComponent<ThirdPersonUserControl>();
-			p.AddComponent<HeadLookController>().head = At(Obj("Head", p), 0, 1.7f, 0).transform;
+			p.AddComponent<HeadLookController>();
 			GameObject cam = At(Obj("Camera", p), 0, 2.5f, -4);
 			cam.tag = "MainCamera";
 			user.cam = cam.AddComponent<Camera>().transform;
@@ -145,14 +145,8 @@ namespace Host
 			var h = new GameController.OpenWorldHandler { enviorment = env, envPos = env.transform, playerPos = Obj("PlayerStart", env).transform };
 			h.firstPoint = At(Obj("FirstPoint", env, false), 10, 0, 30);
 			h.firstPoint.AddComponent<BoxCollider>().isTrigger = true;
-			Node[] road = WorldRoad(Obj("Road", env), new Vector3(-100, 0, -100), new Vector3(0, 0, 25), 8);
 			h.AIControl = Obj("AIControl", env, false);
-			CreateAI spawner = h.AIControl.AddComponent<CreateAI>();
-			spawner.nodes = road;
-			GameObject trafficCars = Obj("Traffic", prefabs);
-			spawner.vehicles = Enumerable.Range(0, 2).Select(i => WorldCar(Prefab("Traffic" + i, trafficCars), "Vehicle", VehicleStatus.AI)).ToArray();
-			foreach (GameObject car in spawner.vehicles)
-				car.AddComponent<DestroyGameObject>();
+			h.AIControl.AddComponent<CreateAI>();
 			GameObject vehicles = Obj("Vehicles", env);
 			h.vehicleFirst = Enumerable.Range(0, 3).Select(i => WorldCar(At(Obj("Car" + i, vehicles, false), -12 - 6 * i, 0.5f, -5), "Vehicle", VehicleStatus.AI)).ToArray();
 			foreach (GameObject car in h.vehicleFirst)

@@ -3,11 +3,5 @@
 /// </summary>
 public enum BannerPosition
 {
-	Top,
-	Bottom,
-	TopLeft,
-	TopRight,
-	BottomLeft,
-	BottomRight,
-	Center
+	Bottom
 }

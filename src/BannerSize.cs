@@ -3,9 +3,5 @@
 /// </summary>
 public enum BannerSize
 {
-	Banner,
-	SmartBanner,
-	MediumRectangle,
-	IABBanner,
-	Leaderboard
+	Banner
 }

@@ -21,7 +21,7 @@ public static class AppLovin
 		Send("DISPLAYEDINTER", "HIDDENINTER");
 	}
 
-	public static void LoadRewardedInterstitial() { rewardedLoaded = Load("LOADEDREWARDED"); }
+	public static void LoadRewardedInterstitial() { rewardedLoaded = Load(null); }
 	public static bool IsIncentInterstitialReady() { return rewardedLoaded; }
 	public static void ShowRewardedInterstitial()
 	{
@@ -36,7 +36,8 @@ public static class AppLovin
 	static bool Load(string loaded)
 	{
 		bool ok = initialized && Application.internetReachability != NetworkReachability.NotReachable;
-		Send(ok ? loaded : "LOADFAILED");
+		if (!ok || loaded != null)
+			Send(ok ? loaded : "LOADFAILED");
 		return ok;
 	}
 

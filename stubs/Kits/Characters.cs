@@ -6,15 +6,12 @@ using UnityEngine.AI;
 
 /// <summary>
 /// Moves and turns a character by the direction it is given and feeds its animator the
-/// Forward, Turn and Crouch parameters.
+/// Forward parameter.
 /// </summary>
 public class ThirdPersonCharacter : MonoBehaviour
 {
 	/// <summary>Speed in units per second at a move of length 1.</summary>
 	public float moveSpeed = 5f;
-	/// <summary>Degrees per second the character turns towards its move.</summary>
-	public float turnSpeed = 360f;
-	public float jumpPower = 12f;
 
 	/// <summary>
 	/// One step: move is the world direction and speed (length up to 1). The character turns
@@ -28,7 +25,7 @@ public class ThirdPersonCharacter : MonoBehaviour
 		Vector3 flat = new Vector3(move.x, 0f, move.z);
 		if (flat.magnitude > 0.001f)
 		{
-			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), turnSpeed * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), 360f * Time.deltaTime);
 			NavMeshAgent agent = GetComponent<NavMeshAgent>();
 			if (agent == null || !agent.isActiveAndEnabled)
 				transform.position += flat * moveSpeed * Time.deltaTime;
@@ -38,30 +35,18 @@ public class ThirdPersonCharacter : MonoBehaviour
 		if (animator != null)
 		{
 			animator.SetFloat("Forward", local.z);
-			animator.SetFloat("Turn", (float)System.Math.Atan2(local.x, local.z));
-			animator.SetBool("Crouch", crouch);
 		}
 		Rigidbody body = GetComponent<Rigidbody>();
 		if (jump && !crouch && body != null)
-			body.velocity = new Vector3(body.velocity.x, jumpPower, body.velocity.z);
+			body.velocity = new Vector3(body.velocity.x, 12f, body.velocity.z);
 	}
 }
 
 /// <summary>
-/// Turns the head bone towards target, by effect (0 to 1), after the animation.
+/// The head look sample: the game only switches it on and off.
 /// </summary>
 public class HeadLookController : MonoBehaviour
 {
-	public Transform head;
-	public Vector3 target;
-	public float effect = 1f;
-
-	void LateUpdate()
-	{
-		if (head == null || target == head.position)
-			return;
-		head.rotation = Quaternion.Slerp(head.rotation, Quaternion.LookRotation(target - head.position), effect);
-	}
 }
 
 /// <summary>

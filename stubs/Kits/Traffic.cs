@@ -124,56 +124,10 @@ public class AIVehicle : MonoBehaviour
 }
 
 /// <summary>
-/// Spawns traffic while enabled: every spawnInterval seconds, while fewer than maxVehicles of its
-/// cars are left, a random vehicle prefab at a random node between minDistance and maxDistance
-/// from the main camera, heading to that node's next node.
+/// The traffic spawner: the game only switches it on and off.
 /// </summary>
 public class CreateAI : MonoBehaviour
 {
-	public GameObject[] vehicles = new GameObject[0];
-	public Node[] nodes = new Node[0];
-	public int maxVehicles = 10;
-	public float spawnInterval = 2f;
-	public float minDistance = 50f;
-	public float maxDistance = 150f;
-
-	readonly List<GameObject> spawned = new List<GameObject>();
-	float nextSpawn;
-
-	void Update()
-	{
-		if (Time.time < nextSpawn)
-			return;
-		nextSpawn = Time.time + spawnInterval;
-		spawned.RemoveAll(v => !v);
-		Camera cam = Camera.main;
-		if (spawned.Count >= maxVehicles || vehicles.Length == 0 || cam == null)
-			return;
-		var candidates = new List<Node>();
-		foreach (Node node in nodes)
-		{
-			float d = node == null ? -1f : Vector3.Distance(node.transform.position, cam.transform.position);
-			if (d >= minDistance && d <= maxDistance && node.nextNode != null)
-				candidates.Add(node);
-		}
-		if (candidates.Count == 0)
-			return;
-		Node start = candidates[Random.Range(0, candidates.Count)];
-		GameObject prefab = vehicles[Random.Range(0, vehicles.Length)];
-		if (prefab == null)
-			return;
-		Vector3 ahead = start.nextNode.position - start.transform.position;
-		ahead.y = 0f;
-		GameObject car = Instantiate(prefab, start.transform.position, ahead.magnitude > 0.01f ? Quaternion.LookRotation(ahead) : Quaternion.identity);
-		AIVehicle ai = car.GetComponent<AIVehicle>();
-		if (ai != null)
-		{
-			ai.vehicleStatus = VehicleStatus.AI;
-			ai.currentNode = start.transform;
-			ai.nextNode = start.nextNode;
-		}
-		spawned.Add(car);
-	}
 }
 
 /// <summary>

@@ -11,7 +11,6 @@ namespace UnityEngine.AI
 
 	public static class NavMesh
 	{
-		public const int AllAreas = -1;
 		public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
 		{
 			hit = new NavMeshHit { position = sourcePosition, hit = true };
@@ -21,7 +20,7 @@ namespace UnityEngine.AI
 
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, stoppingDistance, angularSpeed = 120f, acceleration = 8f;
+		public float speed = 3.5f, stoppingDistance;
 		public bool isStopped, updateRotation = true;
 		Vector3? target;
 		float lastFrameTime = -1;

@@ -122,7 +122,6 @@ namespace UnityEngine
 
 	public class CharacterJoint : Component
 	{
-		public Rigidbody connectedBody;
 	}
 
 	public struct AnimatorStateInfo
@@ -166,11 +165,9 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public bool isPlaying { get; private set; }
-		/// <summary>The last clip played, by Play or PlayOneShot.</summary>
-		public AudioClip lastPlayed { get; private set; }
-		public void Play() { isPlaying = true; lastPlayed = clip; }
-		public void PlayOneShot(AudioClip c) { lastPlayed = c; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
+		public void Play() { isPlaying = true; }
+		public void PlayOneShot(AudioClip c) { }
+		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 	}
@@ -187,7 +184,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }

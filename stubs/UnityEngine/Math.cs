@@ -217,7 +217,6 @@ namespace UnityEngine
 	{
 		static System.Random random = new System.Random();
 		/// <summary>Reseeds the generator, for a run that must repeat.</summary>
-		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float value { get { return (float)random.NextDouble(); } }
@@ -236,6 +235,5 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) { return origin + direction * d; }
 	}
 }

@@ -10,21 +10,16 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 		internal static void Advance(float dt)
 		{
 			frameCount++;
-			unscaledDeltaTime = dt;
-			unscaledTime += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
-		internal static void Reset() { deltaTime = unscaledDeltaTime = time = unscaledTime = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { deltaTime = time = 0; frameCount = 0; timeScale = 1f; }
 	}
 
 	public static class Debug
@@ -163,18 +158,15 @@ namespace UnityEngine
 	{
 		public static int GetInt(string key, int defaultValue = 0) { return defaultValue; }
 		public static bool GetBool(string key, bool defaultValue = false) { return defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { return defaultValue; }
 	}
 
 	/// <summary>A real ICMP ping, done in the background; isDone and time as Unity's.</summary>
 	public sealed class Ping
 	{
-		public readonly string ip;
 		volatile bool isDoneValue;
 		volatile int timeValue = -1;
 		public Ping(string address)
 		{
-			ip = address;
 			System.Threading.Tasks.Task.Run(() =>
 			{
 				try
