@@ -112,7 +112,7 @@ public class Data : MonoBehaviour
 
     public int GetQuailty()
     {
-        int index = PlayerPrefs.GetInt("qualitySetting", 0);
+        int index = PlayerPrefs.GetInt("qualitySetting", QualitySettings.GetQualityLevel());
         return index;
     }
 
@@ -142,7 +142,7 @@ public class Data : MonoBehaviour
 		//Delete Coins
         PlayerPrefs.DeleteKey("coins");
 		//Delete Guns
-		PlayerPrefs.DeleteKey("Guns");
+		PlayerPrefs.DeleteKey("PurchasedGuns");
 		//Delete Purchased Item
 		PlayerPrefs.DeleteKey("PurchasedItem");
 		//Delete Ammo

@@ -280,11 +280,10 @@ public class GameController : MonoBehaviour {
 
 			case 6:
 			// The 500-coin grant is given once per saved profile, guarded by a persisted flag.
-			// SetCoins replaces the balance rather than adding to it.
 			if(!Data.Instance.GetMoneyReceivedOneTime())
 			{
 				Data.Instance.SetMoneyReceivedOneTime(true);
-				Data.Instance.SetCoins(500);
+				Data.Instance.SetCoins(Data.Instance.GetCoins() + 500);
 			}
 
 			SceneActive();

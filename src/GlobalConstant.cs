@@ -88,7 +88,7 @@ public static class GlobalConstant {
 	/// <summary>
 	/// Mode 6 is open world, 1 chase, 2 mega ramp, 3 shooting, 4 racing, 5 deeptRace and 7 stunt.
 	/// </summary>
-	public static int Mode;
+	public static int Mode = 6;
 	/// <summary>
 	/// Zero-based index into the per-level arrays of the mode handlers.
 	/// </summary>

@@ -44,12 +44,14 @@ namespace Tests
 			foreach (string kept in new[] { "MyIAPManager", "InAppsData", "Lovin", "InternetCheck" })
 				Assert.True(Shown(kept));
 			Assert.True(Shown("MenuUI(Clone)/PauseMenu"));
+			Assert.Equal(1, QualitySettings.GetQualityLevel());
+			Assert.True(Play.Get<MainMenu>(M).checkBoxImage[1].activeSelf);
 		}
 
 		[Fact]
 		public void MainMenuAndSettings()
 		{
-			Play.Menu(() => { Data.Instance.SetCoins(120); Data.Instance.SetQuailty(2); Data.Instance.SetAmmo(40); });
+			Play.Menu(() => { Data.Instance.SetCoins(120); Data.Instance.SetQuailty(2); Data.Instance.SetAmmo(40); Data.Instance.SetPurchaseGunsList(new[] { 0, 1 }); });
 			MainMenu mm = Play.Get<MainMenu>(M);
 			Assert.Equal("120", Text(M + "/Home/MainMenuPannel/TopBar/Coins"));
 			Assert.Equal("你确定要退出游戏吗？", Text(M + "/Exit/Dialog/Detail"));
@@ -76,6 +78,7 @@ namespace Tests
 			Assert.True(Play.Get<MainMenu>(M).checkBoxImage[0].activeSelf);
 			Menu("btnYes");
 			Assert.Equal(0, Data.Instance.GetCoins() + Data.Instance.getAmmo());
+			Assert.Equal(new[] { 0 }, Data.Instance.GetPurchaseGunsList());
 			Assert.True(Shown(S));
 			Play.Get<Button>(M + "/Home/MainMenuPannel/TopBar/Exite").onClick.Invoke();
 			Assert.True(EngineHost.quitRequested);
@@ -109,6 +112,7 @@ namespace Tests
 			Play.Wait(2);
 			Assert.Equal(2, Scene());
 			Assert.Equal(1, Data.Instance.GetFirestTimeRun());
+			Assert.True(Shown("World/OpenWorld"));
 		}
 
 		[Fact]
@@ -166,12 +170,12 @@ namespace Tests
 			Play.Tap(V, "WatchVideoStore", "BtnClick", "watc1");
 			Play.Wait(0.1f);
 			Assert.Equal("1", Text(V + "/Panel/Offer0/Count"));
-			Assert.Equal(500, Data.Instance.GetCoins());
+			Assert.Equal(600, Data.Instance.GetCoins());
 			Play.Tap(V, "WatchVideoStore", "BtnClick", "watc1");
 			Play.Wait(0.1f);
 			Assert.Equal("0", Text(V + "/Panel/Offer0/Count"));
-			Assert.Equal(600, Data.Instance.GetCoins());
-			Assert.Equal("600", Text("GameUI/Panels/Money"));
+			Assert.Equal(700, Data.Instance.GetCoins());
+			Assert.Equal("700", Text("GameUI/Panels/Money"));
 			Application.internetReachability = NetworkReachability.NotReachable;
 			Play.Tap(V, "WatchVideoStore", "BtnClick", "watc2");
 			Assert.True(Shown(V + "/Panel/Error"));

@@ -146,7 +146,7 @@ namespace Tests
 		public void OpenWorldGrantsFiveHundredCoinsOncePerProfile()
 		{
 			Begin(6, saved: () => Data.Instance.SetCoins(120));
-			Assert.Equal("500", Text("GameUI/Panels/Money"));
+			Assert.Equal("620", Text("GameUI/Panels/Money"));
 			Data.Instance.SetCoins(80);
 			Play.Tap("Helpers/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
 			Play.Tap(Menu, "MainMenu", "BtnClick", "PlayPrevious");
