@@ -208,7 +208,7 @@ public class GameController : MonoBehaviour {
 
 			case 2:
 			// Random.Range with int arguments excludes its upper bound.
-			CompleteScene = (GameObject)Instantiate(megaRampHandler.Ramps[Random.Range(0,megaRampHandler.Ramps.Length-1)],megaRampHandler.envPos.transform.position,megaRampHandler.envPos.transform.rotation);
+			CompleteScene = (GameObject)Instantiate(megaRampHandler.Ramps[Random.Range(0,megaRampHandler.Ramps.Length)],megaRampHandler.envPos.transform.position,megaRampHandler.envPos.transform.rotation);
 			GlobalConstant.isTagChanged = false;
 			Canvas.SetActive(true);
 			// vehicleType 1 picks a monster truck, 2 a funny vehicle and 3 the player's own car.
@@ -216,11 +216,11 @@ public class GameController : MonoBehaviour {
 			switch(GlobalConstant.vehicleType)
 			{
 				case 1:
-				playerObj = (GameObject)Instantiate(megaRampHandler.monsterTruck[Random.Range(0,megaRampHandler.monsterTruck.Length-1)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
+				playerObj = (GameObject)Instantiate(megaRampHandler.monsterTruck[Random.Range(0,megaRampHandler.monsterTruck.Length)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
 				break;
 
 				case 2:
-				playerObj = (GameObject)Instantiate(megaRampHandler.funnyVehicle[Random.Range(0,megaRampHandler.funnyVehicle.Length-1)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
+				playerObj = (GameObject)Instantiate(megaRampHandler.funnyVehicle[Random.Range(0,megaRampHandler.funnyVehicle.Length)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
 				break;
 
 				case 3:

@@ -186,8 +186,8 @@ namespace Tests
 
 		[Theory]
 		[InlineData(1, 2, 0, "Chase", "Chase/Start2", "Car3(Clone)")]
-		[InlineData(2, 0, 1, "MegaRamp", "MegaRamp/CarStart", "Truck0(Clone)")]
-		[InlineData(2, 0, 2, "MegaRamp", "MegaRamp/CarStart", "Funny0(Clone)")]
+		[InlineData(2, 0, 1, "MegaRamp", "MegaRamp/CarStart", "Truck")]
+		[InlineData(2, 0, 2, "MegaRamp", "MegaRamp/CarStart", "Funny")]
 		[InlineData(2, 0, 3, "MegaRamp", "MegaRamp/CarStart", "Car3(Clone)")]
 		[InlineData(4, 0, 0, "Racing", "Racing/Start", "Car3(Clone)")]
 		[InlineData(7, 3, 0, "Stunt", "Stunt/Start3", "Car3(Clone)")]
@@ -197,7 +197,7 @@ namespace Tests
 			Assert.True(Active("World/" + world));
 			Assert.False(Active("World/OpenWorld"));
 			Assert.Empty(Play.Find("Players").GetComponentsInChildren<HealthController>());
-			Assert.Equal(car, Hero().name);
+			Assert.StartsWith(car, Hero().name);
 			Assert.Equal(Play.Find("World/" + start).transform.position, Hero().position);
 			Assert.Equal(Play.Find("World/" + start).transform.rotation, Hero().rotation);
 			VehicleCamera cam = Play.Get<VehicleCamera>("MainCamera");
@@ -207,6 +207,18 @@ namespace Tests
 			Vector3 behind = Hero().position - cam.transform.position;
 			Assert.True(Vector3.Angle(Hero().forward, new Vector3(behind.x, 0, behind.z)) < 1);
 			Assert.Equal(2.5f, -behind.y, 3);
+		}
+
+		[Fact]
+		public void MegaRampBringsTheLastRampTruckAndFunnyVehicleToo()
+		{
+			var seen = new System.Collections.Generic.HashSet<string>();
+			for (int seed = 0; seed < 8; seed++)
+			{
+				Begin(2, 0, 1 + seed % 2, () => UnityEngine.Random.InitState(seed));
+				seen.UnionWith(new[] { Hero().name, GameController.Instance.CompleteScene.name });
+			}
+			Assert.Subset(seen, new System.Collections.Generic.HashSet<string> { "Ramp1(Clone)", "Truck1(Clone)", "Funny1(Clone)" });
 		}
 
 		[Fact]
@@ -283,7 +295,7 @@ namespace Tests
 		public void MegaRampWinsTwentySecondsAfterTheVehicleReachesTheFinish()
 		{
 			Begin(2, 0, 1);
-			Play.Enter("Ramp0(Clone)/FinishPoint", Hero().name + "/Body");
+			Play.Enter(GameController.Instance.CompleteScene.name + "/FinishPoint", Hero().name + "/Body");
 			Play.Wait(19.5f);
 			Assert.False(GlobalConstant.isGameSuccess);
 			Play.Wait(0.6f);
