@@ -36,6 +36,7 @@ namespace Host
 			GameOvertTextType over = Obj<GameOvertTextType>("GameOver", panels, false);
 			over.txt = Label("Message", over.gameObject);
 			ui.panels.gameOver = over.gameObject;
+			ui.panels.gameSuccess = Obj("GameSuccess", panels, false);
 			GameObject missionFail = Obj("MissionFail", panels, false);
 			ui.targetKill = Label("TargetKill", ui.gameObject);
 			GameObject controls = Obj("Controls", ui.gameObject);

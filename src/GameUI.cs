@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The gameplay screen's UI: the coin balance, the out-of-ammo panel, the game-over panel and the
-/// shooting mode's target count. Instance is the one of the loaded scene.
+/// The gameplay screen's UI: the coin balance, the out-of-ammo panel, the game-over and win panels
+/// and the shooting mode's target count. Instance is the one of the loaded scene.
 /// </summary>
 public class GameUI : MonoBehaviour
 {
@@ -19,6 +19,8 @@ public class GameUI : MonoBehaviour
 		public GameObject AmmoOutPannel;
 		/// <summary>Shown once the game is over.</summary>
 		public GameObject gameOver;
+		/// <summary>Shown once the level is won, when the next level of its mode is saved.</summary>
+		public GameObject gameSuccess;
 	}
 
 	public Panels panels = new Panels();
@@ -42,5 +44,17 @@ public class GameUI : MonoBehaviour
 	{
 		if (GlobalConstant.isGameOver && panels.gameOver != null && !panels.gameOver.activeSelf)
 			panels.gameOver.SetActive(true);
+		if (GlobalConstant.isGameSuccess && panels.gameSuccess != null && !panels.gameSuccess.activeSelf)
+		{
+			panels.gameSuccess.SetActive(true);
+			// Totals are the last level index of each mode, so the saved level never passes them.
+			int next = GlobalConstant.currentLevel + 1;
+			if (GlobalConstant.Mode == 1 && next <= LevelSelection.totalChaseLevel && next > Data.Instance.GetUnlockLevelModeChase())
+				Data.Instance.SetUnlockLevelModeChase(next);
+			if (GlobalConstant.Mode == 3 && next <= LevelSelection.totalShootingLevel && next > Data.Instance.GetUnlockLevelModeShoot())
+				Data.Instance.SetUnlockLevelModeShoot(next);
+			if (GlobalConstant.Mode == 7 && next <= LevelSelection.totalStuntLevel && next > Data.Instance.GetUnlockLevelModeStunt())
+				Data.Instance.SetUnlockLevelModeStunt(next);
+		}
 	}
 }

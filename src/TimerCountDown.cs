@@ -13,7 +13,8 @@ public class TimerCountDown : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts down once; timeOut makes game over get set a single time when the timer reaches zero.
+    /// Counts down once; timeOut makes game over get set a single time when the timer reaches zero,
+    /// unless the level is won by then.
     /// </summary>
     void Update()
     {
@@ -22,7 +23,7 @@ public class TimerCountDown : MonoBehaviour
             totalTime -= Time.deltaTime;
             UpdateLevelTimer(Mathf.Max(totalTime, 0f));
         }
-        else if (! timeOut)
+        else if (! timeOut && ! GlobalConstant.isGameSuccess)
         {
 			timeOut = true;
             GlobalConstant.isGameOver = true;

@@ -15,6 +15,8 @@ namespace Tests
 		{
 			Play.Menu(saved);
 			Play.Tap(Menu, "MainMenu", "BtnClick", "btnPlay");
+			if (mode == 1 || mode == 3 || mode == 7)
+				Play.Tap(Menu + "/Modes/" + (mode == 1 ? "Chase" : mode == 3 ? "Shooting" : "Stunt") + "Levels", "ActiveStateToggler", "ToggleActive");
 			switch (mode)
 			{
 			case 6: Play.Tap(Menu, "MainMenu", "BtnClick", "BtOpenWorldMode"); break;
@@ -276,19 +278,27 @@ namespace Tests
 			Assert.Equal(3, GlobalConstant.totalKill);
 			Play.Wait(4.1f);
 			Assert.True(Gone("Effect"));
+			Assert.True(Active("GameUI/Panels/GameSuccess"));
+			Play.Wait(27);
+			Assert.False(GlobalConstant.isGameOver || Active("GameUI/Panels/GameOver"));
+			Play.Tap("Helpers/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
+			Play.Tap(Menu + "/Modes/ShootingLevels", "ActiveStateToggler", "ToggleActive");
+			Assert.True(Active(Menu + "/Modes/ShootingLevels/Level1"));
+			Assert.False(Active(Menu + "/Modes/ShootingLevels/Level2"));
 		}
 
 		[Fact]
 		public void ChaseFinishShowsThePointCameraAndWins()
 		{
-			Begin(1, 2);
-			Assert.True(Active("World/Chase/Finish2"));
-			Assert.False(Active("World/Chase/Finish1"));
-			Play.Enter("World/Chase/Finish2", Hero().name + "/Body");
-			Assert.True(Active("World/Chase/Finish2/PointCamera"));
-			Assert.True(Active("World/Chase/Finish2/Particle"));
+			Begin(1, 4, saved: () => Data.Instance.SetUnlockLevelModeChase(4));
+			Assert.True(Active("World/Chase/Finish4"));
+			Assert.False(Active("World/Chase/Finish3"));
+			Play.Enter("World/Chase/Finish4", Hero().name + "/Body");
+			Assert.True(Active("World/Chase/Finish4/PointCamera"));
+			Assert.True(Active("World/Chase/Finish4/Particle"));
 			Assert.False(Active("MainCamera"));
 			Assert.True(GlobalConstant.isGameSuccess);
+			Assert.Equal(4, Data.Instance.GetUnlockLevelModeChase());
 		}
 
 		[Fact]
@@ -321,6 +331,7 @@ namespace Tests
 			Play.Enter(level + "Section1/Finish", Hero().name + "/Body");
 			Assert.True(Play.Get<Animator>(level + "Crowd/Man").GetBool("clap"));
 			Assert.True(Active(level + "Section1/Finish/PointCamera"));
+			Assert.Equal(1, Data.Instance.GetUnlockLevelModeStunt());
 		}
 
 	}
