@@ -15,6 +15,8 @@ namespace Tests
 		{
 			Play.Menu(saved);
 			Play.Tap(Menu, "MainMenu", "BtnClick", "btnPlay");
+			if (mode == 1 || mode == 3 || mode == 7)
+				Play.Tap(Menu + "/Modes/" + (mode == 1 ? "Chase" : mode == 3 ? "Shooting" : "Stunt") + "Levels", "ActiveStateToggler", "ToggleActive");
 			switch (mode)
 			{
 			case 6: Play.Tap(Menu, "MainMenu", "BtnClick", "BtOpenWorldMode"); break;
@@ -145,7 +147,7 @@ namespace Tests
 		public void OpenWorldGrantsFiveHundredCoinsOncePerProfile()
 		{
 			Begin(6, saved: () => Data.Instance.SetCoins(120));
-			Assert.Equal("500", Text("GameUI/Panels/Money"));
+			Assert.Equal("620", Text("GameUI/Panels/Money"));
 			Data.Instance.SetCoins(80);
 			Play.Tap("Helpers/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
 			Play.Tap(Menu, "MainMenu", "BtnClick", "PlayPrevious");
@@ -185,8 +187,8 @@ namespace Tests
 
 		[Theory]
 		[InlineData(1, 2, 0, "Chase", "Chase/Start2", "Car3(Clone)")]
-		[InlineData(2, 0, 1, "MegaRamp", "MegaRamp/CarStart", "Truck0(Clone)")]
-		[InlineData(2, 0, 2, "MegaRamp", "MegaRamp/CarStart", "Funny0(Clone)")]
+		[InlineData(2, 0, 1, "MegaRamp", "MegaRamp/CarStart", "Truck")]
+		[InlineData(2, 0, 2, "MegaRamp", "MegaRamp/CarStart", "Funny")]
 		[InlineData(2, 0, 3, "MegaRamp", "MegaRamp/CarStart", "Car3(Clone)")]
 		[InlineData(4, 0, 0, "Racing", "Racing/Start", "Car3(Clone)")]
 		[InlineData(7, 3, 0, "Stunt", "Stunt/Start3", "Car3(Clone)")]
@@ -196,7 +198,7 @@ namespace Tests
 			Assert.True(Active("World/" + world));
 			Assert.False(Active("World/OpenWorld"));
 			Assert.Empty(Play.Find("Players").GetComponentsInChildren<HealthController>());
-			Assert.Equal(car, Hero().name);
+			Assert.StartsWith(car, Hero().name);
 			Assert.Equal(Play.Find("World/" + start).transform.position, Hero().position);
 			Assert.Equal(Play.Find("World/" + start).transform.rotation, Hero().rotation);
 			VehicleCamera cam = Play.Get<VehicleCamera>("MainCamera");
@@ -206,6 +208,18 @@ namespace Tests
 			Vector3 behind = Hero().position - cam.transform.position;
 			Assert.True(Vector3.Angle(Hero().forward, new Vector3(behind.x, 0, behind.z)) < 1);
 			Assert.Equal(2.5f, -behind.y, 3);
+		}
+
+		[Fact]
+		public void MegaRampBringsTheLastRampTruckAndFunnyVehicleToo()
+		{
+			var seen = new System.Collections.Generic.HashSet<string>();
+			for (int seed = 0; seed < 8; seed++)
+			{
+				Begin(2, 0, 1 + seed % 2, () => UnityEngine.Random.InitState(seed));
+				seen.UnionWith(new[] { Hero().name, GameController.Instance.CompleteScene.name });
+			}
+			Assert.Subset(seen, new System.Collections.Generic.HashSet<string> { "Ramp1(Clone)", "Truck1(Clone)", "Funny1(Clone)" });
 		}
 
 		[Fact]
@@ -267,26 +281,34 @@ namespace Tests
 			Assert.Equal(3, GlobalConstant.totalKill);
 			Play.Wait(4.1f);
 			Assert.True(Gone("Effect"));
+			Assert.True(Active("GameUI/Panels/GameSuccess"));
+			Play.Wait(27);
+			Assert.False(GlobalConstant.isGameOver || Active("GameUI/Panels/GameOver"));
+			Play.Tap("Helpers/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
+			Play.Tap(Menu + "/Modes/ShootingLevels", "ActiveStateToggler", "ToggleActive");
+			Assert.True(Active(Menu + "/Modes/ShootingLevels/Level1"));
+			Assert.False(Active(Menu + "/Modes/ShootingLevels/Level2"));
 		}
 
 		[Fact]
 		public void ChaseFinishShowsThePointCameraAndWins()
 		{
-			Begin(1, 2);
-			Assert.True(Active("World/Chase/Finish2"));
-			Assert.False(Active("World/Chase/Finish1"));
-			Play.Enter("World/Chase/Finish2", Hero().name + "/Body");
-			Assert.True(Active("World/Chase/Finish2/PointCamera"));
-			Assert.True(Active("World/Chase/Finish2/Particle"));
+			Begin(1, 4, saved: () => Data.Instance.SetUnlockLevelModeChase(4));
+			Assert.True(Active("World/Chase/Finish4"));
+			Assert.False(Active("World/Chase/Finish3"));
+			Play.Enter("World/Chase/Finish4", Hero().name + "/Body");
+			Assert.True(Active("World/Chase/Finish4/PointCamera"));
+			Assert.True(Active("World/Chase/Finish4/Particle"));
 			Assert.False(Active("MainCamera"));
 			Assert.True(GlobalConstant.isGameSuccess);
+			Assert.Equal(4, Data.Instance.GetUnlockLevelModeChase());
 		}
 
 		[Fact]
 		public void MegaRampWinsTwentySecondsAfterTheVehicleReachesTheFinish()
 		{
 			Begin(2, 0, 1);
-			Play.Enter("Ramp0(Clone)/FinishPoint", Hero().name + "/Body");
+			Play.Enter(GameController.Instance.CompleteScene.name + "/FinishPoint", Hero().name + "/Body");
 			Play.Wait(19.5f);
 			Assert.False(GlobalConstant.isGameSuccess);
 			Play.Wait(0.6f);
@@ -312,6 +334,7 @@ namespace Tests
 			Play.Enter(level + "Section1/Finish", Hero().name + "/Body");
 			Assert.True(Play.Get<Animator>(level + "Crowd/Man").GetBool("clap"));
 			Assert.True(Active(level + "Section1/Finish/PointCamera"));
+			Assert.Equal(1, Data.Instance.GetUnlockLevelModeStunt());
 		}
 
 	}
