@@ -406,7 +406,6 @@ namespace Host
 				c.AddComponent<Camera>();
 			cams.text = Label("Name", cams.gameObject);
 			Obj<LevelReset>("Reset", helpers);
-			Obj<PauseMenu>("Pause", Obj("Loader", helpers).AddComponent<SceneAndURLLoader>().gameObject);
 
 			GameObject blast = At(Obj("Blast", helpers), 50, 0, -20);
 			blast.AddComponent<ActiveOtherParticle>().Obj = Obj("Explosion", blast, false);

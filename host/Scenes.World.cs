@@ -39,6 +39,8 @@ namespace Host
 			ui.panels.gameSuccess = Obj("GameSuccess", panels, false);
 			GameObject missionFail = Obj("MissionFail", panels, false);
 			ui.targetKill = Label("TargetKill", ui.gameObject);
+			// The way home: the pause menu's loader.
+			Obj<PauseMenu>("Pause", Obj("Loader", ui.gameObject).AddComponent<SceneAndURLLoader>().gameObject);
 			GameObject controls = Obj("Controls", ui.gameObject);
 			Button[] buttons = new[] { "Rope", "JumpToGround", "AreaMagic", "LaserMagic" }.Select(n => Btn(n, controls)).ToArray();
 			TouchController touch = controls.AddComponent<TouchController>();

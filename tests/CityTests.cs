@@ -259,9 +259,9 @@ namespace Tests
 			Assert.True(Vector3.Angle(Play.Find(h + "Statue").transform.forward, Play.Find(h + "Tram").transform.position - Play.Find(h + "Statue").transform.position) < 1);
 			Play.Click(h + "Reset");
 			Assert.NotNull(Scenes.Find(h + "Debris"));
-			Play.Tap(h + "Loader", "SceneAndURLLoader", "LoadURL", "https://example.com/city");
+			Play.Tap("GameUI/Loader", "SceneAndURLLoader", "LoadURL", "https://example.com/city");
 			Assert.Equal("https://example.com/city", Application.lastOpenedURL);
-			Play.Tap(h + "Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
+			Play.Tap("GameUI/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
 			Assert.Equal(1, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
 		}
 

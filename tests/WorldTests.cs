@@ -149,7 +149,7 @@ namespace Tests
 			Begin(6, saved: () => Data.Instance.SetCoins(120));
 			Assert.Equal("620", Text("GameUI/Panels/Money"));
 			Data.Instance.SetCoins(80);
-			Play.Tap("Helpers/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
+			Play.Tap("GameUI/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
 			Play.Tap(Menu, "MainMenu", "BtnClick", "PlayPrevious");
 			Play.Wait(0.1f);
 			Assert.Equal("80", Text("GameUI/Panels/Money"));
@@ -284,7 +284,7 @@ namespace Tests
 			Assert.True(Active("GameUI/Panels/GameSuccess"));
 			Play.Wait(27);
 			Assert.False(GlobalConstant.isGameOver || Active("GameUI/Panels/GameOver"));
-			Play.Tap("Helpers/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
+			Play.Tap("GameUI/Loader", "SceneAndURLLoader", "SceneLoad", "MainMenu");
 			Play.Tap(Menu + "/Modes/ShootingLevels", "ActiveStateToggler", "ToggleActive");
 			Assert.True(Active(Menu + "/Modes/ShootingLevels/Level1"));
 			Assert.False(Active(Menu + "/Modes/ShootingLevels/Level2"));

@@ -217,6 +217,7 @@ namespace UnityEngine
 	{
 		static System.Random random = new System.Random();
 		/// <summary>Reseeds the generator, for a run that must repeat.</summary>
+		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float value { get { return (float)random.NextDouble(); } }
