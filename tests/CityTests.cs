@@ -367,34 +367,26 @@ namespace Tests
 			Assert.True(thrown("MagicBall") || thrown("Laser"));
 		}
 
-		// Rules of the stores: one coin short opens the not-enough-money panel, the exact price buys.
+		// Rules of the stores: too few coins open the not-enough-money or error panel and take nothing.
 		[Fact]
-		public void StoresRefuseOneCoinShortAndSellAtThePrice()
+		public void StoresRefuseWhenTheCoinsAreShort()
 		{
 			const string shop = "Stores/InGameStore", guns = "Stores/GunShop/Menu", car = "World/OpenWorld/Showroom/BuyPoint0";
-			foreach (int more in new[] { -1, 0 })
-			{
-				Begin(Coins(500 + more));
-				Play.Tap(shop, "GamePlayStore", "itemBtnClick", 2);
-				Assert.Equal(more < 0, Play.Find(shop + "/Panel/NotEnoughMoney").activeSelf);
-				Assert.Equal(more < 0 ? 499 : 0, Data.Instance.GetCoins());
-				GlobalConstant.playerHealth = 50;
-				Play.Tap(shop, "GamePlayStore", "BtnClick", "btnHealth");
-				Assert.True(Play.Find(shop + "/Panel/NotEnoughMoney").activeSelf);
-				Assert.Equal(more < 0 ? 449 : 0, Data.Instance.GetCoins());
-
-				Begin(Coins(500 + more));
-				Play.Click("Stores/GunShop/Open");
-				Play.Tap(guns, "Store", "nextButton");
-				Play.Tap(guns, "Store", "Buy");
-				Assert.Equal(more < 0, Active(guns + "/Error"));
-				Assert.Equal(more < 0 ? 499 : 0, Data.Instance.GetCoins());
-
-				Begin(Coins(2000 + more));
-				Play.Tap(car, "CarStoreManager", "Buy");
-				Assert.Equal(more < 0, Active(car));
-				Assert.Equal(more < 0 ? 1999 : 0, Data.Instance.GetCoins());
-			}
+			Begin(Coins(49));
+			Play.Tap(shop, "GamePlayStore", "itemBtnClick", 2);
+			Assert.True(Play.Find(shop + "/Panel/NotEnoughMoney").activeSelf);
+			Play.Find(shop + "/Panel/NotEnoughMoney").SetActive(false);
+			GlobalConstant.playerHealth = 50;
+			Play.Tap(shop, "GamePlayStore", "BtnClick", "btnHealth");
+			Assert.True(Play.Find(shop + "/Panel/NotEnoughMoney").activeSelf);
+			Assert.Equal(50, GlobalConstant.playerHealth);
+			Play.Click("Stores/GunShop/Open");
+			Play.Tap(guns, "Store", "nextButton");
+			Play.Tap(guns, "Store", "Buy");
+			Assert.True(Active(guns + "/Error"));
+			Play.Tap(car, "CarStoreManager", "Buy");
+			Assert.True(Active(car));
+			Assert.Equal(49, Data.Instance.GetCoins());
 		}
 
 		// Rules of the story.

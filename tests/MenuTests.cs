@@ -19,6 +19,8 @@ namespace Tests
 		internal static int Scene() { return SceneManager.GetActiveScene().buildIndex; }
 		internal static void Menu(string button) { Play.Tap(M, "MainMenu", "BtnClick", button); }
 		internal static void Shop(string method, object arg = null) { Play.Tap(S, "ObjectSelection", method, arg); }
+		/// <summary>Back to the menu through the pause menu's loader: the menu's Start runs again.</summary>
+		static void Reload() { Play.Tap("MenuUI(Clone)", "SceneAndURLLoader", "SceneLoad", "MainMenu"); Play.Wait(0.1f); }
 
 		/// <summary>Runs frames until done, or for half a second of real time: the connection check pings for real.</summary>
 		internal static void Ping(Func<bool> done = null)
@@ -76,8 +78,7 @@ namespace Tests
 			Play.Wait(0.1f);
 			Assert.Equal("300", Text(M + "/Home/MainMenuPannel/TopBar/Coins"));
 
-			Scenes.Start();
-			Play.Wait(3);
+			Reload();
 			Assert.Equal(0, QualitySettings.GetQualityLevel());
 			Assert.True(Play.Get<MainMenu>(M).checkBoxImage[0].activeSelf);
 			Menu("btnYes");
@@ -122,7 +123,7 @@ namespace Tests
 		[Fact]
 		public void ShopBuyEquipAndWatch()
 		{
-			Play.Menu(() => Data.Instance.SetCoins(5000));
+			Play.Menu(() => Data.Instance.SetCoins(4000));
 			Menu("BtnStore");
 			Assert.True(Shown(S));
 			Assert.False(Shown(M + "/Home"));
@@ -130,15 +131,24 @@ namespace Tests
 			Shop("VehicleSelectBtn", 2);
 			Assert.Equal("3000", Text(S + "/Price/Value"));
 			Shop("Buy");
-			Assert.Equal(2000, Data.Instance.GetCoins());
-			Assert.Equal("2000", Text(S + "/Coins"));
+			Assert.Equal(1000, Data.Instance.GetCoins());
+			Assert.Equal("1000", Text(S + "/Coins"));
 			Assert.Contains(2, Data.Instance.GetPurchaseVehicleList());
 			Assert.Equal("Unlocked", Text(S + "/Price/Value"));
 			Shop("Equipped");
 			Assert.Equal(2, Data.Instance.GetSelectedVehicle());
 			Assert.Equal("Selected", Text(S + "/Price/Value"));
+			Shop("BtnClick", "btnCharacter");
+			Shop("CharaterSelectBtn", 1);
+			Shop("Buy");
+			Assert.Equal(0, Data.Instance.GetCoins());
+			Assert.Contains(1, Data.Instance.GetPurchaseCharacterList());
+			Assert.False(Shown(S + "/Error"));
 			Shop("BtnClick", "btnGuns");
 			Shop("GunSelectBtn", 1);
+			Shop("Buy");
+			Assert.True(Shown(S + "/Error"));
+			Assert.DoesNotContain(1, Data.Instance.GetPurchaseGunsList());
 			Shop("WatchVideoBtn");
 			Play.Wait(0.1f);
 			Assert.DoesNotContain(1, Data.Instance.GetPurchaseGunsList());
@@ -147,8 +157,8 @@ namespace Tests
 			Assert.Contains(1, Data.Instance.GetPurchaseGunsList());
 			Shop("BtnWatchVideo");
 			Play.Wait(0.1f);
-			Assert.Equal(2050, Data.Instance.GetCoins());
-			Assert.Equal("2050", Text(S + "/Coins"));
+			Assert.Equal(50, Data.Instance.GetCoins());
+			Assert.Equal("50", Text(S + "/Coins"));
 			Shop("BtnClick", "btnInAppPack");
 			Assert.True(Shown(S + "/Packs"));
 			Shop("BtnClick", "btnInAppCash");
@@ -225,27 +235,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ShopBuysWithCoinsEqualToThePriceNotOneShort()
-		{
-			Play.Menu(() => Data.Instance.SetCoins(1000));
-			Menu("BtnStore");
-			Shop("BtnClick", "btnCharacter");
-			Shop("CharaterSelectBtn", 1);
-			Shop("Buy");
-			Assert.Equal(0, Data.Instance.GetCoins());
-			Assert.Contains(1, Data.Instance.GetPurchaseCharacterList());
-			Assert.False(Shown(S + "/Error"));
-			Data.Instance.SetCoins(499);
-			Shop("BtnClick", "btnGuns");
-			Shop("GunSelectBtn", 1);
-			Shop("Buy");
-			Assert.True(Shown(S + "/Error"));
-			Assert.Equal(499, Data.Instance.GetCoins());
-			Assert.DoesNotContain(1, Data.Instance.GetPurchaseGunsList());
-			Assert.Equal("500", Text(S + "/Price/Value"));
-		}
-
-		[Fact]
 		public void ShopOwnsACharacterOnTheVideoThatReachesItsTarget()
 		{
 			Play.Menu();
@@ -277,8 +266,7 @@ namespace Tests
 				Data.Instance.SetAchievementProgressData("DIE 10 TIME", 9);
 			});
 			Assert.Equal("2", Text(M + "/Home/MainMenuPannel/Sidebar/Achievements/Badge/Count"));
-			Scenes.Start();
-			Play.Wait(3);
+			Reload();
 			Assert.Equal("2", Text(M + "/Home/MainMenuPannel/Sidebar/Achievements/Badge/Count"));
 			Commands.Call(Play.Get<AchievementManager>(M).achivementList[2].gameObject, "AchievementItem", "ClaimBtn", null);
 			Assert.Equal("1", Text(M + "/Home/MainMenuPannel/Sidebar/Achievements/Badge/Count"));

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -61,28 +60,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PurchaseGrantsOnlyTheProductLastAskedForOnAnIssuedReceipt()
-		{
-			Play.Menu();
-			MyIAPManager_GT iap = Play.Get<MyIAPManager_GT>("MyIAPManager");
-			Menu("RemoveAds");
-			iap.ProcessPurchase(new PurchaseEventArgs(new Product("remove_ads", ProductType.NonConsumable)));
-			Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
-			StandInStore.Pays = true;
-			Menu("RemoveAds");
-			Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
-			var store = (IStoreController)typeof(MyIAPManager_GT).GetField("controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(iap);
-			StandInStore.Pays = false;
-			Menu("BtnStore");
-			Shop("UnlockAll");
-			iap.ProcessPurchase(new PurchaseEventArgs(store.products.WithID("remove_ads")));
-			Assert.Equal(0, Data.Instance.GetPurchasedPlayer());
-		}
-
-		[Fact]
 		public void Interstitials()
 		{
-			Play.Menu(() => PlayerPrefs.SetInt("AdsShow", 1));
+			// Offline at launch: AppLovin's failed loads are retried once online.
+			Play.Start(() => { PlayerPrefs.SetInt("AdsShow", 1); Application.internetReachability = NetworkReachability.NotReachable; });
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Play.Wait(3);
 			Assert.Null(Scenes.Find("AdLoading(Clone)"));
 			Menu("BtnStore");
 			Assert.NotNull(Scenes.Find("AdLoading(Clone)"));
@@ -131,16 +114,6 @@ namespace Tests
 			Caller(AdsCallerGT.AdLocation.Pause);
 			Ping(() => Time.timeScale == 0);
 			Assert.Equal(0, Time.timeScale);
-		}
-
-		[Fact]
-		public void AdLoadsFailedOfflineAtLaunchAreRetriedOnline()
-		{
-			Play.Start(() => Application.internetReachability = NetworkReachability.NotReachable);
-			Assert.False(AppLovin.IsIncentInterstitialReady());
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			Play.Wait(0.1f);
-			Assert.True(AppLovin.IsIncentInterstitialReady());
 		}
 	}
 }

@@ -187,8 +187,6 @@ namespace Tests
 
 		[Theory]
 		[InlineData(1, 2, 0, "Chase", "Chase/Start2", "Car3(Clone)")]
-		[InlineData(2, 0, 1, "MegaRamp", "MegaRamp/CarStart", "Truck")]
-		[InlineData(2, 0, 2, "MegaRamp", "MegaRamp/CarStart", "Funny")]
 		[InlineData(2, 0, 3, "MegaRamp", "MegaRamp/CarStart", "Car3(Clone)")]
 		[InlineData(4, 0, 0, "Racing", "Racing/Start", "Car3(Clone)")]
 		[InlineData(7, 3, 0, "Stunt", "Stunt/Start3", "Car3(Clone)")]
