@@ -35,10 +35,7 @@ namespace UnityEngine
 		internal override float Extent { get { return Math.Max(radius, height / 2); } }
 	}
 
-	public class WheelCollider : Collider
-	{
-		public float radius = 0.5f;
-	}
+	public class WheelCollider : Collider { }
 
 	public class Collision
 	{
@@ -56,7 +53,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public struct LayerMask
@@ -101,11 +97,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse, VelocityChange }
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		public Vector3 velocity;
 		public float mass = 1f, drag;
 		public bool isKinematic, useGravity = true;
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwards)
@@ -142,7 +138,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
 		public void SetTrigger(string name) { parameters[name] = true; stateStart = Time.time; }
-		public void Play(string state) { parameters["state"] = state; stateStart = Time.time; }
 		public void ForceStateNormalizedTime(float t) { stateStart = Time.time - t; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { normalizedTime = (Time.time - stateStart) * speed }; }
 	}
@@ -153,23 +148,18 @@ namespace UnityEngine
 		public bool Play() { isPlaying = true; return true; }
 	}
 
-	public class AudioClip : Object
-	{
-		public float length = 1f;
-	}
+	public class AudioClip : Object { }
 
 	/// <summary>Plays until stopped; a clip that is not looped still counts as playing.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 	}
 
 	public class Material : Object
@@ -196,12 +186,7 @@ namespace UnityEngine
 		public void SetPosition(int index, Vector3 position) { points[index] = position; }
 	}
 
-	public class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-	}
+	public class ParticleSystem : Component { }
 
 	public class Light : Behaviour
 	{
@@ -231,7 +216,6 @@ namespace UnityEngine.Playables
 	public class PlayableDirector : Behaviour
 	{
 		public bool playing { get; private set; }
-		public void Play() { playing = true; }
 		public void Pause() { playing = false; }
 	}
 }

@@ -29,11 +29,10 @@ namespace UnityEngine
 		public static void Log(object message) { logger("" + message); }
 		public static void LogError(object message) { logger("Error: " + message); }
 		public static void LogException(Exception e) { logger("Exception: " + e); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Mouse0 }
+	public enum KeyCode { None, Escape, Space, J, O, P, Q, R, X, Z, Mouse0 }
 
 	/// <summary>Input as the host sets it: keys down for one frame (Mouse0 is the click), axes that keep their value; the mouse at the screen's centre.</summary>
 	public static class Input
@@ -51,8 +50,8 @@ namespace UnityEngine
 		internal static void Reset() { EndOfFrame(); axes.Clear(); }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer, LinuxPlayer }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
 
 	public static class Application
 	{
@@ -130,7 +129,6 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		static int level = 2;
-		public static void SetQualityLevel(int index) { level = index; }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 		public static int GetQualityLevel() { return level; }
 	}

@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 }
 
@@ -44,7 +43,6 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(int index) { Request(scenes.FirstOrDefault(s => s.index == index), "" + index); }
 		public static void LoadScene(string name) { Request(Find(name), name); }
-		public static AsyncOperation LoadSceneAsync(int index) { LoadScene(index); return Operation(); }
 		public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return Operation(); }
 
 		static Entry Find(string name) { return scenes.FirstOrDefault(s => s.names.Contains(name)); }

@@ -18,7 +18,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T>
 	{
 		readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
-		public void AddListener(UnityAction<T> call) { listeners.Add(call); }
 		public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
 	}
 }
@@ -27,7 +26,6 @@ namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour
 	{
-		public Color color = Color.white;
 		public float alpha = 1f;
 		public void CrossFadeAlpha(float target, float duration, bool ignoreTimeScale) { alpha = target; }
 	}
@@ -43,10 +41,7 @@ namespace UnityEngine.UI
 		public float fillAmount = 1f;
 	}
 
-	public class Selectable : Behaviour
-	{
-		public bool interactable = true;
-	}
+	public class Selectable : Behaviour { }
 
 	public class Button : Selectable
 	{
