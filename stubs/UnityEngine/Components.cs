@@ -97,7 +97,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Impulse, VelocityChange }
+	public enum ForceMode { Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -110,10 +110,7 @@ namespace UnityEngine
 			if (away.magnitude <= radius)
 				AddForce((away.normalized + Vector3.up * upwards / Math.Max(radius, 1f)) * force * (1 - away.magnitude / radius), ForceMode.Impulse);
 		}
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-		{
-			velocity += mode == ForceMode.Impulse ? force / mass : mode == ForceMode.VelocityChange ? force : force / mass * Time.deltaTime;
-		}
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += force / mass; }
 	}
 
 	public class CharacterJoint : Component
@@ -144,8 +141,7 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public bool Play() { isPlaying = true; return true; }
+		public bool Play() { return true; }
 	}
 
 	public class AudioClip : Object { }
@@ -215,7 +211,6 @@ namespace UnityEngine.Playables
 {
 	public class PlayableDirector : Behaviour
 	{
-		public bool playing { get; private set; }
-		public void Pause() { playing = false; }
+		public void Pause() { }
 	}
 }

@@ -5,14 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace UnityEngine
-{
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get; internal set; }
-	}
-}
-
 namespace UnityEngine.SceneManagement
 {
 	public struct Scene
@@ -28,7 +20,6 @@ namespace UnityEngine.SceneManagement
 		static readonly List<Entry> scenes = new List<Entry>();
 		static Scene active;
 		static Entry pending;
-		static AsyncOperation pendingOperation;
 
 		/// <summary>Registers the builder of a scene under its build index and the names that load it.</summary>
 		public static void Register(int index, Action build, params string[] names)
@@ -36,17 +27,16 @@ namespace UnityEngine.SceneManagement
 			scenes.Add(new Entry { index = index, names = names, build = build });
 		}
 		public static void ClearRegistry() { scenes.Clear(); }
-		internal static void Reset() { active = new Scene(); pending = null; pendingOperation = null; }
+		internal static void Reset() { active = new Scene(); pending = null; }
 
 		public static Scene GetActiveScene() { return active; }
 		public static Scene GetSceneAt(int i) { return active; }
 
 		public static void LoadScene(int index) { Request(scenes.FirstOrDefault(s => s.index == index), "" + index); }
 		public static void LoadScene(string name) { Request(Find(name), name); }
-		public static AsyncOperation LoadSceneAsync(string name) { LoadScene(name); return Operation(); }
+		public static void LoadSceneAsync(string name) { LoadScene(name); }
 
 		static Entry Find(string name) { return scenes.FirstOrDefault(s => s.names.Contains(name)); }
-		static AsyncOperation Operation() { return pendingOperation = new AsyncOperation { isDone = pending == null }; }
 
 		static void Request(Entry e, string what)
 		{
@@ -56,7 +46,6 @@ namespace UnityEngine.SceneManagement
 				return;
 			}
 			pending = e;
-			pendingOperation = null;
 		}
 
 		/// <summary>Loads a scene now, as the host does for the first one.</summary>
@@ -70,12 +59,10 @@ namespace UnityEngine.SceneManagement
 		{
 			if (pending == null) return;
 			Entry e = pending;
-			AsyncOperation op = pendingOperation;
 			pending = null;
 			EngineHost.UnloadScene();
 			active = new Scene { buildIndex = e.index, name = e.names.FirstOrDefault() ?? "" + e.index };
 			EngineHost.Build(e.build);
-			if (op != null) op.isDone = true;
 		}
 	}
 }

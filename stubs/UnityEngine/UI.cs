@@ -6,19 +6,12 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T>(T arg);
 
 	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
-	}
-
-	public class UnityEvent<T>
-	{
-		readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
-		public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
 	}
 }
 
@@ -41,30 +34,20 @@ namespace UnityEngine.UI
 		public float fillAmount = 1f;
 	}
 
-	public class Selectable : Behaviour { }
-
-	public class Button : Selectable
+	public class Button : Behaviour
 	{
 		public class ButtonClickedEvent : Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	public class Slider : Selectable
+	public class Slider : Behaviour
 	{
-		public class SliderEvent : Events.UnityEvent<float> { }
-		public SliderEvent onValueChanged = new SliderEvent();
 		float current;
 		public float minValue, maxValue = 1f;
 		public float value
 		{
 			get { return current; }
-			set
-			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
-				if (v == current) return;
-				current = v;
-				onValueChanged.Invoke(v);
-			}
+			set { current = Mathf.Clamp(value, minValue, maxValue); }
 		}
 	}
 }
