@@ -6,7 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T>(T arg);
 
 	public class UnityEvent
 	{
@@ -14,20 +13,12 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
-
-	public class UnityEvent<T>
-	{
-		readonly List<UnityAction<T>> listeners = new List<UnityAction<T>>();
-		public void AddListener(UnityAction<T> call) { listeners.Add(call); }
-		public void Invoke(T arg) { foreach (UnityAction<T> a in listeners.ToArray()) a(arg); }
-	}
 }
 
 namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour
 	{
-		public Color color = Color.white;
 		public float alpha = 1f;
 		public void CrossFadeAlpha(float target, float duration, bool ignoreTimeScale) { alpha = target; }
 	}
@@ -43,33 +34,20 @@ namespace UnityEngine.UI
 		public float fillAmount = 1f;
 	}
 
-	public class Selectable : Behaviour
-	{
-		public bool interactable = true;
-	}
-
-	public class Button : Selectable
+	public class Button : Behaviour
 	{
 		public class ButtonClickedEvent : Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
 
-	public class Slider : Selectable
+	public class Slider : Behaviour
 	{
-		public class SliderEvent : Events.UnityEvent<float> { }
-		public SliderEvent onValueChanged = new SliderEvent();
 		float current;
 		public float minValue, maxValue = 1f;
 		public float value
 		{
 			get { return current; }
-			set
-			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
-				if (v == current) return;
-				current = v;
-				onValueChanged.Invoke(v);
-			}
+			set { current = Mathf.Clamp(value, minValue, maxValue); }
 		}
 	}
 }
