@@ -11,12 +11,14 @@ namespace Host
 
 		/// <summary>
 		/// Build index 2, loaded as "GamePlay" and "OpenWorld": the world, whose GameController holds
-		/// every mode's handler, and the city. The modes' scenes hold the world alone.
+		/// every mode's handler, and the city when it plays the open world (GlobalConstant.Mode 6).
+		/// In any other mode it is that mode's world, as the modes' scenes hold it.
 		/// </summary>
 		static void BuildGameplay()
 		{
 			BuildWorld();
-			BuildCity();
+			if (GlobalConstant.Mode == 6)
+				BuildCity();
 		}
 	}
 }

@@ -9,8 +9,9 @@ namespace Host
 {
 	/// <summary>
 	/// The scenes the game loads, built from its real classes with the fields a scene would set:
-	/// build index 0 (boot), 1 (menu), "LoadingScene", 2, the gameplay scene with the city ("GamePlay",
-	/// "OpenWorld"), and 4 to 8, each mode's scene, the world without the city. Art is a blank placeholder.
+	/// build index 0 (boot), 1 (menu), "LoadingScene", 2, the gameplay scene ("GamePlay", "OpenWorld"),
+	/// with the city in the open world (mode 6), and 4 to 8, each mode's scene, the world without the
+	/// city. Art is a blank placeholder.
 	/// </summary>
 	public static partial class Scenes
 	{

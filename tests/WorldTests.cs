@@ -156,6 +156,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PlayPreviousInATimedModeBringsThatModesWorldWithoutTheCity()
+		{
+			Play.Menu();
+			Play.Tap(Menu, "MainMenu", "BtnClick", "BtnShootMode");
+			Play.Tap(Menu, "MainMenu", "BtnClick", "PlayPrevious");
+			var log = new System.Collections.Generic.List<string>();
+			Debug.logger = log.Add;
+			Play.Wait(3);
+			Assert.True(Active("World/Shooting/Targets0"));
+			Assert.True(Gone("City"));
+			Assert.DoesNotContain(log, l => l.StartsWith("Error"));
+		}
+
+		[Fact]
 		public void RLiftsTheStuckPlayerOnceInTwoSeconds()
 		{
 			Begin(6);
