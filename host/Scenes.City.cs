@@ -388,7 +388,7 @@ namespace Host
 			end.isDialoguePoint = end.isMoneyRecieve = true;
 			end.moneyGive = 500;
 			end.sentenceList = new[] { "Well done. The city is yours." };
-			end.nextPoint = new[] { first };
+			end.nextPoint = new GameObject[0];
 			houseDoor.nextPoint = new[] { houseExit.gameObject };
 			houseExit.nextPoint = weapons.nextPoint = new[] { end.gameObject };
 			clubExit.nextPoint = new[] { houseDoor.gameObject };
@@ -426,7 +426,7 @@ namespace Host
 			Wire(stunt, "other", new[] { Obj("Double", helpers, false) });
 			Obj<ChangeColor>("Lamp", helpers).gameObject.AddComponent<Light>();
 			Obj<ChangeColor>("Bench", helpers).gameObject.AddComponent<MeshRenderer>();
-			GameObject tram = At(Obj("Tram", helpers), 10, 0, -30);
+			GameObject tram = At(Obj("Tram", helpers), 0, 0, -26);
 			tram.AddComponent<MoveBetweenPoints>();
 			At(Obj("Statue", helpers), 0, 0, -30).AddComponent<LookAtHead>().target = tram.transform;
 			Obj<RotateObject>("Fan", helpers).speed = 90;

@@ -45,7 +45,7 @@ public class AICharacterControl : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
-        Debug.Log("AICharacterControl.Start:::::::::" +blood.gameObject.name);
+        Debug.Log("AICharacterControl.Start:::::::::" + (blood != null ? blood.gameObject.name : ""));
         // Integer Random.Range excludes the upper bound, so every array entry can be picked.
         temp = randomNumArray[Random.Range(0, randomNumArray.Length)];
         h_animator = GetComponent<Animator>();
@@ -166,7 +166,7 @@ public class AICharacterControl : MonoBehaviour
                 {
                     Debug.Log("==========this.blood==============");
 
-                    HWRWeaponSystem.WeaponSystem.Pool.Instantiate(blood, t.transform.position, t.transform.rotation, 1f).SetActive(false);
+                    HWRWeaponSystem.WeaponSystem.Pool.Instantiate(blood, t.transform.position, t.transform.rotation, 1f);
                 }
                 // Only player-driven vehicles count towards the achievement. They also set
                 // policeManActive, which stops Shooters reacting in RunOnFire.

@@ -9,7 +9,7 @@ public class AchievementUpdater : MonoBehaviour {
 	public static AchievementUpdater Instance{
 		get{
 			if(instance == null){
-				instance = new AchievementUpdater();
+				instance = new GameObject("AchievementUpdater").AddComponent<AchievementUpdater>();
 			}
 			return instance;
 		}

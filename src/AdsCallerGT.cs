@@ -15,7 +15,7 @@ public enum AdLocation {
     }
 public AdLocation adLocation;
 /// <summary>
-/// Current slot in the priority list; reset to 0 after a show, and it never passes 4.
+/// Current slot in the priority list; reset to 0 on enable and after a show, and it never passes 4.
 /// </summary>
 int count;
 bool isMainMenuEnd;
@@ -280,6 +280,7 @@ private void OnEnable()
         // after enable.
         if (PlayerPrefs.GetInt("AdsShow", 0) > 0)
 		   AdloadP = Instantiate(AdLoadingPannel);
+		count = 0;
 		
         Invoke("WaitToAdLoad", 0.3f);
     }

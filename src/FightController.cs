@@ -30,10 +30,10 @@ public class FightController : MonoBehaviour
 		GlobalConstant.isWalkOnWater = false;
 	}
 	
-	void FixedUpdate ()
+	void Update ()
 	{
 	// Simple mode reads the keyboard with GetKey, so X and Z stay true while held; the isPress
-	// checks stop a new attack from starting every physics step.
+	// checks stop a new attack from starting every frame.
 	if(GameControl.manager.controlMode == ControlMode.simple)
 	{
 	  if(Input.GetKey(KeyCode.X))
@@ -77,9 +77,7 @@ public class FightController : MonoBehaviour
 				animator.SetBool ("isKick", true);
 				Invoke ("kickSoundPlay", 0.6f);
 				Invoke ("KickStop", 0.9f);
-				kickSoundPlay();
 				GlobalConstant.isAttack = true ;
-				kickSoundPlay();
 			}
 				else if(animstate == 1)
 			{

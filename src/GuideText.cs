@@ -171,9 +171,8 @@ public class GuideText : MonoBehaviour
                 AchievementUpdater.Instance.Add("COMPLETE LEVEL 5", 1f);
             }
 
-            // This condition is true unless all three flags are set, so it passes for nearly every
-            // dialogue point.
-            if (!isPassengerPoint || !isPassengerDrop || !isWeaoponPickUpPoint)
+            // Passenger and weapon points talk only to the vehicle, in the block below.
+            if (!isPassengerPoint && !isPassengerDrop && !isWeaoponPickUpPoint)
             {
                 mapIcon.HideItem();
                 guidController.btnSkip.SetActive(true);
@@ -189,8 +188,11 @@ public class GuideText : MonoBehaviour
 
                 guidController.sentenceList = sentenceList;
                 guidController.ShowText();
-                // Needs at least one nextPoint element; an empty array throws here.
-                other.GetComponent<ArrowManager>().target = nextPoint[0].transform;
+                // A point with no next point, such as the story's last, leaves the arrow as it is.
+                if (nextPoint.Length > 0)
+                {
+                    other.GetComponent<ArrowManager>().target = nextPoint[0].transform;
+                }
                 if (isMoneyRecieve)
                 {
                     int Money = Data.Instance.GetCoins();
@@ -264,9 +266,9 @@ public class GuideText : MonoBehaviour
                 {
                     GameController.Instance.arrowManager.arrow.SetActive(false);
                 }
-                else
+                else if (nextPoint.Length > 0)
                 {
-                    // Needs at least one nextPoint element when the arrow is not hidden.
+                    // With no next point the arrow is left as it is, as on foot.
                     GameController.Instance.arrowManager.target = nextPoint[0].transform;
                 }
                 if (isPassengerPoint)

@@ -381,8 +381,8 @@ public class MainMenu : MonoBehaviour
 				soundManager.BtnClickSound ();
 			}
 			break;
-		// Returns from the store to whichever screen flag is set; if none is set, such as after
-		// stunt mode, the panels stay as they are.
+		// Returns from the store to whichever screen flag is set; if none is set, the panels stay
+		// as they are.
 		case "BtnStoreback":
 			{
 				if (ismainMenu) {
@@ -400,7 +400,7 @@ public class MainMenu : MonoBehaviour
 				} else if (isShootingMode) {
 					mainMenu.SetActive (false);
 					storePannel.SetActive (false);
-				} else if (isRacing) {
+				} else if (isRacing || isStunt) {
 					mainMenu.SetActive (false);
 					storePannel.SetActive (false);
 				}

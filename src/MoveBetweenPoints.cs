@@ -1,10 +1,11 @@
 using UnityEngine;
 /// <summary>
-/// Moves the object 0.1 units per frame along its local right axis, pulled back when x is at or
-/// below 4.
+/// Moves the object 0.1 units per frame along its local right axis, turning back at x 4 and at x
+/// -4.
 /// </summary>
 public class MoveBetweenPoints : MonoBehaviour
 {
+	float step = 0.1f;
 	// Use this for initialization
 	void Start ()
 	{
@@ -14,13 +15,13 @@ public class MoveBetweenPoints : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		transform.Translate(Vector2.right*0.1f);
+		transform.Translate(Vector2.right*step);
 		Vector3 pos = transform.position;
-		if (pos.x <= 4f) {
-			transform.Translate(-Vector2.right*0.1f);
+		if (pos.x >= 4f) {
+			step = -0.1f;
 		}
-		if (transform.position.x == -4f) {
-			transform.Translate(Vector2.right*0.1f);
+		if (transform.position.x <= -4f) {
+			step = 0.1f;
 		}
 	}
 }

@@ -23,8 +23,10 @@ public class NavmeshController :MonoBehaviour
 
 	void Update () {
 		if (agent.enabled) {
-			if (!agent.pathPending) {
-				RandomNavmeshLocation (20f);
+			// A new random point only once the last is reached, so a punch's destination stands
+			// until then.
+			if (!agent.pathPending && agent.remainingDistance <= agent.stoppingDistance) {
+				agent.SetDestination (RandomNavmeshLocation (20f));
 			}
 		}
 	}

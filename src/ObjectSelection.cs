@@ -148,14 +148,14 @@ public class ObjectSelection : MonoBehaviour
 
     }
     /// <summary>
-    /// Hides the three item lists and the pack panel. The coin list is hidden separately by the tab
-    /// logic.
+    /// Hides the three item lists, the coin list and the pack panel.
     /// </summary>
     public void HideAllScroll()
     {
         charaters.scrollView.SetActive(false);
         vehicle.scrollView.SetActive(false);
         guns.scrollView.SetActive(false);
+        inAppCash.scrollView.SetActive(false);
         packPannel.SetActive(false);
     }
     void HideCharaterMesh()

@@ -427,6 +427,7 @@ public class RopeThrowController : MonoBehaviour
     {
         lineRender.SetPosition(0, new Vector3(0,0,0));
         lineRender.SetPosition(1, new Vector3(0,0,0));
+        Destroy(hitPointGameobject);
         anim.SetTrigger("IsGrounding");
         EnableDisableScrips(true);
         
@@ -451,7 +452,7 @@ public class RopeThrowController : MonoBehaviour
                 if (hittedGameobject.GetComponent<VehicleControl>())
                 {
                     // Wheels are disabled so the vehicle slides freely. ActiveWheelCollider brings
-                    // them back 1.5 s later and clears the target.
+                    // them back 1.5 s later and clears the target, unless a new pull has begun.
                     wColliders = hittedGameobject.GetComponentsInChildren<WheelCollider>();
                    
                     foreach (var item in wColliders)
@@ -484,7 +485,9 @@ public class RopeThrowController : MonoBehaviour
     {
         foreach (var item in wColliders)
             item.gameObject.SetActive(true);
-        hittedGameobject = null;
+        // A pull started since keeps its own target.
+        if (!isPullObject)
+            hittedGameobject = null;
 
     }
     void AtOnce()
@@ -740,7 +743,7 @@ public class RopeThrowController : MonoBehaviour
     void SpawningDelayArea()
     {
         magicParticleEffects[2].transform.LookAt(lookAtPoint.position);
-        GameObject particle = Instantiate(magicParticleEffects[2], particlesSpawnPoints[2].position, particlesSpawnPoints[0].rotation);
+        GameObject particle = Instantiate(magicParticleEffects[2], particlesSpawnPoints[2].position, particlesSpawnPoints[2].rotation);
         Destroy(particle, 5);
 
     }

@@ -7,13 +7,13 @@ public class SceneSwitch_GT : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Loads build index 1 once time seconds have passed.
+		// Loads the build index in scene once time seconds have passed.
 		Invoke ("Switch", time);
 	}
 
 	void Switch()
 	{
-		Application.LoadLevel (1);
+		Application.LoadLevel (scene);
 	}
 	
 	// Update is called once per frame

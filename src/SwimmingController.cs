@@ -40,9 +40,12 @@ public class SwimmingController : MonoBehaviour
     {
         if (other.gameObject.tag == "pool" && GlobalConstant.playerHealth >= 0)
         {
-            // Called on every physics step while inside, so each call starts another repeating
-            // DecreaseHp and the drain speeds up the longer the player stays.
-            InvokeRepeating("DecreaseHp", 0.2f, 0.1f);
+            // Called on every physics step while inside; only the first starts the repeating
+            // DecreaseHp, so the drain keeps its rate.
+            if (!IsInvoking("DecreaseHp"))
+            {
+                InvokeRepeating("DecreaseHp", 0.2f, 0.1f);
+            }
         }
     }
 

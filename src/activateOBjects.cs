@@ -8,6 +8,7 @@ public class activateOBjects : MonoBehaviour {
 	public Animator man;
 	public GameObject Missionfail;
 	private bool isclapping;
+	private bool isFailing;
 	public bool isAlive = true;
 	// Use this for initialization
 	void Start () {
@@ -43,8 +44,9 @@ public class activateOBjects : MonoBehaviour {
 		}
 
 		// Once isAlive is false, watermelons detach from their parent and fall under physics; the
-		// fail popup follows four seconds later.
-		if (!isAlive) {
+		// fail popup follows four seconds later. isFailing makes this happen once.
+		if (!isAlive && !isFailing) {
+			isFailing = true;
 			for (int i = 0; i < WatermelonObjects.Length; i++) {
 				if (WatermelonObjects [i]) {
 					WatermelonObjects [i].AddComponent<Rigidbody> ();

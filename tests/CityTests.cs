@@ -252,9 +252,16 @@ namespace Tests
 			Play.Tap(h + "Lamp", "ChangeColor", "SetRed", 0.5f);
 			Assert.Equal(0.5f, Play.Get<Light>(h + "Lamp").color.r);
 			Assert.Equal(new[] { "Shop", "Tower" }, Play.Get<SceneObjectController>(h + "Scenery").AllOnObject.Select(g => g.name).OrderBy(n => n));
-			float x = Play.Find(h + "Tram").transform.position.x;
-			Play.Wait(3);
-			Assert.True(Play.Find(h + "Tram").transform.position.x > x + 5);
+			// The tram goes to and fro between x 4 and x -4.
+			Transform tram = Play.Find(h + "Tram").transform;
+			float min = 0, max = 0;
+			for (int i = 0; i < 50; i++)
+			{
+				Play.Wait(0.1f);
+				min = Math.Min(min, tram.position.x);
+				max = Math.Max(max, tram.position.x);
+			}
+			Assert.True(min < -3.9f && max > 3.9f && max < 4.1f);
 			Assert.Null(Scenes.Find(h + "Debris"));
 			Assert.True(Vector3.Angle(Play.Find(h + "Statue").transform.forward, Play.Find(h + "Tram").transform.position - Play.Find(h + "Statue").transform.position) < 1);
 			Play.Click(h + "Reset");
@@ -284,6 +291,10 @@ namespace Tests
 		{
 			Begin();
 			const string p = "City/People/";
+			UnityEngine.AI.NavMeshAgent wanderer = Play.Get<UnityEngine.AI.NavMeshAgent>("City/Wanderer");
+			Vector3 first = wanderer.destination;
+			Play.Wait(3);
+			Assert.NotEqual(first, wanderer.destination);
 			Play.Key(KeyCode.X);
 			foreach (string kind in new[] { "Fighter", "Runner", "Shooter", "Police", "Walker" })
 				Play.Enter(p + kind, Me + "/Hand");
@@ -299,6 +310,7 @@ namespace Tests
 			Assert.Equal(95, Hp(p + "Walker"));
 			Play.Wait(0.2f);
 			Assert.Equal(Play.Find(Me).transform.position, Play.Get<UnityEngine.AI.NavMeshAgent>(p + "Fighter").destination);
+			Assert.Equal(Play.Find(Me + "/Hand").transform.position, wanderer.destination);
 		}
 
 		[Fact]
@@ -329,6 +341,7 @@ namespace Tests
 			Assert.True(Play.Get<Animator>(p + "Police").GetBool("weaponOn"));
 			Assert.True(Play.Get<AudioSource>(p + "Police/Voice").isPlaying);
 
+			Play.Get<AICharacterControl>("City/EnemyZone/PoliceGuard").blood = null;
 			Play.Enter("City/EnemyZone", Me);
 			Assert.True(Active("City/EnemyZone/PoliceGuard"));
 			Play.Wait(1);
@@ -357,8 +370,13 @@ namespace Tests
 			Assert.True(Play.Get<Rigidbody>(car).velocity.z < 0);
 			Assert.True(Play.Get<VehicleControl>(car).enabled);
 			Assert.False(Play.Find(car + "/Wheel0").activeSelf);
-			Play.Wait(1.5f);
+			Play.Wait(1);
+			Play.Click("GameUI/Controls/Rope");
+			Play.Wait(0.8f);
 			Assert.True(Play.Find(car + "/Wheel0").activeSelf);
+			Assert.False(Play.Get<VehicleControl>(car).enabled);
+			Play.Wait(1.5f);
+			Assert.True(Play.Get<VehicleControl>(car).enabled);
 			Play.Key(KeyCode.P);
 			Play.Key(KeyCode.O);
 			Play.Wait(1.6f);
@@ -407,6 +425,8 @@ namespace Tests
 			Story("Story/Pizza", "Story/Showroom");
 			GameObject taxi = Play.Find("Taxi");
 			Transform passenger = Play.Find("Story/Passenger").transform;
+			Play.Get<GuideText>("Story/Pickup").isDialoguePoint = true;
+			Play.Enter("Story/Pickup", Me);
 			Play.Enter("Story/Pickup", "Taxi");
 			Assert.True(taxi.GetComponent<Rigidbody>().isKinematic);
 			Assert.Same(Play.Find("Story/Drop").transform, Play.Get<ArrowManager>(Me).target);
@@ -490,18 +510,23 @@ namespace Tests
 			Assert.False(car.isKinematic);
 			Assert.Equal(parked + 0.3f, car.transform.position.y, 3);
 			Assert.True(Active("Story/End"));
+			Play.Enter("Story/End", Me);
+			Assert.Equal(1200, Data.Instance.GetCoins());
+			Assert.Equal("1200", Money());
 		}
 
 		// Rules of health.
 		[Fact]
-		public void LeavingThePoolStopsTheDrain()
+		public void ThePoolDrainsAtOneRateAndLeavingItStopsTheDrain()
 		{
 			Begin();
+			Stay(Me, "City/Pool");
+			Stay(Me, "City/Pool");
 			Stay(Me, "City/Pool");
 			Play.Wait(1);
 			Exit(Me, "City/Pool");
 			float left = GlobalConstant.playerHealth;
-			Assert.True(left < 100);
+			Assert.InRange(left, 85, 95);
 			Play.Wait(2);
 			Assert.Equal(left, GlobalConstant.playerHealth);
 		}

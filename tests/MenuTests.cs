@@ -51,6 +51,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSplashLoadsTheSceneItIsSetTo()
+		{
+			Play.Start();
+			Play.Get<SceneSwitch_GT>("Splash").scene = 3;
+			Play.Wait(2.1f);
+			Assert.Equal(3, Scene());
+		}
+
+		[Fact]
 		public void MainMenuAndSettings()
 		{
 			Play.Menu(() => { Data.Instance.SetCoins(120); Data.Instance.SetQuailty(2); Data.Instance.SetAmmo(40); Data.Instance.SetPurchaseGunsList(new[] { 0, 1 }); });
@@ -99,6 +108,10 @@ namespace Tests
 			LevelSelection chase = Play.Get<LevelSelection>(M + "/Modes/ChaseLevels");
 			Assert.Equal(new[] { true, true, true, false, false }, chase.levelButtons.Select(b => b.activeSelf));
 			Assert.Equal(new[] { false, false, false, true, true }, chase.locksImg.Select(b => b.activeSelf));
+			Menu("BtnStuntMode");
+			Menu("BtnStore");
+			Menu("BtnStoreback");
+			Assert.False(Shown(S));
 			Menu("BtnChaseMode");
 			Play.Tap(M, "MainMenu", "LevelBtnClick", 2);
 			Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
@@ -164,6 +177,8 @@ namespace Tests
 			Shop("BtnClick", "btnInAppCash");
 			Assert.True(Shown(S + "/Cash"));
 			Assert.Equal("$0.99", Text(S + "/Price/Value"));
+			Shop("BtnClick", "btnCar");
+			Assert.False(Shown(S + "/Cash"));
 			Menu("BtnStoreback");
 			Assert.True(Shown(M + "/Home"));
 			Assert.False(Shown(S));

@@ -349,5 +349,18 @@ namespace Tests
 			Assert.Equal(1, Data.Instance.GetUnlockLevelModeStunt());
 		}
 
+		[Fact]
+		public void TheManLosingHisWatermelonsDropsThemOnceAndTheFailPopupFollows()
+		{
+			Begin(7);
+			activateOBjects man = Play.Get<activateOBjects>("World/Stunt/Level0/Crowd/Man");
+			man.isAlive = false;
+			Play.Wait(1);
+			Assert.All(man.WatermelonObjects, w => Assert.Single(w.GetComponents<Rigidbody>()));
+			Assert.Null(man.WatermelonObjects[0].transform.parent);
+			Play.Wait(3.1f);
+			Assert.True(man.Missionfail.activeSelf);
+		}
+
 	}
 }

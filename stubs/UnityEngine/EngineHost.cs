@@ -245,6 +245,7 @@ namespace UnityEngine
 			invokes.Add(new Invocation { target = mb, method = method, at = Time.time + delay, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method)); }
+		internal static bool IsInvoking(MonoBehaviour mb, string method) { return invokes.Exists(i => i.target == mb && i.method == method); }
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{

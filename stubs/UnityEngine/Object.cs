@@ -181,6 +181,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string method, float time, float repeatRate) { EngineHost.AddInvoke(this, method, time, repeatRate); }
 		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
 		public void CancelInvoke(string method) { EngineHost.CancelInvoke(this, method); }
+		public bool IsInvoking(string method) { return EngineHost.IsInvoking(this, method); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return EngineHost.StartCoroutine(this, (IEnumerator)EngineHost.Method(GetType(), method, 0).Invoke(this, null), method); }
 		public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, c => c.routine == routine); }
