@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The city in the open world: fights and people (job 12), health and pickups (13), stores (14), rope and magic (15), story points (16), small helpers (17).</summary>
+	/// <summary>The city in the open world: fights and people, health and pickups, stores, rope and magic, story points, small helpers.</summary>
 	public class CityTests
 	{
 		const string Me = "Players/Player0", Fighter = "City/People/Fighter";
@@ -52,7 +52,6 @@ namespace Tests
 
 		static string Money() { return Play.Get<Text>("GameUI/Panels/Money").text; }
 
-		// Job 12.
 		[Fact]
 		public void PunchesAndKicksCostHpAndTheDeadDropAMoneyBag()
 		{
@@ -80,7 +79,6 @@ namespace Tests
 			Assert.True(Vector3.Distance(walker, Play.Find("City/People/Walker").transform.position) > 5);
 		}
 
-		// Job 13.
 		[Fact]
 		public void HitsBagsWaterAndThePoolDecideThePlayersHealth()
 		{
@@ -108,7 +106,6 @@ namespace Tests
 			Assert.Equal(1, Progress("DIE 10 TIME"));
 		}
 
-		// Job 14.
 		[Fact]
 		public void StoresSellAmmoGunsAndCars()
 		{
@@ -164,7 +161,6 @@ namespace Tests
 			Assert.True(Play.Find("World/OpenWorld/Showroom/Car0/EnterTrigger").activeSelf);
 		}
 
-		// Job 15.
 		[Fact]
 		public void TheRopeFliesTheHeroToAWallWhereHeClimbsToTheEdge()
 		{
@@ -194,7 +190,6 @@ namespace Tests
 			Assert.True(me.transform.position.z - start.z > 23);
 		}
 
-		// Job 16.
 		[Fact]
 		public void ADialoguePointTalksPaysOnceAndLeadsOn()
 		{
@@ -226,7 +221,6 @@ namespace Tests
 			Assert.Equal(1, Progress("COMPLETE LEVEL 5"));
 		}
 
-		// Job 17.
 		[Fact]
 		public void SmallHelpersSwitchToggleBlowMoveAndLoad()
 		{

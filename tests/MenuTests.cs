@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 1–5 and 8 of JOBS.md: launch, main menu, modes, shop, rewarded videos, achievements.</summary>
+	/// <summary>Launch, main menu, modes, shop, rewarded videos, achievements.</summary>
 	public class MenuTests
 	{
 		internal const string M = "Menu/MainMenu", S = "Menu/MainMenu/Store", V = "Stores/VideoStore";

@@ -9,7 +9,7 @@ using static Tests.MenuTests;
 
 namespace Tests
 {
-	/// <summary>Jobs 6 and 7 of JOBS.md: in-app purchases and interstitial ads.</summary>
+	/// <summary>In-app purchases and interstitial ads.</summary>
 	public class StoreTests
 	{
 		static void Caller(AdsCallerGT.AdLocation at)

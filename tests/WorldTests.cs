@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The gameplay scene's world: the open world (job 9), the modes' start (10) and play (11).</summary>
+	/// <summary>The gameplay scene's world: the open world, the modes' start and play.</summary>
 	public class WorldTests
 	{
 		/// <summary>From the start through the menu's taps that pick the mode, level or vehicle type, to the gameplay scene.</summary>
@@ -47,7 +47,6 @@ namespace Tests
 
 		static Transform Hero() { return GameController.Instance.MainPlayer; }
 
-		// Job 9.
 		[Fact]
 		public void OpenWorldStartsTheChosenCharacterDressedAtTheStartWithItsCars()
 		{
@@ -75,7 +74,6 @@ namespace Tests
 			Assert.True(Active("World/OpenWorld/Showroom/BuyPoint0"));
 		}
 
-		// Job 10.
 		[Fact]
 		public void ShootingLevelShowsItsTargetsBulletsTimeAndKillsToReach()
 		{
@@ -91,7 +89,7 @@ namespace Tests
 			Assert.True(Active("MainCamera"));
 		}
 
-		// Job 5: the ammo video, reward 6, refills by mode and resumes the game.
+		// The ammo video, reward 6, refills by mode and resumes the game.
 		[Theory]
 		[InlineData(6, 0, 30)]
 		[InlineData(3, 1, 3)]
@@ -109,7 +107,6 @@ namespace Tests
 			Assert.Equal(1, Time.timeScale);
 		}
 
-		// Job 11.
 		[Fact]
 		public void RaceCountsDownLetsTheCarsGoAndThePlayerFinishesFirstAlongTheCheckpoints()
 		{
@@ -141,7 +138,7 @@ namespace Tests
 			Assert.Equal(new[] { "2nd", "3rd", "4th" }, Enumerable.Range(0, 3).Select(i => Text("World/Racing/Opponents/AICar" + i + "/Label/Rank")).OrderBy(t => t));
 		}
 
-		// The rules these jobs rest on.
+		// The rules the world and the modes rest on.
 
 		[Fact]
 		public void OpenWorldGrantsFiveHundredCoinsOncePerProfile()
