@@ -30,8 +30,7 @@ public class Data : MonoBehaviour
     public bool GetPack1()
     {
         // Defaults to false, so a pack counts as locked until SetPack1(true) has been stored.
-        bool value = PlayerPrefsX.GetBool("GetPack1", false);
-        return value;
+        return PlayerPrefsX.GetBool("GetPack1", false);
     }
 
     public void SetPack1(bool value)
@@ -41,8 +40,7 @@ public class Data : MonoBehaviour
 
     public bool GetPack2()
     {
-        bool value = PlayerPrefsX.GetBool("GetPack2", false);
-        return value;
+        return PlayerPrefsX.GetBool("GetPack2", false);
     }
 
     public void SetPack2(bool value)
@@ -53,8 +51,7 @@ public class Data : MonoBehaviour
 
     public bool GetPack3()
     {
-       bool value = PlayerPrefsX.GetBool("GetPack3", false);
-       return value;
+       return PlayerPrefsX.GetBool("GetPack3", false);
     }
 
     public void SetPack3(bool value)
@@ -66,8 +63,7 @@ public class Data : MonoBehaviour
 
     public bool GetPack4()
     {
-        bool value = PlayerPrefsX.GetBool("GetPack4", false);
-        return value;
+        return PlayerPrefsX.GetBool("GetPack4", false);
     }
 
     public void SetPack4(bool value)
@@ -78,8 +74,7 @@ public class Data : MonoBehaviour
     
 	public bool GetMoneyReceivedOneTime()
     {
-        bool value = PlayerPrefsX.GetBool("OneTimeMoney", false);
-        return value;
+        return PlayerPrefsX.GetBool("OneTimeMoney", false);
     }
 
     public void SetMoneyReceivedOneTime(bool value)
@@ -90,8 +85,7 @@ public class Data : MonoBehaviour
     public int GetCoins()
     {
         // Returns 0 on a fresh install or after DeleteData removes the key.
-        int coins = PlayerPrefs.GetInt("coins", 0);
-        return coins;
+        return PlayerPrefs.GetInt("coins", 0);
     }
 
     public void SetCoins(int coins)
@@ -101,8 +95,7 @@ public class Data : MonoBehaviour
 
     public int GetPlayer()
     {
-        int playerIndex = PlayerPrefs.GetInt("Player", 0);
-        return playerIndex;
+        return PlayerPrefs.GetInt("Player", 0);
     }
 
     public void SetPlayer(int playerIndex)
@@ -112,8 +105,7 @@ public class Data : MonoBehaviour
 
     public int GetQuailty()
     {
-        int index = PlayerPrefs.GetInt("qualitySetting", QualitySettings.GetQualityLevel());
-        return index;
+        return PlayerPrefs.GetInt("qualitySetting", QualitySettings.GetQualityLevel());
     }
 
     public void SetQuailty(int num)
@@ -126,8 +118,7 @@ public class Data : MonoBehaviour
     {
         // -1 is the default here, unlike most getters, so a caller can tell that no gun has been
         // stored yet.
-        int GunsIndex = PlayerPrefs.GetInt("Guns", -1);
-        return GunsIndex;
+        return PlayerPrefs.GetInt("Guns", -1);
     }
 
     public void SetGuns(int GunIndex)
@@ -151,8 +142,7 @@ public class Data : MonoBehaviour
 
     public int GetPurchasedPlayer()
     {
-        int itemId = PlayerPrefs.GetInt("purchaseItem", 0);
-        return itemId;
+        return PlayerPrefs.GetInt("purchaseItem", 0);
     }
 
     public void SetPurchasedPlayer(int itemId)
@@ -164,8 +154,7 @@ public class Data : MonoBehaviour
     {
         // PlayerPrefsX array read with 0 as the element default and 1 as the default length; with
         // nothing stored, one slot is returned.
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedItem", 0, 1);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedItem", 0, 1);
     }
 
     public void SetPurchasedItemList(int[] items)
@@ -177,8 +166,7 @@ public class Data : MonoBehaviour
     {
         // Default length is 0 here, so with nothing stored the car list comes back empty rather
         // than with one slot.
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedCar", 0, 0);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedCar", 0, 0);
     }
 
     public void SetPurchasedCarList(int[] items)
@@ -189,8 +177,7 @@ public class Data : MonoBehaviour
 
    public int getAmmo()
     {
-        int ammo = PlayerPrefs.GetInt("Ammo", 0);
-        return ammo;
+        return PlayerPrefs.GetInt("Ammo", 0);
     }
 
     public void SetAmmo(int ammo)
@@ -202,26 +189,22 @@ public class Data : MonoBehaviour
 
     public int GetWatchVideo1()
     {
-        int value = PlayerPrefs.GetInt("GetWatchVideo1", 0);
-        return value;
+        return PlayerPrefs.GetInt("GetWatchVideo1", 0);
 
     }
     public int GetWatchVideo2()
     {
-        int value = PlayerPrefs.GetInt("GetWatchVideo2", 0);
-        return value;
+        return PlayerPrefs.GetInt("GetWatchVideo2", 0);
 
     }
     public int GetWatchVideo3()
     {
-        int value = PlayerPrefs.GetInt("GetWatchVideo3", 0);
-        return value;
+        return PlayerPrefs.GetInt("GetWatchVideo3", 0);
 
     }
     public int GetWatchVideo4()
     {
-        int value = PlayerPrefs.GetInt("GetWatchVideo4", 0);
-        return value;
+        return PlayerPrefs.GetInt("GetWatchVideo4", 0);
 
     }
 
@@ -244,8 +227,7 @@ public class Data : MonoBehaviour
 
     public int GetFirestTimeRun()
     {
-        int value = PlayerPrefs.GetInt("isFirstTimeRun", 0);
-        return value;
+        return PlayerPrefs.GetInt("isFirstTimeRun", 0);
     }
 
     public void SetFirstTimeRun(int value)
@@ -258,8 +240,7 @@ public class Data : MonoBehaviour
 	
         // The key is spelled "Toturial"; existing saves use that spelling, so it must stay as
         // written.
-        int num = PlayerPrefs.GetInt("Toturial", 0);
-        return num;
+        return PlayerPrefs.GetInt("Toturial", 0);
     }
 
     public void SetToutial(int num)
@@ -270,8 +251,7 @@ public class Data : MonoBehaviour
 
     public int[] GetPurchaseGunsList()
     {
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedGuns", 0, 1);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedGuns", 0, 1);
     }
 
     public void SetPurchaseGunsList(int[] items)
@@ -281,8 +261,7 @@ public class Data : MonoBehaviour
 
     public int[] GetPurchaseCharacterList()
     {
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedCharacter", 0, 1);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedCharacter", 0, 1);
     }
 
     public void SetPurchaseCharacterList(int[] items)
@@ -293,8 +272,7 @@ public class Data : MonoBehaviour
 
     public int[] GetPurchasePentList()
     {
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedPent", 0, 1);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedPent", 0, 1);
     }
 
     public void SetPurchasePentList(int[] items)
@@ -306,8 +284,7 @@ public class Data : MonoBehaviour
     {
         // Like the car list, an unsaved mask list has length 0, while the gun, character, pent and
         // vehicle lists default to one slot.
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedMask", 0, 0);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedMask", 0, 0);
     }
 
     public void SetPurchaseMaskList(int[] items)
@@ -317,8 +294,7 @@ public class Data : MonoBehaviour
 
     public int[] GetPurchaseVehicleList()
     {
-        int[] items = PlayerPrefsX.GetIntArray("PurchasedVehicle", 0, 1);
-        return items;
+        return PlayerPrefsX.GetIntArray("PurchasedVehicle", 0, 1);
     }
 
     public void SetPurchaseVehicleList(int[] items)
@@ -330,8 +306,7 @@ public class Data : MonoBehaviour
     {
         // One key per index, e.g. index 3 is stored under "TotalWatchVideoSkin3"; each skin keeps
         // its own ad-view count.
-        int num = PlayerPrefs.GetInt("TotalWatchVideoSkin" + index, 0);
-        return num;
+        return PlayerPrefs.GetInt("TotalWatchVideoSkin" + index, 0);
     }
 
     public void SetTotalWatchVideoSkin(int index, int number)
@@ -343,8 +318,7 @@ public class Data : MonoBehaviour
 
     public int GetTotalWatchVideoGuns(int index)
     {
-        int num = PlayerPrefs.GetInt("TotalWatchVideoGun" + index, 0);
-        return num;
+        return PlayerPrefs.GetInt("TotalWatchVideoGun" + index, 0);
     }
 
     public void SetTotalWatchVideoGuns(int index, int number)
@@ -355,8 +329,7 @@ public class Data : MonoBehaviour
 
     public int GetTotalWatchVideoCharacter(int index)
     {
-        int num = PlayerPrefs.GetInt("TotalWatchVideoCharacter" + index, 0);
-        return num;
+        return PlayerPrefs.GetInt("TotalWatchVideoCharacter" + index, 0);
     }
 
     public void SetTotalWatchVideoCharacter(int index, int number)
@@ -367,8 +340,7 @@ public class Data : MonoBehaviour
 
     public int GetTotalWatchVideoMask(int index)
     {
-        int num = PlayerPrefs.GetInt("TotalWatchVideoMask" + index, 0);
-        return num;
+        return PlayerPrefs.GetInt("TotalWatchVideoMask" + index, 0);
     }
 
     public void SetTotalWatchVideoMask(int index, int number)
@@ -379,8 +351,7 @@ public class Data : MonoBehaviour
 
     public int GetTotalWatchVideoVehicle(int index)
     {
-        int num = PlayerPrefs.GetInt("TotalWatchVideoVehicle" + index, 0);
-        return num;
+        return PlayerPrefs.GetInt("TotalWatchVideoVehicle" + index, 0);
     }
 
     public void SetTotalWatchVideoVehicle(int index, int number)
@@ -391,8 +362,7 @@ public class Data : MonoBehaviour
 
     public int GetTotalWatchVideoHair(int index)
     {
-        int num = PlayerPrefs.GetInt("TotalWatchVideoHair" + index, 0);
-        return num;
+        return PlayerPrefs.GetInt("TotalWatchVideoHair" + index, 0);
     }
 
     public void SetTotalWatchVideoHair(int index, int number)
@@ -403,8 +373,7 @@ public class Data : MonoBehaviour
 
     public int GetSelectedGun()
     {
-        int num = PlayerPrefs.GetInt("selectedGun", 0);
-        return num;
+        return PlayerPrefs.GetInt("selectedGun", 0);
     }
 
     public void SetSelectedGun(int num)
@@ -416,8 +385,7 @@ public class Data : MonoBehaviour
     public int GetSelectedSkin()
     {
         // The key is "selectedSkine"; keep that spelling so saved selections still load.
-        int num = PlayerPrefs.GetInt("selectedSkine", 0);
-        return num;
+        return PlayerPrefs.GetInt("selectedSkine", 0);
     }
 
     public void SetSelectedSkin(int num)
@@ -429,8 +397,7 @@ public class Data : MonoBehaviour
 
     public int GetSelectedShirts()
     {
-        int num = PlayerPrefs.GetInt("selectedShirt", 0);
-        return num;
+        return PlayerPrefs.GetInt("selectedShirt", 0);
     }
 
     public void SetSelectedShirts(int num)
@@ -442,8 +409,7 @@ public class Data : MonoBehaviour
 
     public int GetSelectedPents()
     {
-        int num = PlayerPrefs.GetInt("selectedPent", 0);
-        return num;
+        return PlayerPrefs.GetInt("selectedPent", 0);
     }
 
     public void SetSelectedPents(int num)
@@ -453,8 +419,7 @@ public class Data : MonoBehaviour
 
     public int GetSelectedCharacter()
     {
-        int num = PlayerPrefs.GetInt("selectedCharacter", 0);
-        return num;
+        return PlayerPrefs.GetInt("selectedCharacter", 0);
     }
 
     public void SetSelectedCharacter(int num)
@@ -466,8 +431,7 @@ public class Data : MonoBehaviour
     {
         // -1 is the default, so no mask is worn until one is chosen; hair below uses the same
         // rule.
-        int num = PlayerPrefs.GetInt("selectedMask", -1);
-        return num;
+        return PlayerPrefs.GetInt("selectedMask", -1);
     }
 
     public void SetSelectedMask(int num)
@@ -478,8 +442,7 @@ public class Data : MonoBehaviour
 
     public int GetSelectedVehicle()
     {
-        int num = PlayerPrefs.GetInt("selectedVehicle", 0);
-        return num;
+        return PlayerPrefs.GetInt("selectedVehicle", 0);
     }
 
     public void SetSelectedVehicle(int num)
@@ -492,8 +455,7 @@ public class Data : MonoBehaviour
 
     public int GetSelectedHair()
     {
-        int num = PlayerPrefs.GetInt("selectedHair", -1);
-        return num;
+        return PlayerPrefs.GetInt("selectedHair", -1);
     }
 
     public void SetSelectedHair(int num)
@@ -503,23 +465,21 @@ public class Data : MonoBehaviour
 
 //Achievement Point
 
-    public bool GetAchivementPoint(int name)
+    public bool GetAchivementPoint(int id)
     {
        // The int is appended to the key, e.g. 5 gives "pointAchivement5".
-       bool value = PlayerPrefsX.GetBool("pointAchivement" + name, false);
-       return value;
+       return PlayerPrefsX.GetBool("pointAchivement" + id, false);
     }
 
-    public void SetAchivementPoint(int name, bool value)
+    public void SetAchivementPoint(int id, bool value)
     {
 
-       PlayerPrefsX.SetBool("pointAchivement" + name, value);
+       PlayerPrefsX.SetBool("pointAchivement" + id, value);
     }
 
     public int GetCalimAchivement()
     {
-        int num = PlayerPrefs.GetInt("claimAchivement", 0);
-        return num;
+        return PlayerPrefs.GetInt("claimAchivement", 0);
     }
 
     public void SetCalimAchivement(int num)
@@ -532,8 +492,7 @@ public class Data : MonoBehaviour
     {
         // The caller's string is the whole key, so achievement names must not collide with any
         // other key in this file.
-        float prograss = PlayerPrefs.GetFloat(name, 0);
-        return prograss;
+        return PlayerPrefs.GetFloat(name, 0);
     }
 
     public void SetAchievementProgressData(string name, float prograss)
@@ -544,8 +503,7 @@ public class Data : MonoBehaviour
     {
        // No default is passed here, so whatever default PlayerPrefsX uses applies to an unsaved
        // claim.
-       bool value = PlayerPrefsX.GetBool(name);
-       return value;
+       return PlayerPrefsX.GetBool(name);
     }
 
     public void SetAchievemenClaim(string name, bool value)
@@ -558,8 +516,7 @@ public class Data : MonoBehaviour
 
 public int GetUnlockLevelModeChase()
     {
-        int Level = PlayerPrefs.GetInt("UnlockLevelModeChase", 0);
-        return Level;
+        return PlayerPrefs.GetInt("UnlockLevelModeChase", 0);
     }
 
     public void SetUnlockLevelModeChase(int Level)
@@ -568,8 +525,7 @@ public int GetUnlockLevelModeChase()
     }
 public int GetUnlockLevelModeDrive()
     {
-        int Level = PlayerPrefs.GetInt("UnlockLevelModeDrive", 0);
-        return Level;
+        return PlayerPrefs.GetInt("UnlockLevelModeDrive", 0);
     }
 
     public void SetUnlockLevelModeDrive(int Level)
@@ -578,8 +534,7 @@ public int GetUnlockLevelModeDrive()
     }
 public int GetUnlockLevelModeRace()
     {
-        int Level = PlayerPrefs.GetInt("UnlockLevelModeRace", 0);
-        return Level;
+        return PlayerPrefs.GetInt("UnlockLevelModeRace", 0);
     }
 
     public void SetUnlockLevelModeRace(int Level)
@@ -590,8 +545,7 @@ public int GetUnlockLevelModeFight()
     {
         // The fight, shoot and stunt keys read "UnlockLevelMod", not "UnlockLevelMode"; saved
         // progress depends on these exact strings.
-        int Level = PlayerPrefs.GetInt("UnlockLevelModFight", 0);
-        return Level;
+        return PlayerPrefs.GetInt("UnlockLevelModFight", 0);
     }
 
     public void SetUnlockLevelModeFight(int Level)
@@ -600,8 +554,7 @@ public int GetUnlockLevelModeFight()
     }
 public int GetUnlockLevelModeShoot()
     {
-        int Level = PlayerPrefs.GetInt("UnlockLevelModShoot", 0);
-        return Level;
+        return PlayerPrefs.GetInt("UnlockLevelModShoot", 0);
     }
 
     public void SetUnlockLevelModeShoot(int Level)
@@ -610,8 +563,7 @@ public int GetUnlockLevelModeShoot()
     }
 public int GetUnlockLevelModeStunt()
     {
-        int Level = PlayerPrefs.GetInt("UnlockLevelModStunt", 0);
-        return Level;
+        return PlayerPrefs.GetInt("UnlockLevelModStunt", 0);
     }
 
     public void SetUnlockLevelModeStunt(int Level)
