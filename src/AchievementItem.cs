@@ -18,8 +18,7 @@ public class AchievementItem : MonoBehaviour {
 		// the fill is 0.4.
 		float progressCutOff =  1f / targetP;
 
-         float progresstemp = progressCutOff * Data.Instance.GetAchievementProgressData (name.text);
-		 progressSlider.fillAmount = progresstemp;
+		 progressSlider.fillAmount = progressCutOff * Data.Instance.GetAchievementProgressData (name.text);
 	}
     /// <summary>
     /// Sets the fill outright instead of adding to it, so calling it after every progress change
@@ -29,8 +28,7 @@ public class AchievementItem : MonoBehaviour {
     {
 		float progressCutOff =  1f / targetP;
 
-        float progresstemp = progressCutOff * Data.Instance.GetAchievementProgressData(name.text);
-        progressSlider.fillAmount = progresstemp;
+        progressSlider.fillAmount = progressCutOff * Data.Instance.GetAchievementProgressData(name.text);
     }
 	/// <summary>
 	/// Adds the number shown in rewardText to the stored coins; the text must hold a plain integer

@@ -49,7 +49,6 @@ public class GamePlayStore : MonoBehaviour {
 			Data.Instance.SetCoins(money);
 			// Bought ammo is added to the live count and then persisted.
 			GlobalConstant.ammoCount+=itemStrength[index];
-			int ammo = Data.Instance.getAmmo ();
 			Data.Instance.SetAmmo (GlobalConstant.ammoCount);
 			moneyText.text = Data.Instance.GetCoins()+string.Empty;
 			ammoText.text = GlobalConstant.ammoCount+string.Empty;

@@ -16,8 +16,7 @@ public class MoveBetweenPoints : MonoBehaviour
 	void Update ()
 	{
 		transform.Translate(Vector2.right*step);
-		Vector3 pos = transform.position;
-		if (pos.x >= 4f) {
+		if (transform.position.x >= 4f) {
 			step = -0.1f;
 		}
 		if (transform.position.x <= -4f) {

@@ -132,19 +132,14 @@ public class MyIAPManager_GT : MonoBehaviour, IStoreListener
         var apple = extensions.GetExtension<IAppleExtensions>();
         // Or retrieve the IAppleExtensions interface for iOS-specific functionality.
 
-        System.Action<bool> p3 = null;
-        if (p3 == null)
-        {
-            p3 = (result) =>
-            {
-                if (result)
-                {
-                    Debug.Log("Result for restoration started is true");
-                }
-            };
-        }
         // A restore is requested on every successful initialization. The callback only logs.
-        apple.RestoreTransactions(p3);
+        apple.RestoreTransactions((result) =>
+        {
+            if (result)
+            {
+                Debug.Log("Result for restoration started is true");
+            }
+        });
     }
 
     public void OnInitializeFailed(InitializationFailureReason error)

@@ -591,8 +591,7 @@ public class RopeThrowController : MonoBehaviour
             {
 
                 // The marker is parented to the target so the rope end follows it as it moves.
-                GameObject particle = Instantiate(hitgameObjprefab, hitPoint, Quaternion.identity);
-                hitPointGameobject = particle;
+                hitPointGameobject = Instantiate(hitgameObjprefab, hitPoint, Quaternion.identity);
                 hitPointGameobject.transform.SetParent(hit.transform);
                 hittedGameobject = hit.transform.gameObject;
                 isPullObject = true;

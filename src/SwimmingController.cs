@@ -28,7 +28,6 @@ public class SwimmingController : MonoBehaviour
     public void SwimngOnVehicle()
     {
         animator.SetBool("isSwimming", true);
-        Rigidbody rigidBody = GetComponent<Rigidbody>();
         GetComponent<HeadLookController>().enabled = false;
         isSwimming = true; GlobalConstant.isSwmming = true;
     }

@@ -35,7 +35,6 @@ public class TimerCountDown : MonoBehaviour
         int minutes = Mathf.FloorToInt(totalSeconds / 60f);
         // Rounding can give 60, e.g. 59.6 s shows as 0:60 before the fix below turns it into 1:00.
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
-        string formatedSeconds = seconds.ToString();
 
         if (seconds == 60)
         {
