@@ -42,7 +42,7 @@ public class AchievementManager : MonoBehaviour {
 	/// </summary>
 	void InitaiteAchivement(){
 		for (int i = 0; i < Achievements.Length; i++) {
-			GameObject itemPreFeb = Instantiate (achivementPrefeb) as GameObject;
+			GameObject itemPreFeb = Instantiate (achivementPrefeb);
 			 itemInfo = itemPreFeb.GetComponent<AchievementItem> ();
 			achivementList.Add (itemInfo);
 			itemInfo.name.text = Achievements [i].Name;

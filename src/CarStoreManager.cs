@@ -57,7 +57,7 @@ public class CarStoreManager : MonoBehaviour
             this.btnBuy.SetActive(false);
             this.pricePanel.SetActive(false);
             // If carNum is already in the list, it is added a second time.
-            this.purcaseCarindexList = Enumerable.ToList<int>(Data.Instance.GetPurchaseCarList());
+            this.purcaseCarindexList = Data.Instance.GetPurchaseCarList().ToList();
             this.purcaseCarindexList.Add(this.carNum);
             Data.Instance.SetPurchasedCarList(this.purcaseCarindexList.ToArray());
             // After a purchase the car's trigger is shown, its stand hidden, and this store point

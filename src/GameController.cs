@@ -192,7 +192,7 @@ public class GameController : MonoBehaviour {
 			GlobalConstant.isTagChanged = false;
 			Canvas.SetActive(true);
 			// With currentLevel 2, this spawns at playerCarPos[2] and faces yaw player_y[2].
-			playerObj = (GameObject)Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],chaseModeHandler.playerCarPos[GlobalConstant.currentLevel].transform.position,Quaternion.Euler(0,chaseModeHandler.player_y[GlobalConstant.currentLevel],0));
+			playerObj = Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],chaseModeHandler.playerCarPos[GlobalConstant.currentLevel].transform.position,Quaternion.Euler(0,chaseModeHandler.player_y[GlobalConstant.currentLevel],0));
 			MainPlayer = playerObj.transform;
 			carComponents = playerObj.GetComponent<CarComponents>();
 			chaseModeHandler.finisedPoint[GlobalConstant.currentLevel].SetActive(true);
@@ -208,7 +208,7 @@ public class GameController : MonoBehaviour {
 
 			case 2:
 			// Random.Range with int arguments excludes its upper bound.
-			CompleteScene = (GameObject)Instantiate(megaRampHandler.Ramps[Random.Range(0,megaRampHandler.Ramps.Length)],megaRampHandler.envPos.transform.position,megaRampHandler.envPos.transform.rotation);
+			CompleteScene = Instantiate(megaRampHandler.Ramps[Random.Range(0,megaRampHandler.Ramps.Length)],megaRampHandler.envPos.transform.position,megaRampHandler.envPos.transform.rotation);
 			GlobalConstant.isTagChanged = false;
 			Canvas.SetActive(true);
 			// vehicleType 1 picks a monster truck, 2 a funny vehicle and 3 the player's own car.
@@ -216,15 +216,15 @@ public class GameController : MonoBehaviour {
 			switch(GlobalConstant.vehicleType)
 			{
 				case 1:
-				playerObj = (GameObject)Instantiate(megaRampHandler.monsterTruck[Random.Range(0,megaRampHandler.monsterTruck.Length)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
+				playerObj = Instantiate(megaRampHandler.monsterTruck[Random.Range(0,megaRampHandler.monsterTruck.Length)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
 				break;
 
 				case 2:
-				playerObj = (GameObject)Instantiate(megaRampHandler.funnyVehicle[Random.Range(0,megaRampHandler.funnyVehicle.Length)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
+				playerObj = Instantiate(megaRampHandler.funnyVehicle[Random.Range(0,megaRampHandler.funnyVehicle.Length)],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
 				break;
 
 				case 3:
-				playerObj = (GameObject)Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
+				playerObj = Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],megaRampHandler.playerCarPos.transform.position,Quaternion.Euler(0,megaRampHandler.player_y,0));
 				break;
 			}
 			MainPlayer = playerObj.transform;
@@ -245,7 +245,7 @@ public class GameController : MonoBehaviour {
 			Canvas.SetActive(true);
 			// Always spawns the first player prefab, whatever character is selected. MainPlayer is
 			// not set in this mode.
-			playerObj = (GameObject)Instantiate(player[0],shootingModeHandler.playerPos[GlobalConstant.currentLevel].transform.position,Quaternion.Euler(0,shootingModeHandler.player_y[GlobalConstant.currentLevel],0));
+			playerObj = Instantiate(player[0],shootingModeHandler.playerPos[GlobalConstant.currentLevel].transform.position,Quaternion.Euler(0,shootingModeHandler.player_y[GlobalConstant.currentLevel],0));
 			shootingModeHandler.shootObject[GlobalConstant.currentLevel].SetActive(true);
 			camera.SetActive(true);
 			GlobalConstant.totalBulletSM = shootingModeHandler.totalBullets[GlobalConstant.currentLevel];
@@ -262,7 +262,7 @@ public class GameController : MonoBehaviour {
 			racingModeHandler.enviornment.SetActive(true);
 			GlobalConstant.isTagChanged = false;
 			Canvas.SetActive(true);
-			playerObj = (GameObject)Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],racingModeHandler.playerPos.transform.position,Quaternion.Euler(0,racingModeHandler.player_y,0));
+			playerObj = Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],racingModeHandler.playerPos.transform.position,Quaternion.Euler(0,racingModeHandler.player_y,0));
 			MainPlayer = playerObj.transform;
 			racingModeHandler.infoItem = MainPlayer.GetComponent<InfoItem>();
 			MainPlayer.GetComponent<InfoItem>().target = racingModeHandler.firstCheckPoint;
@@ -313,7 +313,7 @@ public class GameController : MonoBehaviour {
 			case 7:
 			GlobalConstant.isTagChanged = false;
 			Canvas.SetActive(true);
-			playerObj = (GameObject)Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.position,stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.localRotation);
+			playerObj = Instantiate(playerCar[Data.Instance.GetSelectedVehicle()],stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.position,stuntModeHandler.playerPos[GlobalConstant.currentLevel].transform.localRotation);
 			MainPlayer = playerObj.transform;
 			carComponents = playerObj.GetComponent<CarComponents>();
 			AIContoller.manager.vehicleCamera.target = MainPlayer;
