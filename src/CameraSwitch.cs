@@ -23,7 +23,7 @@ public class CameraSwitch : MonoBehaviour
         // Increment the active camera number.
         int nextActiveObject = m_CurrentActiveObject + 1 < objects.Length ? m_CurrentActiveObject + 1 : 0;
 
-        // set the appropriate camera to active based on the value of activeCameraNumber.
+        // set the appropriate camera to active based on the value of nextActiveObject.
         for(int i = 0; i < objects.Length; i++)
         {
             objects[i].SetActive(i == nextActiveObject);

@@ -342,7 +342,7 @@ public class GuideText : MonoBehaviour
             touchControl.touchZones[9].enableGetButton = false;
         }
 
-        // Inside the club every control zone except 9 is hidden, and zone 9 is shown.
+        // Inside the club zones 0 to 6 and 8 are hidden and zone 9 is shown; 7 and 10 stay as they are.
         if (isClubePoint && touchControl != null)
         {
             GlobalConstant.isShootControlOn = false;
@@ -461,8 +461,8 @@ public class GuideText : MonoBehaviour
             }
         }
 
-        // Exercise mode: every zone but 10 is hidden and stick 0 is disabled, so the player can
-        // only use the exercise control.
+        // Exercise mode: zones 0 to 6, 8 and 9 are hidden, zone 10 is shown and stick 0 is disabled;
+        // zone 7 stays as it is.
         if (isExercisePoint)
         {
             if (touchControl != null)
