@@ -32,7 +32,7 @@ public class AICharacterControl : MonoBehaviour
     /// over.
     /// </summary>
     public bool activeEnemy = false;
-    int temp = 0;
+    int randomNum = 0;
     public GameObject blood;
     public AudioSource audioSource;
 
@@ -47,7 +47,7 @@ public class AICharacterControl : MonoBehaviour
     {
         Debug.Log("AICharacterControl.Start:::::::::" + (blood != null ? blood.gameObject.name : ""));
         // Integer Random.Range excludes the upper bound, so every array entry can be picked.
-        temp = randomNumArray[Random.Range(0, randomNumArray.Length)];
+        randomNum = randomNumArray[Random.Range(0, randomNumArray.Length)];
         h_animator = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
         character = GetComponent<ThirdPersonCharacter>();
@@ -113,11 +113,11 @@ public class AICharacterControl : MonoBehaviour
     private Quaternion targetlook;
 
     /// <summary>
-    /// Despite the name, passing true makes every rigidbody under playerRoot non-kinematic and
+    /// Passing true makes every rigidbody under playerRoot non-kinematic and
     /// enables every collider, which switches the ragdoll on. Passing false freezes the bones and
     /// turns their colliders off.
     /// </summary>
-    void DisableRagdoll(bool active)
+    void SetRagdollActive(bool active)
     {
         Component[] rigidbodyComponents = playerRoot.GetComponentsInChildren(typeof(Rigidbody));
         Component[] collidersComponents = playerRoot.GetComponentsInChildren(typeof(Collider));
@@ -289,7 +289,7 @@ public class AICharacterControl : MonoBehaviour
         transform.GetComponent<Collider>().isTrigger = false;
         transform.GetComponent<Animator>().enabled = false;
         GetComponent<ThirdPersonCharacter>().enabled = false;
-        DisableRagdoll(true);
+        SetRagdollActive(true);
         GetComponent<AudioSource>().clip = deathSoundClips[Random.Range(0, deathSoundClips.Length)];
         GetComponent<AudioSource>().Play();
         // Destroying this component ends Update and any pending Invoke, and destroying the agent

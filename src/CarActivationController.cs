@@ -14,8 +14,8 @@ public class CarActivationController : MonoBehaviour
 		// triggerHandler[i] and ParticleBuy[i] must belong to the same car. The index i is the car
 		// number kept in the purchase list.
 		for (int i = 0; i < this.triggerHandler.Length; i++) {
-			int num = Array.IndexOf<int> (this.purchasedCarList, i);
-			if (num == -1) {
+			int purchasedPosition = Array.IndexOf<int> (this.purchasedCarList, i);
+			if (purchasedPosition == -1) {
 				this.triggerHandler [i].SetActive (false);
 				this.ParticleBuy [i].SetActive (true);
 			} else {
@@ -41,8 +41,8 @@ public class CarActivationController : MonoBehaviour
 	{
 		this.purchasedCarList = Data.Instance.GetPurchaseCarList ();
 		for (int i = 0; i < this.triggerHandler.Length; i++) {
-			int num = Array.IndexOf<int> (this.purchasedCarList, i);
-			if (num == -1) {
+			int purchasedPosition = Array.IndexOf<int> (this.purchasedCarList, i);
+			if (purchasedPosition == -1) {
 				this.triggerHandler [i].SetActive (false);
 				this.ParticleBuy [i].SetActive (true);
 			} else {

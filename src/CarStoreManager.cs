@@ -50,9 +50,9 @@ public class CarStoreManager : MonoBehaviour
         // Buying is allowed when the price equals the coins, which leaves zero.
         if (this.price <= Data.Instance.GetCoins())
         {
-            int num = Data.Instance.GetCoins();
-            num -= this.price;
-            Data.Instance.SetCoins(num);
+            int coins = Data.Instance.GetCoins();
+            coins -= this.price;
+            Data.Instance.SetCoins(coins);
             this.gameUI.panels.money.text = Data.Instance.GetCoins() + string.Empty;
             this.btnBuy.SetActive(false);
             this.pricePanel.SetActive(false);

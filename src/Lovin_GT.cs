@@ -14,8 +14,8 @@ public class Lovin_GT : MonoBehaviour
     public static bool simpleAd;
     //Call Back Variables End
 
-    Scene ActiveSceneName;
-    int MenuSceneName = 1;
+    Scene activeScene;
+    int menuSceneIndex = 1;
 
     int count = 0;
 
@@ -40,10 +40,10 @@ public class Lovin_GT : MonoBehaviour
         // Events that arrive while the device has no network are ignored entirely.
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            ActiveSceneName = SceneManager.GetActiveScene();
+            activeScene = SceneManager.GetActiveScene();
 
             // Entering the menu scene resets the load-retry counter.
-            if (ActiveSceneName.buildIndex == MenuSceneName)
+            if (activeScene.buildIndex == menuSceneIndex)
             {
                 count = 0;
             }

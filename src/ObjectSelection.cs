@@ -239,8 +239,8 @@ public class ObjectSelection : MonoBehaviour
         // IndexOf returns -1 when the index is not owned, which shows the price and buy panel. An
         // owned item shows "Unlocked" with the equip button, or "Selected" if it is already
         // equipped.
-        int temp = System.Array.IndexOf(purchasedCharacterList, indexNum);
-        if (temp == -1)
+        int purchasedPosition = System.Array.IndexOf(purchasedCharacterList, indexNum);
+        if (purchasedPosition == -1)
         {
             g_priceText.text = charaters.charater_Price[indexNum] + "";
             buyPannel.SetActive(true);
@@ -270,8 +270,8 @@ public class ObjectSelection : MonoBehaviour
     {
         buttonIndex = indexNum;
         purchasedVehicleList = Data.Instance.GetPurchaseVehicleList();
-        int temp = System.Array.IndexOf(purchasedVehicleList, indexNum);
-        if (temp == -1)
+        int purchasedPosition = System.Array.IndexOf(purchasedVehicleList, indexNum);
+        if (purchasedPosition == -1)
         {
             g_priceText.text = vehicle.vehicl_Price[indexNum] + "";
             buyPannel.SetActive(true);
@@ -304,8 +304,8 @@ public class ObjectSelection : MonoBehaviour
         // it with their label.
         g_priceText.text = guns.gun_Price[buttonIndex] + "";
         purchasedGunsList = Data.Instance.GetPurchaseGunsList();
-        int temp = System.Array.IndexOf(purchasedGunsList, indexNum);
-        if (temp == -1)
+        int purchasedPosition = System.Array.IndexOf(purchasedGunsList, indexNum);
+        if (purchasedPosition == -1)
         {
             print("buy");
             g_priceText.text = guns.gun_Price[indexNum] + "";
@@ -462,11 +462,11 @@ public class ObjectSelection : MonoBehaviour
             }
             else
             {
-                // This local shadows the tempMoney field, so Update still notices the change
-                // through GlobalConstant.money on the next frame.
-                int tempMoney = Data.Instance.GetCoins();
-                tempMoney -= vehicle.vehicl_Price[id];
-                Data.Instance.SetCoins(tempMoney);
+                // The tempMoney field is left as it was, so Update notices the change through
+                // GlobalConstant.money on the next frame.
+                int coins = Data.Instance.GetCoins();
+                coins -= vehicle.vehicl_Price[id];
+                Data.Instance.SetCoins(coins);
                 GlobalConstant.money = Data.Instance.GetCoins();
                 buyPannel.SetActive(false);
                 // The owned list is rebuilt from the stored array and saved back whole, with the
@@ -487,9 +487,9 @@ public class ObjectSelection : MonoBehaviour
             }
             else
             {
-                int tempMoney = Data.Instance.GetCoins();
-                tempMoney -= guns.gun_Price[id];
-                Data.Instance.SetCoins(tempMoney);
+                int coins = Data.Instance.GetCoins();
+                coins -= guns.gun_Price[id];
+                Data.Instance.SetCoins(coins);
                 GlobalConstant.money = Data.Instance.GetCoins();
                 buyPannel.SetActive(false);
                 purchaseItem = Data.Instance.GetPurchaseGunsList().ToList();
@@ -508,9 +508,9 @@ public class ObjectSelection : MonoBehaviour
             }
             else
             {
-                int tempMoney = Data.Instance.GetCoins();
-                tempMoney -= charaters.charater_Price[id];
-                Data.Instance.SetCoins(tempMoney);
+                int coins = Data.Instance.GetCoins();
+                coins -= charaters.charater_Price[id];
+                Data.Instance.SetCoins(coins);
                 GlobalConstant.money = Data.Instance.GetCoins();
                 buyPannel.SetActive(false);
                 purchaseItem = Data.Instance.GetPurchaseCharacterList().ToList();
@@ -708,9 +708,9 @@ public class ObjectSelection : MonoBehaviour
         inAppScript.UnlockAll();
     }
 
-    public void BtnInAppPack(int num)
+    public void BtnInAppPack(int packNum)
     {
-        inAppScript.InAppPack(num, num);
+        inAppScript.InAppPack(packNum, packNum);
     }
     /// <summary>
     /// packNum is zero-based, matching packInAppBtn. Each case grants the ids from 0 up to the pack

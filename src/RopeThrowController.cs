@@ -185,15 +185,15 @@ public class RopeThrowController : MonoBehaviour
 
                 // LookAt can tilt the hero. Zeroing the x and z quaternion parts leaves only the
                 // turn about Y, so he stays upright.
-                Quaternion xyz = transform.rotation;
+                Quaternion rotation = transform.rotation;
                
-                xyz.z = 0;
-                transform.rotation = xyz;
+                rotation.z = 0;
+                transform.rotation = rotation;
 
-                Quaternion t1s = transform.rotation;
+                Quaternion uprightRotation = transform.rotation;
                
-                t1s.x = 0;
-                transform.rotation = t1s;
+                uprightRotation.x = 0;
+                transform.rotation = uprightRotation;
 
 
 
@@ -224,15 +224,15 @@ public class RopeThrowController : MonoBehaviour
         if (isOnWall)
         {
 
-            Quaternion xyz = transform.rotation;
+            Quaternion rotation = transform.rotation;
 
-            xyz.z = 0;
-            transform.rotation = xyz;
+            rotation.z = 0;
+            transform.rotation = rotation;
 
-            Quaternion t1s = transform.rotation;
+            Quaternion uprightRotation = transform.rotation;
 
-            t1s.x = 0;
-            transform.rotation = t1s;
+            uprightRotation.x = 0;
+            transform.rotation = uprightRotation;
 
 
 
@@ -268,11 +268,11 @@ public class RopeThrowController : MonoBehaviour
 
             // Losing the wall on either side ray is treated as an edge and leaves wall mode the
             // same way.
-            if (Physics.Raycast(leftRaycaster.position, leftRaycaster.forward, out var hit2, 10f, layer))
+            if (Physics.Raycast(leftRaycaster.position, leftRaycaster.forward, out var leftHit, 10f, layer))
             {
-                Debug.DrawRay(leftRaycaster.position, leftRaycaster.TransformDirection(Vector3.forward) * hit2.distance, Color.yellow);
+                Debug.DrawRay(leftRaycaster.position, leftRaycaster.TransformDirection(Vector3.forward) * leftHit.distance, Color.yellow);
 
-                leftDistance = Vector3.Distance(hit2.point, leftRaycaster.position);
+                leftDistance = Vector3.Distance(leftHit.point, leftRaycaster.position);
             }
             else
             {
@@ -285,11 +285,11 @@ public class RopeThrowController : MonoBehaviour
                 isOnWall = false;
             }
 
-            if (Physics.Raycast(rightRaycaster.position, rightRaycaster.forward, out var hit3, 10f, layer))
+            if (Physics.Raycast(rightRaycaster.position, rightRaycaster.forward, out var rightHit, 10f, layer))
             {
-                Debug.DrawRay(rightRaycaster.position, rightRaycaster.TransformDirection(Vector3.forward) * hit3.distance, Color.yellow);
+                Debug.DrawRay(rightRaycaster.position, rightRaycaster.TransformDirection(Vector3.forward) * rightHit.distance, Color.yellow);
 
-                rightDistance = Vector3.Distance(hit3.point, rightRaycaster.position);
+                rightDistance = Vector3.Distance(rightHit.point, rightRaycaster.position);
             }
             else
             {
@@ -448,7 +448,7 @@ public class RopeThrowController : MonoBehaviour
             }
             else
             {
-                Rigidbody hit = hittedGameobject.GetComponent<Rigidbody>();
+                Rigidbody targetBody = hittedGameobject.GetComponent<Rigidbody>();
                 if (hittedGameobject.GetComponent<VehicleControl>())
                 {
                     // Wheels are disabled so the vehicle slides freely. ActiveWheelCollider brings
@@ -462,7 +462,7 @@ public class RopeThrowController : MonoBehaviour
                 }
                 }
                     Vector3 dir = (hittedGameobject.transform.position - GameController.Instance.camera.transform.position).normalized;
-                    hit.AddForce(-dir * 50f, ForceMode.Impulse);
+                    targetBody.AddForce(-dir * 50f, ForceMode.Impulse);
                 hittedGameobject.GetComponent<VehicleControl>().enabled = true;
 
                 
@@ -645,15 +645,15 @@ public class RopeThrowController : MonoBehaviour
         anim.SetTrigger("IsGrounding");
         Trails.SetActive(false);
 
-        Quaternion xyz = transform.rotation;
+        Quaternion rotation = transform.rotation;
 
-        xyz.z = 0;
-        transform.rotation = xyz;
+        rotation.z = 0;
+        transform.rotation = rotation;
 
-        Quaternion t1s = transform.rotation;
+        Quaternion uprightRotation = transform.rotation;
 
-        t1s.x = 0;
-        transform.rotation = t1s;
+        uprightRotation.x = 0;
+        transform.rotation = uprightRotation;
 
 
 
@@ -665,15 +665,15 @@ public class RopeThrowController : MonoBehaviour
     {
         transform.LookAt(lookAtPoint.position);
 
-        Quaternion xyz = transform.rotation;
+        Quaternion rotation = transform.rotation;
 
-        xyz.z = 0;
-        transform.rotation = xyz;
+        rotation.z = 0;
+        transform.rotation = rotation;
 
-        Quaternion t1s = transform.rotation;
+        Quaternion uprightRotation = transform.rotation;
 
-        t1s.x = 0;
-        transform.rotation = t1s;
+        uprightRotation.x = 0;
+        transform.rotation = uprightRotation;
 
         // Integer Range excludes the max, so this is 0 or 1 with even odds. The ball spawns after
         // 1.5 s and the laser at once.
@@ -710,15 +710,15 @@ public class RopeThrowController : MonoBehaviour
 
         transform.LookAt(lookAtPoint.position);
 
-        Quaternion xyz = transform.rotation;
+        Quaternion rotation = transform.rotation;
 
-        xyz.z = 0;
-        transform.rotation = xyz;
+        rotation.z = 0;
+        transform.rotation = rotation;
 
-        Quaternion t1s = transform.rotation;
+        Quaternion uprightRotation = transform.rotation;
 
-        t1s.x = 0;
-        transform.rotation = t1s;
+        uprightRotation.x = 0;
+        transform.rotation = uprightRotation;
 
         // Same even pick. The first area attack spawns after 0.75 s and the second at once, and
         // each lasts 5 s.

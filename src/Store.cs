@@ -93,8 +93,8 @@ public class Store : MonoBehaviour
 
             purchasedItemList = Data.Instance.GetPurchaseGunsList();
             // A result of -1 means this index is not owned, so the buy button and price are shown.
-            int temp = System.Array.IndexOf(purchasedItemList, index);
-            if (temp == -1)
+            int purchasedPosition = System.Array.IndexOf(purchasedItemList, index);
+            if (purchasedPosition == -1)
             {
                 buyButton.SetActive(true);
                 pricePannel.SetActive(true);
@@ -131,8 +131,8 @@ public class Store : MonoBehaviour
             }
             print(Data.Instance.GetPlayer() + "PlayerIndex");
             purchasedItemList = Data.Instance.GetPurchaseGunsList();
-            int temp = System.Array.IndexOf(purchasedItemList, index);
-            if (temp == -1)
+            int purchasedPosition = System.Array.IndexOf(purchasedItemList, index);
+            if (purchasedPosition == -1)
             {
                 buyButton.SetActive(true);
                 pricePannel.SetActive(true);
@@ -263,8 +263,8 @@ public class Store : MonoBehaviour
         weaponCamera.SetActive(true);
         purchasedItemList = Data.Instance.GetPurchaseGunsList();
         index = 0;
-        int temp = System.Array.IndexOf(purchasedItemList, index);
-        if (temp == -1)
+        int purchasedPosition = System.Array.IndexOf(purchasedItemList, index);
+        if (purchasedPosition == -1)
         {
             buyButton.SetActive(true);
             pricePannel.SetActive(true);
