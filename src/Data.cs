@@ -108,9 +108,9 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("qualitySetting", QualitySettings.GetQualityLevel());
     }
 
-    public void SetQuailty(int num)
+    public void SetQuailty(int level)
     {
-        PlayerPrefs.SetInt("qualitySetting", num);
+        PlayerPrefs.SetInt("qualitySetting", level);
 
     }
 
@@ -243,10 +243,10 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("Toturial", 0);
     }
 
-    public void SetToutial(int num)
+    public void SetToutial(int value)
     {
 
-        PlayerPrefs.SetInt("Toturial", num);
+        PlayerPrefs.SetInt("Toturial", value);
     }
 
     public int[] GetPurchaseGunsList()
@@ -376,10 +376,10 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedGun", 0);
     }
 
-    public void SetSelectedGun(int num)
+    public void SetSelectedGun(int index)
     {
 
-        PlayerPrefs.SetInt("selectedGun", num);
+        PlayerPrefs.SetInt("selectedGun", index);
     }
 
     public int GetSelectedSkin()
@@ -388,11 +388,11 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedSkine", 0);
     }
 
-    public void SetSelectedSkin(int num)
+    public void SetSelectedSkin(int index)
     {
 
 
-        PlayerPrefs.SetInt("selectedSkine", num);
+        PlayerPrefs.SetInt("selectedSkine", index);
     }
 
     public int GetSelectedShirts()
@@ -400,11 +400,11 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedShirt", 0);
     }
 
-    public void SetSelectedShirts(int num)
+    public void SetSelectedShirts(int index)
     {
 
 
-        PlayerPrefs.SetInt("selectedShirt", num);
+        PlayerPrefs.SetInt("selectedShirt", index);
     }
 
     public int GetSelectedPents()
@@ -412,9 +412,9 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedPent", 0);
     }
 
-    public void SetSelectedPents(int num)
+    public void SetSelectedPents(int index)
     {
-        PlayerPrefs.SetInt("selectedPent", num);
+        PlayerPrefs.SetInt("selectedPent", index);
     }
 
     public int GetSelectedCharacter()
@@ -422,9 +422,9 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedCharacter", 0);
     }
 
-    public void SetSelectedCharacter(int num)
+    public void SetSelectedCharacter(int index)
     {
-        PlayerPrefs.SetInt("selectedCharacter", num);
+        PlayerPrefs.SetInt("selectedCharacter", index);
     }
 
     public int GetSelectedMask()
@@ -434,10 +434,10 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedMask", -1);
     }
 
-    public void SetSelectedMask(int num)
+    public void SetSelectedMask(int index)
     {
 
-        PlayerPrefs.SetInt("selectedMask", num);
+        PlayerPrefs.SetInt("selectedMask", index);
     }
 
     public int GetSelectedVehicle()
@@ -445,11 +445,11 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedVehicle", 0);
     }
 
-    public void SetSelectedVehicle(int num)
+    public void SetSelectedVehicle(int index)
     {
 
 
-        PlayerPrefs.SetInt("selectedVehicle", num);
+        PlayerPrefs.SetInt("selectedVehicle", index);
     }
 
 
@@ -458,9 +458,9 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("selectedHair", -1);
     }
 
-    public void SetSelectedHair(int num)
+    public void SetSelectedHair(int index)
     {
-        PlayerPrefs.SetInt("selectedHair", num);
+        PlayerPrefs.SetInt("selectedHair", index);
     }
 
 //Achievement Point
@@ -482,10 +482,10 @@ public class Data : MonoBehaviour
         return PlayerPrefs.GetInt("claimAchivement", 0);
     }
 
-    public void SetCalimAchivement(int num)
+    public void SetCalimAchivement(int count)
     {
 
-        PlayerPrefs.SetInt("claimAchivement", num);
+        PlayerPrefs.SetInt("claimAchivement", count);
     }
 
     public float GetAchievementProgressData(string name)
